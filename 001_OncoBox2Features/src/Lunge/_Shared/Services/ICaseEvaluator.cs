@@ -1,0 +1,16 @@
+using OncoBox2.Features.Lunge._Shared.Models;
+using OncoBox2.Xml.Lunge;
+
+namespace OncoBox2.Features.Lunge._Shared.Services;
+
+/// <summary>
+/// Fills a case overview from one parsed patient case.
+/// </summary>
+public interface ICaseEvaluator
+{
+    void Evaluate(CaseOverview caseOverview, OncoBoxLungePatientFall xmlCase);
+    /// <summary>
+    /// Defaults to 0 for implementations that do not override it.
+    /// </summary>
+    int Priority => 0;
+}

@@ -1,0 +1,34 @@
+using OncoBox2.Features.Darm._Shared.Models;
+using OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators.CategoryEQEvaluators;
+using OncoBox2.Xml.Darm;
+
+namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators.CategoryEQClinicalEvaluators;
+
+/// <summary>
+/// Five-year evaluator for PT_V_ME. It passes only one reference date to ComputePT_V_ME.
+/// </summary>
+class CategoryPT_V_ME_5 : ICategoryEQClinicalEvaluator
+{
+    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter1Year => DarmCaseEQClinicalCategory.None;
+    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter3Years => DarmCaseEQClinicalCategory.None;
+    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter5Years => DarmCaseEQClinicalCategory.PT_V_ME_5;
+
+    public bool CaseMatches(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
+    {
+        // guard
+        if (!caseOverview.DateDiagnosis.HasValue)
+        {
+            // Without a diagnosis date no reference point exists, so the case is excluded.
+            return false;
+        }
+
+        var dateDiagnosis = caseOverview.DateDiagnosis.Value;
+
+        // This is the fifth anniversary plus Nach5Jahren.Days. With Days 28, D gives D+5y+28d.
+        var from5YearsPlus28Days = dateDiagnosis.AddYears(EQCorridor.Nach5Jahren.Years).AddDays(EQCorridor.Nach5Jahren.Days);
+
+        return CategoryPT_V_ME.ComputePT_V_ME(
+            caseOverview, xmlCase,
+            from: from5YearsPlus28Days);
+    }
+}

@@ -1,0 +1,35 @@
+using OncoBox2.Features.Darm._Shared.Models;
+using OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators.CategoryEQEvaluators;
+using OncoBox2.Xml.Darm;
+
+namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators.CategoryEQClinicalEvaluators;
+
+/// <summary>
+/// Three-year evaluator for PT_V_OE. It passes a single reference date.
+/// </summary>
+class CategoryPT_V_OE_3 : ICategoryEQClinicalEvaluator
+{
+    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter1Year => DarmCaseEQClinicalCategory.None;
+    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter3Years => DarmCaseEQClinicalCategory.PT_V_OE_3;
+    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter5Years => DarmCaseEQClinicalCategory.None;
+
+    public bool CaseMatches(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
+    {
+        // guard
+        if (!caseOverview.DateDiagnosis.HasValue)
+        {
+            // Without a diagnosis date no reference point exists, so the case is excluded.
+            return false;
+        }
+
+        var dateDiagnosis = caseOverview.DateDiagnosis.Value;
+
+        // This is the third anniversary plus Nach3Jahren.Days. AddYears clamps 29 February to 28
+        // February in non-leap years.
+        var from3YearsPlus28Days = dateDiagnosis.AddYears(EQCorridor.Nach3Jahren.Years).AddDays(EQCorridor.Nach3Jahren.Days);
+
+        return CategoryPT_V_OE.Compute_PT_V_OE(
+            caseOverview, xmlCase,
+            from: from3YearsPlus28Days);
+    }
+}

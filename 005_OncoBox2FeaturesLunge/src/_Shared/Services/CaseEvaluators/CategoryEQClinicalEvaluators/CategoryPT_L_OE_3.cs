@@ -1,0 +1,48 @@
+using OncoBox2.Features.Lunge._Shared.Models;
+using OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.EQEvaluators;
+using OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.EQEvaluators.CategoryEQClinicalEvaluators;
+using OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.EQEvaluators.CategoryEQEvaluators;
+using OncoBox2.Xml.Lunge;
+
+namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.CategoryEQClinicalEvaluators
+{
+    /// <summary>
+    /// Assigns the PTLOE category only in the three-year evaluation. The one-year and five-year
+    /// slots stay NotSet.
+    /// </summary>
+    class CategoryPT_L_OE_3 : ICategoryEQClinicalEvaluator
+    {
+        public LungeCaseEQClinicalCategory CategoryEQClinicalAfter1Year => LungeCaseEQClinicalCategory.NotSet;
+
+        public LungeCaseEQClinicalCategory CategoryEQClinicalAfter3Years => LungeCaseEQClinicalCategory.PTLOE;
+
+        public LungeCaseEQClinicalCategory CategoryEQClinicalAfter5Years => LungeCaseEQClinicalCategory.NotSet;
+
+        public bool CaseMatches(CaseOverview caseOverview, OncoBoxLungePatientFall xmlCase)
+        {
+            // Without a diagnosis date no window can be computed, so the case is never in the
+            // category.
+            if (!caseOverview.DateDiagnosis.HasValue)
+            {
+                return false;
+            }
+
+            var diagnosisOverview = caseOverview.DateDiagnosis.Value;
+
+            // The diagnosis window bounds both shift by plus Nach3Jahren.Days. Only the upper
+            // surgery bound subtracts the days. For example, with 3 years and 30 days from 1
+            // March, it lands on 31 March three years later. The upper surgery bound would then
+            // fall on 30 January.
+            var LowerLimitEPDiagnose = diagnosisOverview.AddYears(EQCorridor.Nach3Jahren.Years).AddDays(EQCorridor.Nach3Jahren.Days);
+
+            var LowerLimitEPSurgery = diagnosisOverview.AddYears(EQCorridor.Nach3Jahren.Years).AddDays(EQCorridor.Nach3Jahren.Days);
+
+            var UpperLimitEPSurgery = diagnosisOverview.AddYears(EQCorridor.Nach3Jahren.Years).AddDays(-EQCorridor.Nach3Jahren.Days);
+
+            var UpperLimitEPDiagnose = diagnosisOverview.AddYears(EQCorridor.Nach3Jahren.Years).AddDays(EQCorridor.Nach3Jahren.Days);
+
+            // Whether the case matches, given these bounds, is decided entirely by ComputePT_L_OE.
+            return CategoryPT_L_OE.ComputePT_L_OE(caseOverview, xmlCase, LowerLimitEPDiagnose, LowerLimitEPSurgery, UpperLimitEPSurgery, UpperLimitEPDiagnose);
+        }
+    }
+}

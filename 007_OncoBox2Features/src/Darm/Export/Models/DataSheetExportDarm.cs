@@ -1,0 +1,14 @@
+namespace OncoBox2.Features.Darm.Export.Models
+{
+    /// <summary>
+    /// Export model for the bowel data sheet. Every field defaults to an empty string, never null.
+    /// </summary>
+    public class DataSheetExportDarm
+    {
+        public string IKNumber { get; set; } = string.Empty;
+        public string LocationNumber { get; set; } = string.Empty;
+        public string ContactPerson { get; set; } = string.Empty;
+        public string CollaborationKFRG { get; set; } = string.Empty;
+        public string TudocSystem { get; set; } = string.Empty;
+    }
+}
