@@ -150,8 +150,8 @@ public abstract class AbstractKeyIndicatorBase<TCase> where TCase : ICaseOvervie
     }
 
     /// <summary>
-    /// Incomplete when a manually entered side is still empty. Otherwise TargetNotReached, or Ok or
-    /// Plausibility once the target is reached.
+    /// Incomplete when a manually entered side is still empty. Otherwise TargetNotReached, or OK or
+    /// OKButUnplausible once the target is reached.
     /// </summary>
     protected virtual void EvaluateDataQuality()
     {
@@ -163,12 +163,12 @@ public abstract class AbstractKeyIndicatorBase<TCase> where TCase : ICaseOvervie
 
         Quality = DataQualityEnum.TargetNotReached;
         if (IsTargetReached)
-            Quality = IsUnplausible ? DataQualityEnum.Plausibility : DataQualityEnum.Ok;
+            Quality = IsUnplausible ? DataQualityEnum.OKButUnplausible : DataQualityEnum.OK;
     }
 
-    public abstract IDictionary<string, string> Name { get; }
-    public abstract IDictionary<string, string> TargetValueDescription { get; }
-    public abstract IDictionary<string, string> PlausabilityDescription { get; }
+    public abstract Dictionary<string, string> Name { get; }
+    public abstract Dictionary<string, string> TargetValueDescription { get; }
+    public abstract Dictionary<string, string> PlausabilityDescription { get; }
 
     /// <summary>
     /// Keys are upper-case language names. The "DE" entry is the fallback and must exist, or the
@@ -309,10 +309,10 @@ public abstract class AbstractKeyIndicatorBase<TCase> where TCase : ICaseOvervie
     }
 
     public abstract bool HasCustomNumerator { get; }
-    public abstract IDictionary<string, string> NumeratorDescription { get; }
+    public abstract Dictionary<string, string> NumeratorDescription { get; }
     public abstract bool HasCustomDenominator { get; }
     public abstract bool HasDenominator { get; }
-    public abstract IDictionary<string, string> DenominatorDescription { get; }
+    public abstract Dictionary<string, string> DenominatorDescription { get; }
     public abstract bool IsTargetReached { get; }
     public abstract bool IsUnplausible { get; }
 }

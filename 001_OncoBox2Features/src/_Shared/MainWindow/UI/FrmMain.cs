@@ -324,7 +324,7 @@ public class FrmMain : RibbonForm
 		ribbonPageDigiNet.Visible = true;
 		// Depending on the module chosen at login, the page of the other purpose is greyed out and
 		// a red hint group is added telling the user which purpose to pick to use it.
-		if (MainApp.Instance.Module == ModuleInfo.DKGZert)
+		if (MainApp.Instance.Module == ModuleInfo.ALVARELZert)
 		{
 			foreach (RibbonPageGroup child in ribbonPageDigiNet.Groups)
 			{

@@ -14,8 +14,8 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.ToDoEvaluators
 
 		public void Evaluate(CaseOverview caseOverview, OncoBoxLungePatientFall xmlCase)
 		{
-			// The check only applies in the DKGZert module.
-			if(MainApp.Instance.Module.Value != (int)ModuleInfo.DKGZert)
+			// The check only applies in the ALVAREL-Zert module.
+			if(MainApp.Instance.Module.Value != (int)ModuleInfo.ALVARELZert)
 				return;
 
 			#region Praeth_Stadium

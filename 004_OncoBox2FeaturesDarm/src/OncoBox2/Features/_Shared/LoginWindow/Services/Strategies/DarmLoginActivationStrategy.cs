@@ -21,7 +21,7 @@ namespace OncoBox2.Features._Shared.LoginWindow.Services.Strategies
 		/// </summary>
 		public async Task<LoginActivationResult> ActivateAsync(LoginActivationRequest request)
 		{
-			MainApp.Instance.Module = request.ImportModeIndex == 1 ? ModuleInfo.EDIUM : ModuleInfo.DKGZert;
+			MainApp.Instance.Module = request.ImportModeIndex == 1 ? ModuleInfo.EDIUM : ModuleInfo.ALVARELZert;
 			MainApp.Instance.DataService.AuditYear = request.AuditYear;
 			MainApp.Instance.DataService.CenterInfo = request.Center;
 			MainApp.Instance.DataService.NewFile();
