@@ -3,6 +3,8 @@ using LiteDB;
 using OncoBox2.Core;
 using OncoBox2.Features._Shared.Controls;
 using OncoBox2.Features._Shared.LoginWindow;
+using OncoBox2.Features._Shared.LoginWindow.Services;
+using OncoBox2.Features._Shared.LoginWindow.Services.Strategies;
 using OncoBox2.Features._Shared.LoginWindow.UI;
 using OncoBox2.Features._Shared.MainWindow.UI;
 using OncoBox2.Features.Lunge;
@@ -24,6 +26,15 @@ namespace OncoBox2.Features._Shared.UI.LoginWindow
 		private readonly List<CenterInfo> _centers;
 
 		private OrganSystem _selectedOrganSystem = OrganSystem.None;
+
+		/// <summary>
+		/// Organs whose activation runs through a strategy instead of a method of this form.
+		/// </summary>
+		private readonly Dictionary<OrganSystem, ILoginActivationStrategy> _strategies = new()
+		{
+			[OrganSystem.Darm] = new DarmLoginActivationStrategy(),
+			[OrganSystem.Prostata] = new ProstataLoginActivationStrategy(),
+		};
 
 		public FrmLogin()
 		{
@@ -255,7 +266,7 @@ namespace OncoBox2.Features._Shared.UI.LoginWindow
 					Center = new CenterInfo()
 					{
 						Id = Guid.Empty,
-						Organ = OrganSystem.None,
+						Organ = this._selectedOrganSystem,
 						RegistrationNumber = Messages.FrmLogin_CenterNotListed,
 						Center = "-----",
 						LocationOrClinic = "-----"
@@ -282,6 +293,8 @@ namespace OncoBox2.Features._Shared.UI.LoginWindow
 			// set the organ in the static MainApp instance
 			MainApp.Instance.Organ = retval;
 			Features.Brust.MainApp.Instance.Organ = retval;
+			if (_strategies.TryGetValue(retval, out var strategy))
+				strategy.SetOrgan(retval);
 			return retval;
 		}
 
@@ -307,6 +320,12 @@ namespace OncoBox2.Features._Shared.UI.LoginWindow
 				case "Brust":
 				case "Breast":
 					retval = OrganSystem.Brust;
+					break;
+				case "Darm":
+					retval = OrganSystem.Darm;
+					break;
+				case "Prostata":
+					retval = OrganSystem.Prostata;
 					break;
 				default:
 					retval = OrganSystem.None;
@@ -399,13 +418,14 @@ namespace OncoBox2.Features._Shared.UI.LoginWindow
 		/// </summary>
 		private async void BtnActivate_Click(object sender, EventArgs e)
 		{
-			// Only Lunge and Brust reach this switch; any other organ throws, and because the
-			// handler is async void the exception is raised on the UI synchronization context
-			// rather than returned to a caller.
+			// Lunge and Brust activate here, Darm and Prostata through their strategies; any other
+			// organ throws, and because the handler is async void the exception is raised on the UI
+			// synchronization context rather than returned to a caller.
 			bool success = _selectedOrganSystem switch
 			{
 				var organ when organ == OrganSystem.Lunge => await ActivateLunge(),
 				var organ when organ == OrganSystem.Brust => await ActivateBrust(),
+				var organ when _strategies.TryGetValue(organ, out var strategy) => await ActivateWithStrategy(strategy),
 				_ => throw new InvalidOperationException("Unsupported organ type"),
 			};
 			
@@ -736,6 +756,81 @@ namespace OncoBox2.Features._Shared.UI.LoginWindow
 			finally
 			{
 				// close overlay control
+				ovrHandle?.Dispose();
+			}
+		}
+
+
+		/// <summary>
+		/// Activates an organ through its strategy, with the same checks, overlay and messages as
+		/// ActivateBrust.
+		/// </summary>
+		private async Task<bool> ActivateWithStrategy(ILoginActivationStrategy strategy)
+		{
+			var audityear = this.ucYearSelect1.cbYear.SelectedItem as UcYearSelect.YearSelection;
+			var year = audityear?.AuditYear ?? DateTime.Now.Year;
+
+			string tdsFileName = (string)this.ucImportXml1.btnXmlTds.Tag;
+			if (string.IsNullOrEmpty(tdsFileName))
+			{
+				MessageBox.Show(@"Please select a TDS file (shouldn't happen)");
+				return false;
+			}
+
+			var centerInfo = this.ucCenterSelect1.Tag as CenterInfo;
+			if (centerInfo == null)
+			{
+				MessageBox.Show(@"Please select the center! (shouldn't happen)");
+				return false;
+			}
+
+			this.FormBusy(true);
+			var overlayOptions = new DevExpress.XtraSplashScreen.OverlayWindowOptions
+			{
+				AnimationType = DevExpress.XtraSplashScreen.WaitAnimationType.Default,
+				ImageSize = new System.Drawing.Size(64, 64),
+				Opacity = 0.8,
+				CustomPainter = new CustomOverlayPainter(64)
+			};
+			IOverlaySplashScreenHandle ovrHandle =
+				DevExpress.XtraSplashScreen.SplashScreenManager.ShowOverlayForm(this.layoutControl1, overlayOptions);
+			try
+			{
+				var result = await strategy.ActivateAsync(new LoginActivationRequest(
+					this.ucImportXml1.rgMode.SelectedIndex, year, centerInfo, tdsFileName,
+					this.ucImportXml1.btnXmlDigiNet.Tag as string ?? ""));
+
+				if (result.LoadErrors != null)
+				{
+					var errMsg = string.Join("\n", result.LoadErrors.Take(20).Select(x => x.ToString()));
+					if (result.LoadErrors.Count > 20)
+					{
+						errMsg += "\nstopped, too many errors.";
+					}
+
+					MessageBox.Show(errMsg);
+					return false;
+				}
+
+				if (result.StorageInitError != null)
+				{
+					MessageBox.Show(this,
+						$"Error initializing local storage!\nWhat you fill in the indicators will not be remembered! Error:\n{result.StorageInitError}",
+						"Error initializing local storage!",
+						MessageBoxButtons.OK, MessageBoxIcon.Error);
+				}
+
+				if (result.IndicatorLoadError != null)
+				{
+					MessageBox.Show(this, $"Failed to load existing indicator data! Error:\n{result.IndicatorLoadError}",
+						"Error loading indicators!",
+						MessageBoxButtons.OK, MessageBoxIcon.Error);
+				}
+
+				return true;
+			}
+			finally
+			{
 				ovrHandle?.Dispose();
 			}
 		}
