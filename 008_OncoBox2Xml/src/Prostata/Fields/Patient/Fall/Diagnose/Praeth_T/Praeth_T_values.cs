@@ -1,0 +1,87 @@
+using System.Collections.Generic;
+using System.Xml.Serialization;
+using System.Xml;
+using System.Diagnostics.CodeAnalysis;
+using System.CodeDom.Compiler;
+
+namespace OncoBox2.Xml.Prostata.Fields.Patient.Fall.Diagnose.Praeth_T
+{
+    /// <summary>Allowed values for Praeth_T</summary>
+    [GeneratedCode("FieldUtils", "0.9.9.0")]
+    public class Praeth_T_values: IFieldValueNames
+    {
+        /// <summary>T0</summary>
+        public const string T0 = "T0";
+        /// <summary>T1a</summary>
+        public const string T1a = "T1a";
+        /// <summary>T1b</summary>
+        public const string T1b = "T1b";
+        /// <summary>T1c</summary>
+        public const string T1c = "T1c";
+        /// <summary>T2a</summary>
+        public const string T2a = "T2a";
+        /// <summary>T2b</summary>
+        public const string T2b = "T2b";
+        /// <summary>T2c</summary>
+        public const string T2c = "T2c";
+        /// <summary>T3</summary>
+        public const string T3 = "T3";
+        /// <summary>T3a</summary>
+        public const string T3a = "T3a";
+        /// <summary>T3b</summary>
+        public const string T3b = "T3b";
+        /// <summary>T4</summary>
+        public const string T4 = "T4";
+        /// <summary>TX</summary>
+        public const string TX = "TX";
+
+        /// <summary>German field value names</summary>
+        public Dictionary<string, string> DE
+        {
+            get { return DE_val; }
+        }
+
+        /// <summary>English field value names</summary>
+        public Dictionary<string, string> EN
+        {
+            get { return EN_val; }
+        }
+
+        /// <summary>Field value names and descriptions in German</summary>
+        private static readonly Dictionary<string, string> DE_val = new Dictionary<string, string>
+        {
+            { "T0", "T0" },
+            { "T1a", "T1a" },
+            { "T1b", "T1b" },
+            { "T1c", "T1c" },
+            { "T2a", "T2a" },
+            { "T2b", "T2b" },
+            { "T2c", "T2c" },
+            { "T3", "T3" },
+            { "T3a", "T3a" },
+            { "T3b", "T3b" },
+            { "T4", "T4" },
+            { "TX", "TX" },
+        };
+
+        /// <summary>Field value names and descriptions in English</summary>
+        private static readonly Dictionary<string, string> EN_val = new Dictionary<string, string>
+        {
+            { "T0", "T0" },
+            { "T1a", "T1a" },
+            { "T1b", "T1b" },
+            { "T1c", "T1c" },
+            { "T2a", "T2a" },
+            { "T2b", "T2b" },
+            { "T2c", "T2c" },
+            { "T3", "T3" },
+            { "T3a", "T3a" },
+            { "T3b", "T3b" },
+            { "T4", "T4" },
+            { "TX", "TX" },
+        };
+        
+        /// <summary>List of all allowed values</summary>
+        public static readonly string[] All = new string[] { "T0", "T1a", "T1b", "T1c", "T2a", "T2b", "T2c", "T3", "T3a", "T3b", "T4", "TX" };
+    }
+}
