@@ -44,7 +44,7 @@ public class TodoService
             // Starts as all true, so on the first pass only items of cases that fail the filter
             // get MatchesFilter set.
             _caseMatches = new bool[_dataService.Cases.Count];
-            Array.Fill(_caseMatches, true);
+            _caseMatches.AsSpan().Fill(true);
         }
 
         // Initialize todo list

@@ -116,16 +116,16 @@ public class CaseOverview
     TotalDeficits = 0;
     TotalWarnings = 0;
 
-    IsPrimaryCase = xmlCase.Diagnose.Zertifizierung == OncoBoxProstataPatientFallDiagnoseZertifizierung.Zentrumsfall;
-    IsNonPrimaryCase = xmlCase.Diagnose.Zertifizierung == OncoBoxProstataPatientFallDiagnoseZertifizierung.Zentrumsfall___NICHT_zertifiziert__17_Abs__5_ADT_OnkolService_;
+    IsPrimaryCase = xmlCase.Diagnose.Zertifizierung == OncoBoxProstataPatientFallDiagnoseZertifizierung.N;
+    IsNonPrimaryCase = xmlCase.Diagnose.Zertifizierung is OncoBoxProstataPatientFallDiagnoseZertifizierung.R or OncoBoxProstataPatientFallDiagnoseZertifizierung.ja;
 
     // Tumormanifestation may hold several values, so a case can be primary, lymph node and
     // metastasis at once.
-    IsTumorPrimary = xmlCase.Diagnose.Tumormanifestation.Any(x => x == tumormanifestation_mehrfachtypWert.Prim_re_Erkrankung);
-    IsTumorLymphNodes = xmlCase.Diagnose.Tumormanifestation.Any(x => x == tumormanifestation_mehrfachtypWert.Lymphknoten);
-    IsTumorMetastasis = xmlCase.Diagnose.Tumormanifestation.Any(x => x == tumormanifestation_mehrfachtypWert.Fernmetastase);
+    IsTumorPrimary = xmlCase.Diagnose.Tumormanifestation.Any(x => x == tumormanifestation_mehrfachtypWert.PC);
+    IsTumorLymphNodes = xmlCase.Diagnose.Tumormanifestation.Any(x => x == tumormanifestation_mehrfachtypWert.LM);
+    IsTumorMetastasis = xmlCase.Diagnose.Tumormanifestation.Any(x => x == tumormanifestation_mehrfachtypWert.Item2);
     // Only an exact "A" after trimming counts as documentation done.
-    IsDocumentationDone = xmlCase.Fallinformation.Falldokumentation.Trim() == "A";
+    IsDocumentationDone = xmlCase.Fallinformation.Falldokumentation?.Trim() == "A";
     OriginalXmlData = xmlCase;
   }
 
@@ -145,16 +145,16 @@ public class CaseOverview
     if (dia < 0)
       return true;
 
-    if (xmlCase.Diagnose.Tumormanifestation.Any(x => x == tumormanifestation_mehrfachtypWert.Prim_re_Erkrankung))
+    if (xmlCase.Diagnose.Tumormanifestation.Any(x => x == tumormanifestation_mehrfachtypWert.PC))
       if (!DateDiagnosis.HasValue)
         return true;
 
     // One complete metastasis entry is enough; incomplete extra entries do not make the case
     // unusable.
-    if (xmlCase.Diagnose.Tumormanifestation.Any(x => x == tumormanifestation_mehrfachtypWert.Fernmetastase))
+    if (xmlCase.Diagnose.Tumormanifestation.Any(x => x == tumormanifestation_mehrfachtypWert.Item2))
       // check exact determination
       if (!xmlCase.Fernmetastase.Any(x =>
-          !string.IsNullOrEmpty(x.Fernmetastase_Lokalisation.Trim()) && x.Fernmetastase_Diagnosedatum.FromXmlDate().HasValue))
+          !string.IsNullOrEmpty(x.Fernmetastase_Lokalisation?.Trim()) && x.Fernmetastase_Diagnosedatum.FromXmlDate().HasValue))
         return true;
 
     return false;

@@ -3,8 +3,6 @@ using OncoBox2.Features.Prostata.Overview.Services;
 using OncoBox2.Features.Prostata.TodoList.Services;
 using OncoBox2.Features.Prostata._Shared.Models;
 using OncoBox2.Features.Prostata._Shared.Services.CaseEvaluators;
-using OncoBox2.Features.Prostata._Shared.Services.CaseEvaluators.ToDoEvaluators.GUV;
-using OncoBox2.Features.Prostata._Shared.Services.CaseEvaluators.ToDoEvaluators.KTKR;
 using OncoBox2.Features.Prostata._Shared.Services.CaseEvaluators.ToDoEvaluators.NotUsable;
 using OncoBox2.Features.Prostata._Shared.Services.CaseEvaluators.UICCEvaluators;
 using OncoBox2.Xml.Prostata;
@@ -102,8 +100,7 @@ public class DataService
 	public OncoBoxProstataImportInfo? ImportInfoXml;
 
 	/// <summary>
-	/// Sorted by Priority ascending, so lower values run first; evaluators that do not override
-	/// Priority get 0 from the interface.
+	/// Sorted by Priority ascending, so lower values run first.
 	/// </summary>
 	private readonly ICaseEvaluator[] _evaluators = new ICaseEvaluator[]
 	{

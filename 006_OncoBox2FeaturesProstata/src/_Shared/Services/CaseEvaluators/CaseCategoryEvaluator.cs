@@ -23,8 +23,8 @@ public class CaseCategoryEvaluator : ICaseEvaluator
 
 	public void Evaluate(CaseOverview caseOverview, OncoBoxProstataPatientFall xmlCase)
 	{
-		// The category starts as the plain Case value and each match adds its flag to it.
-		caseOverview.CaseCategory = ProstataCaseCategory.Case;
+		// The category starts as NotDefined and each match adds its flag to it.
+		caseOverview.CaseCategory = ProstataCaseCategory.NotDefined;
 
 		int matchCount = 0;
 		foreach (var evaluator in _evaluators)

@@ -8,7 +8,7 @@ public interface ICaseEvaluator
 	void Evaluate(CaseOverview caseOverview, OncoBoxProstataPatientFall xmlCase);
 
 	/// <summary>
-	/// Evaluators run in ascending order; 0 is the default for implementations that do not set it.
+	/// Evaluators run in ascending order.
 	/// </summary>
-	public int Priority => 0;
+	int Priority { get; }
 }

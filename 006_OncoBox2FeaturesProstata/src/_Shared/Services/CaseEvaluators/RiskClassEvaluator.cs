@@ -45,8 +45,8 @@ public class RiskClassEvaluator : ICaseEvaluator
     {
         // Only category 1 and 2 cases get a risk class; every other category, including
         // NotDefined, yields NotDefined without running the evaluators.
-        if (caseOverview.CaseCategory != ProstataCaseCategory.AK_CaseCategory_1 &&
-            caseOverview.CaseCategory != ProstataCaseCategory.AK_CaseCategory_2)
+        if (caseOverview.CaseCategory != ProstataCaseCategory.NI &&
+            caseOverview.CaseCategory != ProstataCaseCategory.IV)
         {
             return ProstataRiskClass.NotDefined;
         }

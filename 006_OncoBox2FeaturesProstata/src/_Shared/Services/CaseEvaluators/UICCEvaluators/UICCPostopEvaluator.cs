@@ -55,7 +55,7 @@ public class UICCPostopEvaluator : ICaseEvaluator
 
         // III
 
-        if (TNM.Is(PostopTNM.Postop_T, "T3", "T4") &&
+        if (TNM.Is(PostopTNM.Postop_T, "T3", "T3a", "T3b", "T4") &&
             TNM.Is(PostopTNM.Postop_N, "N0") &&
             TNM.Is(xmlCase.Diagnose.Praeth_M, "M0"))
             return UICCStadium.III;
