@@ -1,4 +1,3 @@
-using OncoBox2.Features.Darm._Shared.Helpers;
 using OncoBox2.Features.Darm._Shared.Models;
 using OncoBox2.Xml.Darm;
 

@@ -1,5 +1,6 @@
 using OncoBox2.Xml.Darm.Fields.Patient.Fall.Follow_Up.Vitalstatus;
 using OncoBox2.Xml.Darm;
+using P = OncoBox2.Features.Darm._Shared.Models.CaseData;
 
 namespace OncoBox2.Features.Darm.CaseProfile.Models
 {

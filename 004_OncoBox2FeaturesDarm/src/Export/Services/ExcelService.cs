@@ -3,6 +3,7 @@ using OncoBox2.Extensions;
 using OncoBox2.Features._Shared.Util;
 using OncoBox2.Features.Darm._Shared.Services;
 using OncoBox2.Features.Darm._Shared.Services.CaseEvaluators;
+using EQEvaluators = OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators;
 using OncoBox2.Features.Darm._Shared.Services.KeyIndicators;
 using OncoBox2.Features.Darm._Shared.Services.Util;
 using OncoBox2.Features.Darm.Export.Models;

@@ -94,10 +94,10 @@ public class IndicatorModel
     {
         return quality switch
         {
-            DataQualityEnum.InOrder => "I.O.",
+            DataQualityEnum.OK => "I.O.",
             DataQualityEnum.Incomplete => "Unvollständig",
-            DataQualityEnum.InOrderPlausiblityUnclear => "I.O. (Plausibilität unklar)",
-            DataQualityEnum.TargetValueNotMet => "Sollvorgabe nicht erfüllt",
+            DataQualityEnum.OKButUnplausible => "I.O. (Plausibilität unklar)",
+            DataQualityEnum.TargetNotReached => "Sollvorgabe nicht erfüllt",
             _ => "???",
         };
     }
@@ -106,10 +106,10 @@ public class IndicatorModel
     {
         return quality switch
         {
-            DataQualityEnum.InOrder => Color.FromArgb(169, 208, 142),
+            DataQualityEnum.OK => Color.FromArgb(169, 208, 142),
             DataQualityEnum.Incomplete => Color.FromArgb(255, 51, 0),
-            DataQualityEnum.InOrderPlausiblityUnclear => Color.FromArgb(198, 224, 180),
-            DataQualityEnum.TargetValueNotMet => Color.FromArgb(255, 230, 153),
+            DataQualityEnum.OKButUnplausible => Color.FromArgb(198, 224, 180),
+            DataQualityEnum.TargetNotReached => Color.FromArgb(255, 230, 153),
             _ => Color.Silver,
         };
     }

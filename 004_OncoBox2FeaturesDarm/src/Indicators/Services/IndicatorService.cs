@@ -7,6 +7,7 @@ using OncoBox2.Features.Darm._Shared.Services.Util;
 using OncoBox2.Features.Darm.BasicData.Models;
 using OncoBox2.Features.Darm.BasicData.Services;
 using OncoBox2.Features.Darm.Indicators.Models;
+using ViewModel = OncoBox2.Features.Darm.Indicators.Models.ViewModel;
 using OncoBox2.Extensions;
 
 namespace OncoBox2.Features.Darm.Indicators.Services;

@@ -32,7 +32,7 @@ public class TodoService
             // First run after construction or a new file starts with every case marked as
             // matching, so only cases that now fail the filter have their items touched below.
             _caseMatches = new bool[_dataService.Cases.Count];
-            Array.Fill(_caseMatches, true);
+            for (int i = 0; i < _caseMatches.Length; i++) _caseMatches[i] = true;
         }
 
         // Created once; later updates change item flags in place rather than replacing the list.

@@ -117,11 +117,11 @@ public record CaseOverview : ICaseOverview
 	/// </summary>
 	public bool IsDocumentationDone { get; private set; } = false;
 
-	public DarmCaseCategory CaseCategory { get; set; } = DarmCaseCategory.UNKNOWN;
-	public DarmCaseEQCategory CaseEQCategory { get; set; } = DarmCaseEQCategory.UNKNOWN;
-	public DarmCaseEQClinicalCategory CaseEQClinicalCategoryAfter1Year { get; set; } = DarmCaseEQClinicalCategory.UNKNOWN;
-	public DarmCaseEQClinicalCategory CaseEQClinicalCategoryAfter3Years { get; set; } = DarmCaseEQClinicalCategory.UNKNOWN;
-	public DarmCaseEQClinicalCategory CaseEQClinicalCategoryAfter5Years { get; set; } = DarmCaseEQClinicalCategory.UNKNOWN;
+	public DarmCaseCategory CaseCategory { get; set; } = DarmCaseCategory.Unknown;
+	public DarmCaseEQCategory CaseEQCategory { get; set; } = DarmCaseEQCategory.Unknown;
+	public DarmCaseEQClinicalCategory CaseEQClinicalCategoryAfter1Year { get; set; } = DarmCaseEQClinicalCategory.Unknown;
+	public DarmCaseEQClinicalCategory CaseEQClinicalCategoryAfter3Years { get; set; } = DarmCaseEQClinicalCategory.Unknown;
+	public DarmCaseEQClinicalCategory CaseEQClinicalCategoryAfter5Years { get; set; } = DarmCaseEQClinicalCategory.Unknown;
 
 	/// <summary>
 	/// UICC stadium praeth

@@ -26,14 +26,14 @@ public sealed class DarmStorageService
             _core.OpenDatabase,
             _core.EnsureStoreExists,
             _core.IsStorageReady,
-            StorageNames.DarmIndicatorStoreName
+            StorageCore.IndicatorTable
         );
         _configRepository = new StorageConfigRepository(
             _core.OpenDatabase,
             _core.EnsureStoreExists,
             _core.IsStorageReady,
             StorageCore.ConfigId,
-            StorageNames.DarmConfigStoreName
+            StorageCore.ConfigTable
         );
     }
 

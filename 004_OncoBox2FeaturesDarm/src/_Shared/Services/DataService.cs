@@ -118,7 +118,7 @@ public class DataService
                 c.TodoItems.Add(todo);
                 TodoItems.Add(todo);
 
-                if (problem.ProblemType == ProblemType.Error)
+                if (problem.ProblemType == ProblemType.Deficit)
                     c.TotalDeficits += 1;
                 if (problem.ProblemType == ProblemType.Warning)
                     c.TotalWarnings += 1;
@@ -175,7 +175,8 @@ public class DataService
 
     private async Task RunIndicatorLogic(ChannelReader<int> channel)
     {
-        await foreach (var i in channel.ReadAllAsync())
+        while (await channel.WaitToReadAsync())
+        while (channel.TryRead(out var i))
         {
             // Indicators that date cases themselves are skipped here and are not fed by this loop.
             foreach (var v in _indicators.Where(i => i.DoesCalculations && i is not IEvaluatedWithOwnDate))

@@ -18,7 +18,7 @@ public static class Util
 		return value;
 	}
 
-	public static int? ToNullableInt(string input)
+	public static int? ToNullableInt(this string input)
 	{
 		if (string.IsNullOrWhiteSpace(input))
 		{

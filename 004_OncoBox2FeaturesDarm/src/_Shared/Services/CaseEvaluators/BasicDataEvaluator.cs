@@ -3,7 +3,6 @@ using OncoBox2.Features.Darm._Shared.Constants;
 using OncoBox2.Features.Darm._Shared.Models;
 using OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.UICCEvaluators;
 using OncoBox2.Features.Darm._Shared.Services.Util;
-using OncoBox2.Features.Shared.Services;
 using OncoBox2.Features._Shared.Util;
 using OncoBox2.Xml.Darm;
 
@@ -79,9 +78,9 @@ public class BasicDataEvaluator : ICaseEvaluator
         basicData.IsRow_PrimaryUiccOther = caseOverview.IsPrimaryCase && UICCUtil.IsUicc_Other_Or_Unknown(caseOverview);
         // Category 32 counts both as a recurrence row and as the regrowth row, so a case with it
         // appears in two rows.
-        basicData.IsRow_Rezidiv = caseOverview.CaseCategory == DarmCaseCategory.CaseCategory_64 || caseOverview.CaseCategory == DarmCaseCategory.CaseCategory_32;
-        basicData.IsRow_RegrowthWW = caseOverview.CaseCategory == DarmCaseCategory.CaseCategory_32;
-        basicData.IsRow_Fernmetastase = caseOverview.CaseCategory == DarmCaseCategory.CaseCategory_128;
+        basicData.IsRow_Rezidiv = caseOverview.CaseCategory == DarmCaseCategory.R || caseOverview.CaseCategory == DarmCaseCategory.RWW;
+        basicData.IsRow_RegrowthWW = caseOverview.CaseCategory == DarmCaseCategory.RWW;
+        basicData.IsRow_Fernmetastase = caseOverview.CaseCategory == DarmCaseCategory.F;
         // This reads IsRow_Rezidiv and IsRow_Fernmetastase, so it has to stay after those two
         // assignments.
         basicData.IsRow_PatGesamt = caseOverview.IsPrimaryCase || basicData.IsRow_Rezidiv || basicData.IsRow_Fernmetastase;
@@ -114,13 +113,13 @@ public class BasicDataEvaluator : ICaseEvaluator
     // Operatives Vorgehen und Endoskopie: ONV
     private static bool SpD_ONV(CaseOverview c, OncoBoxDarmPatientFallOperation? firstSurgicalGroup)
     {
-        return c.CaseCategory == DarmCaseCategory.CaseCategory_2 && IsElectiveResection(firstSurgicalGroup);
+        return c.CaseCategory == DarmCaseCategory.ONV && IsElectiveResection(firstSurgicalGroup);
     }
 
     // Operatives Vorgehen und Endoskopie: ONN
     private static bool SpD_ONN(CaseOverview c, OncoBoxDarmPatientFallOperation? firstSurgicalGroup)
     {
-        return c.CaseCategory == DarmCaseCategory.CaseCategory_4 && IsElectiveResection(firstSurgicalGroup);
+        return c.CaseCategory == DarmCaseCategory.ONN && IsElectiveResection(firstSurgicalGroup);
     }
 
     // Operatives Vorgehen und Endoskopie: R
@@ -128,73 +127,73 @@ public class BasicDataEvaluator : ICaseEvaluator
     {
         // Category 64 also needs a group; the null check ends the check early instead of leaving
         // null to the helper.
-        return c.CaseCategory == DarmCaseCategory.CaseCategory_64 && firstSurgicalGroup != null && IsElectiveResection(firstSurgicalGroup);
+        return c.CaseCategory == DarmCaseCategory.R && firstSurgicalGroup != null && IsElectiveResection(firstSurgicalGroup);
     }
 
     // Operatives Vorgehen und Endoskopie: RWW
     private static bool SpD38_RWW(CaseOverview c, OncoBoxDarmPatientFallOperation? firstSurgicalGroup)
     {
-        return c.CaseCategory == DarmCaseCategory.CaseCategory_32 && IsElectiveResection(firstSurgicalGroup);
+        return c.CaseCategory == DarmCaseCategory.RWW && IsElectiveResection(firstSurgicalGroup);
     }
 
     // Transanale endoskopische Operation (TEMS und TAMIS, „TVE“) (nur Rektumkarzinome): ONV
     private static bool SpE_ONV_Rektum(CaseOverview c, OncoBoxDarmPatientFallOperation? firstSurgicalGroup)
     {
-        return c.CaseCategory == DarmCaseCategory.CaseCategory_2 && IsElectiveTve(firstSurgicalGroup);
+        return c.CaseCategory == DarmCaseCategory.ONV && IsElectiveTve(firstSurgicalGroup);
     }
 
     // Transanale endoskopische Operation (TEMS und TAMIS, „TVE“) (nur Rektumkarzinome): ONN
     private static bool SpE_ONN_Rektum(CaseOverview c, OncoBoxDarmPatientFallOperation? firstSurgicalGroup)
     {
-        return c.CaseCategory == DarmCaseCategory.CaseCategory_4 && IsElectiveTve(firstSurgicalGroup);
+        return c.CaseCategory == DarmCaseCategory.ONN && IsElectiveTve(firstSurgicalGroup);
     }
 
     // Transanale endoskopische Operation (TEMS und TAMIS, „TVE“) (nur Rektumkarzinome): R
     private static bool SpE37_R_Rektum(CaseOverview c, OncoBoxDarmPatientFallOperation? firstSurgicalGroup)
     {
-        return c.CaseCategory == DarmCaseCategory.CaseCategory_64 && firstSurgicalGroup != null && IsElectiveTve(firstSurgicalGroup);
+        return c.CaseCategory == DarmCaseCategory.R && firstSurgicalGroup != null && IsElectiveTve(firstSurgicalGroup);
     }
 
     // Transanale endoskopische Operation (TEMS und TAMIS, „TVE“) (nur Rektumkarzinome): RWW
     private static bool SpE38_RWW_Rektum(CaseOverview c, OncoBoxDarmPatientFallOperation? firstSurgicalGroup)
     {
-        return c.CaseCategory == DarmCaseCategory.CaseCategory_32 && IsElectiveTve(firstSurgicalGroup);
+        return c.CaseCategory == DarmCaseCategory.RWW && IsElectiveTve(firstSurgicalGroup);
     }
 
     // Notfallbehandlung und Palliation: ONV
     private static bool SpF_ONV(CaseOverview c, OncoBoxDarmPatientFallOperation? firstSurgicalGroup)
     {
-        return c.CaseCategory == DarmCaseCategory.CaseCategory_2 && IsEmergency(firstSurgicalGroup);
+        return c.CaseCategory == DarmCaseCategory.ONV && IsEmergency(firstSurgicalGroup);
     }
 
     // Notfallbehandlung und Palliation: ONN
     private static bool SpF_ONN(CaseOverview c, OncoBoxDarmPatientFallOperation? firstSurgicalGroup)
     {
-        return c.CaseCategory == DarmCaseCategory.CaseCategory_4 && IsEmergency(firstSurgicalGroup);
+        return c.CaseCategory == DarmCaseCategory.ONN && IsEmergency(firstSurgicalGroup);
     }
 
     // Notfallbehandlung und Palliation: R (Kolon)
     private static bool SpF37_R_Kolon(CaseOverview c, OncoBoxDarmPatientFallOperation? firstSurgicalGroup)
     {
-        return c.CaseCategory == DarmCaseCategory.CaseCategory_64 && firstSurgicalGroup != null && IsEmergencyResection(firstSurgicalGroup);
+        return c.CaseCategory == DarmCaseCategory.R && firstSurgicalGroup != null && IsEmergencyResection(firstSurgicalGroup);
     }
 
     // Notfallbehandlung und Palliation: R (Rektum)
     private static bool SpF37_R_Rektum(CaseOverview c, OncoBoxDarmPatientFallOperation? firstSurgicalGroup)
     {
-        return c.CaseCategory == DarmCaseCategory.CaseCategory_64 && firstSurgicalGroup != null && IsEmergency(firstSurgicalGroup);
+        return c.CaseCategory == DarmCaseCategory.R && firstSurgicalGroup != null && IsEmergency(firstSurgicalGroup);
     }
 
     // Notfallbehandlung und Palliation: RWW
     private static bool SpF38_RWW(CaseOverview c, OncoBoxDarmPatientFallOperation? firstSurgicalGroup)
     {
-        return c.CaseCategory == DarmCaseCategory.CaseCategory_32 && IsEmergencyResection(firstSurgicalGroup);
+        return c.CaseCategory == DarmCaseCategory.RWW && IsEmergencyResection(firstSurgicalGroup);
     }
 
     // Rein endoskopisch: E
     private static bool SpG_E(CaseOverview c)
     {
-        return c.CaseCategory == DarmCaseCategory.CaseCategory_8 && HasEndoscopicCode(c);
+        return c.CaseCategory == DarmCaseCategory.E && HasEndoscopicCode(c);
     }
 
     // Rein endoskopisch: R
@@ -202,13 +201,13 @@ public class BasicDataEvaluator : ICaseEvaluator
     {
         // Counts only when there is no operative or TVE code at all, so a recurrence with surgery
         // is not also put in the endoscopic row.
-        return c.CaseCategory == DarmCaseCategory.CaseCategory_64 && HasEndoscopicCode(c) && HasNoSurgeryWithOperativ_TVE(c);
+        return c.CaseCategory == DarmCaseCategory.R && HasEndoscopicCode(c) && HasNoSurgeryWithOperativ_TVE(c);
     }
 
     // Palliation: NO
     private static bool SpH_NO(CaseOverview c)
     {
-        return c.CaseCategory == DarmCaseCategory.CaseCategory_1 && IsPalliative(c, false);
+        return c.CaseCategory == DarmCaseCategory.NO && IsPalliative(c, false);
     }
 
     // Palliation: R
@@ -216,25 +215,25 @@ public class BasicDataEvaluator : ICaseEvaluator
     {
         // Palliation for recurrences allows local curative oligometastasis radiation ("O") besides
         // the palliative intentions.
-        return c.CaseCategory == DarmCaseCategory.CaseCategory_64 && HasNoSurgeryWithOperativ_TVE_Endoskopisch(c) && IsPalliative(c, true);
+        return c.CaseCategory == DarmCaseCategory.R && HasNoSurgeryWithOperativ_TVE_Endoskopisch(c) && IsPalliative(c, true);
     }
 
     // Watch and Wait: WW
     private static bool SpI_WW(CaseOverview c)
     {
-        return c.CaseCategory == DarmCaseCategory.CaseCategory_16;
+        return c.CaseCategory == DarmCaseCategory.WW;
     }
 
     // „Neoadjuvant“, ohne Chirurgie: NO
     private static bool SpJ_NO(CaseOverview c)
     {
-        return c.CaseCategory == DarmCaseCategory.CaseCategory_1 && IsNeoadjuvantPreopSystemic(c);
+        return c.CaseCategory == DarmCaseCategory.NO && IsNeoadjuvantPreopSystemic(c);
     }
 
     // „Neoadjuvant“, ohne Chirurgie: R
     private static bool SpJ37_R(CaseOverview c)
     {
-        return c.CaseCategory == DarmCaseCategory.CaseCategory_64 && HasNoSurgeryWithOperativ_TVE_Endoskopisch(c) && IsNeoadjuvantPreopSystemic(c);
+        return c.CaseCategory == DarmCaseCategory.R && HasNoSurgeryWithOperativ_TVE_Endoskopisch(c) && IsNeoadjuvantPreopSystemic(c);
     }
 
     // Operative Expertise: Kolon
@@ -243,7 +242,7 @@ public class BasicDataEvaluator : ICaseEvaluator
         // The group passed in must be a purely operative one; with no such group the result is
         // false whatever the category.
         return
-            (c.CaseCategory == DarmCaseCategory.CaseCategory_4 || c.CaseCategory == DarmCaseCategory.CaseCategory_2 || c.CaseCategory == DarmCaseCategory.CaseCategory_64)
+            (c.CaseCategory == DarmCaseCategory.ONN || c.CaseCategory == DarmCaseCategory.ONV || c.CaseCategory == DarmCaseCategory.R)
             && firstSurgicalGroupWithOperativ != null
             ;
     }
@@ -251,10 +250,10 @@ public class BasicDataEvaluator : ICaseEvaluator
     // Operative Expertise: Rektum
     private static bool SpK42_OperativeExpertise_Rektum(CaseOverview c, OncoBoxDarmPatientFallOperation? firstSurgicalGroupWithOperativOrTVE)
     {
-        return (c.CaseCategory == DarmCaseCategory.CaseCategory_4
-                || c.CaseCategory == DarmCaseCategory.CaseCategory_2
-                || c.CaseCategory == DarmCaseCategory.CaseCategory_64
-                || c.CaseCategory == DarmCaseCategory.CaseCategory_32)
+        return (c.CaseCategory == DarmCaseCategory.ONN
+                || c.CaseCategory == DarmCaseCategory.ONV
+                || c.CaseCategory == DarmCaseCategory.R
+                || c.CaseCategory == DarmCaseCategory.RWW)
                && firstSurgicalGroupWithOperativOrTVE != null;
     }
 

@@ -24,7 +24,7 @@ public class CaseCategoryEvaluator : ICaseEvaluator
     {
         // Reset first so a category left from an earlier run can never survive; with no match the
         // case keeps None.
-        caseOverview.CaseCategory = DarmCaseCategory.None;
+        caseOverview.CaseCategory = DarmCaseCategory.Unknown;
         
         int count = 0;
         foreach (var evaluator in _evaluators)

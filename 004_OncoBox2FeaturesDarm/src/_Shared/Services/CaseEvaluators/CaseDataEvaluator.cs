@@ -4,6 +4,7 @@ using OncoBox2.Features.Darm._Shared.Models;
 using OncoBox2.Features.Darm._Shared.Services.Util;
 using OncoBox2.Xml;
 using OncoBox2.Xml.Darm;
+using Fields = OncoBox2.Xml.Darm.Fields;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -396,9 +397,9 @@ public class CaseDataEvaluator : ICaseEvaluator
 
         var diagnosedatum = xmlDiag.Diagnosedatum.FromXmlDate();
         caseData.D38_Praeth_Datum = diagnosedatum.AsFormattedDate();
-        caseData.D40_Primaertumor_Lokalrezidiv = GetTumourmanifestation(xmlDiag, tumormanifestation_mehrfachtypWert.Primaertumor_Lokalrezidiv);
-        caseData.D41_Reg_Lymphknoten = GetTumourmanifestation(xmlDiag, tumormanifestation_mehrfachtypWert.regionaere_Lymphknoten);
-        caseData.D42_Fernmetastasen = GetTumourmanifestation(xmlDiag, tumormanifestation_mehrfachtypWert.Fernmetastasen);
+        caseData.D40_Primaertumor_Lokalrezidiv = GetTumourmanifestation(xmlDiag, tumormanifestation_mehrfachtypWert.Item0);
+        caseData.D41_Reg_Lymphknoten = GetTumourmanifestation(xmlDiag, tumormanifestation_mehrfachtypWert.Item1);
+        caseData.D42_Fernmetastasen = GetTumourmanifestation(xmlDiag, tumormanifestation_mehrfachtypWert.Item2);
         // Pre-therapeutic second tumour and death are always shown as "---".
         caseData.D43_Praeth_Zweittumor = "---";
         caseData.D44_Praeth_Tod = "---";

@@ -4,15 +4,12 @@ using OncoBox2.Xml.Darm;
 namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators;
 
 /// <summary>
-/// Evaluators write derived values into the case overview; Priority defaults to 0 for
-/// implementations that do not override it.
+/// Evaluators write derived values into the case overview; each states its Priority (0 for the
+/// ones without a particular order).
 /// </summary>
 public interface ICaseEvaluator
 {
 	void Evaluate(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase);
 
-	public int Priority
-	{
-		get { return 0; }
-	}
+	public int Priority { get; }
 }

@@ -18,12 +18,12 @@ public class TumorLocationEvaluator : ICaseEvaluator
 	}
 
 	/// <summary>
-	/// For Sonstige cases the location comes from metastasis records, not the diagnosis code; any
+	/// For F cases (distant metastases only) the location comes from metastasis records, not the diagnosis code; any
 	/// record marked "K" is enough.
 	/// </summary>
 	private static bool IsKolon(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
 	{
-		if (caseOverview.CaseCategory == DarmCaseCategory.Sonstige)
+		if (caseOverview.CaseCategory == DarmCaseCategory.F)
 		{
 			return xmlCase.Fernmetastase.Any(f => f.Fernmetastase_Lokalisation_Primaertumor == "K");
 		}
@@ -55,12 +55,12 @@ public class TumorLocationEvaluator : ICaseEvaluator
 	}
 
 	/// <summary>
-	/// Colon and rectum are decided independently, so a Sonstige case with both "K" and "R"
+	/// Colon and rectum are decided independently, so an F case with both "K" and "R"
 	/// metastasis records gets both flags.
 	/// </summary>
 	private static bool IsRektum(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
 	{
-		if (caseOverview.CaseCategory == DarmCaseCategory.Sonstige)
+		if (caseOverview.CaseCategory == DarmCaseCategory.F)
 		{
 			return xmlCase.Fernmetastase.Any(f => f.Fernmetastase_Lokalisation_Primaertumor == "R");
 		}

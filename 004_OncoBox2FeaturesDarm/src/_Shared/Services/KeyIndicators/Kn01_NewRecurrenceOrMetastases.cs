@@ -81,7 +81,7 @@ public class Kn01_NewRecurrenceOrMetastases : KeyIndicatorBase
     public static bool IsNewRecurrenceOrMetastasis(CaseOverview caseOverview)
     {
         return caseOverview.CaseCategory is
-            DarmCaseCategory.K_64_allePatienten or
-            DarmCaseCategory.K_128_allePatienten;
+            DarmCaseCategory.R or
+            DarmCaseCategory.F;
     }
 }

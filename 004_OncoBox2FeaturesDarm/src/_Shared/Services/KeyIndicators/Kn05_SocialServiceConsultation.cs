@@ -103,13 +103,13 @@ public class Kn05_SocialServiceConsultation : KeyIndicatorBase
     {
         var category = caseOverview.CaseCategory;
         return category
-            is DarmCaseCategory.Primary_Total
-            or DarmCaseCategory.Primary_EarlyCarcinoma
-            or DarmCaseCategory.Primary_LateCarcinoma
-            or DarmCaseCategory.Primary_Regrowth
-            or DarmCaseCategory.Pretherapeutic_Presentation
-            or DarmCaseCategory.Pretherapeutic_STAGE_II
-            or DarmCaseCategory.Pretherapeutic_STAGE_III
-            or DarmCaseCategory.Pretherapeutic_STAGE_IV;
+            is DarmCaseCategory.NO
+            or DarmCaseCategory.ONV
+            or DarmCaseCategory.ONN
+            or DarmCaseCategory.RWW
+            or DarmCaseCategory.E
+            or DarmCaseCategory.WW
+            or DarmCaseCategory.R
+            or DarmCaseCategory.F;
     }
 }

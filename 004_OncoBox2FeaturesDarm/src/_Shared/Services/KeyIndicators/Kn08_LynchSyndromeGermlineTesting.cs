@@ -145,17 +145,16 @@ public class Kn08_LynchSyndromeGermlineTesting : KeyIndicatorBase
     }
 
     /// <summary>
-    /// Unlike Kn04 and Kn05, this list leaves out Primary_Regrowth and Pretherapeutic_STAGE_IV.
+    /// Unlike Kn04 and Kn05, this list holds only the primary cases (no RWW, R or F).
     /// </summary>
     private static bool IsPretherapeuticPresentationCase(CaseOverview caseOverview)
     {
         var category = caseOverview.CaseCategory;
         return category
-            is DarmCaseCategory.Primary_Total
-            or DarmCaseCategory.Primary_EarlyCarcinoma
-            or DarmCaseCategory.Primary_LateCarcinoma
-            or DarmCaseCategory.Pretherapeutic_Presentation
-            or DarmCaseCategory.Pretherapeutic_STAGE_II
-            or DarmCaseCategory.Pretherapeutic_STAGE_III;
+            is DarmCaseCategory.NO
+            or DarmCaseCategory.ONV
+            or DarmCaseCategory.ONN
+            or DarmCaseCategory.E
+            or DarmCaseCategory.WW;
     }
 }

@@ -91,7 +91,7 @@ public class Kn17_AnastomoticLeakageColon : KeyIndicatorBase
 
     private static bool IsOperatedPrimaryCase(CaseOverview caseOverview)
     {
-        return caseOverview.CaseCategory is DarmCaseCategory.Operated_Primary or DarmCaseCategory.Operated;
+        return caseOverview.CaseCategory is DarmCaseCategory.ONV or DarmCaseCategory.ONN;
     }
 
     private static bool IsColonCase(CaseOverview caseOverview)

@@ -82,9 +82,9 @@ public class Kn18_AnastomoticLeakageRectum : KeyIndicatorBase
 
     private static bool IsIncludedCaseCategory(CaseOverview caseOverview)
     {
-        return caseOverview.CaseCategory is DarmCaseCategory.Operated_Primary
-            or DarmCaseCategory.Operated
-            or DarmCaseCategory.RegrowthUnter_W_und_W;
+        return caseOverview.CaseCategory is DarmCaseCategory.ONV
+            or DarmCaseCategory.ONN
+            or DarmCaseCategory.RWW;
     }
 
     /// <summary>

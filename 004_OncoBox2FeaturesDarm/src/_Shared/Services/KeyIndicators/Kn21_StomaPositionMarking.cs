@@ -119,9 +119,9 @@ public class Kn21_StomaPositionMarking : KeyIndicatorBase
 
     private static bool IsIncludedCaseCategory(CaseOverview caseOverview)
     {
-        return caseOverview.CaseCategory is DarmCaseCategory.Operated_Primary
-            or DarmCaseCategory.Operated
-            or DarmCaseCategory.RegrowthUnter_W_und_W;
+        return caseOverview.CaseCategory is DarmCaseCategory.ONV
+            or DarmCaseCategory.ONN
+            or DarmCaseCategory.RWW;
     }
 
     private static bool HasStomaCreation(OncoBoxDarmPatientFallOperation operation)

@@ -1,6 +1,5 @@
 using OncoBox2.Extensions;
 using OncoBox2.Features.Darm._Shared.Models;
-using OncoBox2.Features.Darm._Shared.Services.KeyIndicators.RequiredData;
 using OncoBox2.Features.Darm._Shared.Services.Util;
 using OncoBox2.Xml.Darm;
 

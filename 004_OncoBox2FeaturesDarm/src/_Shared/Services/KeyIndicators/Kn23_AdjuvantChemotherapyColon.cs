@@ -128,8 +128,8 @@ public class Kn23_AdjuvantChemotherapyColon :
         // Only operated primary cases and synchronous cases with operated distant metastases
         // qualify. Every other category is excluded.
         return caseOverview.CaseCategory switch {
-            DarmCaseCategory.OPERIERTER_PRIMAER or
-                DarmCaseCategory.SYNCHRONE_OP_FERNMETASTASEN
+            DarmCaseCategory.ONV or
+                DarmCaseCategory.ONN
                 => true,
             _ => false
         };

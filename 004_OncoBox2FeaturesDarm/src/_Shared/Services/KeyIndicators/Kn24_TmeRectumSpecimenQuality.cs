@@ -112,9 +112,9 @@ public class Kn24_TmeRectumSpecimenQuality :
     private static bool IsIncludedCaseCategory(CaseOverview caseOverview) {
         // Unlike Kn23, this also admits cases where local resection was the only tumour therapy.
         return caseOverview.CaseCategory switch {
-            DarmCaseCategory.OPERIERTER_PRIMAER or
-                DarmCaseCategory.SYNCHRONE_OP_FERNMETASTASEN or
-                DarmCaseCategory.LOKALRESEKTION_ALS_EINZIGE_TUMORTHERAPIE
+            DarmCaseCategory.ONV or
+                DarmCaseCategory.ONN or
+                DarmCaseCategory.E
                 => true,
             _ => false
         };

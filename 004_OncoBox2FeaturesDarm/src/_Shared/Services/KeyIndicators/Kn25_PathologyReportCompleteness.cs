@@ -114,7 +114,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.KeyIndicators
         private static bool IsIncludedCaseCategory(CaseOverview caseOverview) =>
             caseOverview.CaseCategory switch
             {
-                DarmCaseCategory.Erst or DarmCaseCategory.EntsprichtZweit or DarmCaseCategory.Rest => true,
+                DarmCaseCategory.ONV or DarmCaseCategory.ONN or DarmCaseCategory.E => true,
                 _ => false
             };
 
@@ -165,7 +165,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.KeyIndicators
         /// categories pass without one.
         /// </summary>
         private static bool HasRegressionGradeWhenRequired(CaseOverview caseOverview) =>
-            caseOverview.CaseCategory != DarmCaseCategory.Erst ||
+            caseOverview.CaseCategory != DarmCaseCategory.ONV ||
             caseOverview.OriginalXmlData.Histologie.Any(HasRegressionGrade);
 
         /// <summary>

@@ -123,7 +123,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.KeyIndicators
         private static bool IsIncludedCaseCategory(CaseOverview caseOverview) =>
             caseOverview.CaseCategory switch
             {
-                DarmCaseCategory.Erst or DarmCaseCategory.EntsprichtZweit or DarmCaseCategory.Rest => true,
+                DarmCaseCategory.ONV or DarmCaseCategory.ONN or DarmCaseCategory.E => true,
                 _ => false
             };
 

@@ -1,9 +1,4 @@
-using DevExpress.XtraPrinting;
 using OncoBox2.Extensions;
-using OncoBox2.Features.Darm._Shared.Services.Reporting;
-using OncoBox2.Features.Darm._Shared.Utils;
-using OncoBox2.Shared.DI;
-using OncoBox2.Shared.Help;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -162,9 +157,9 @@ public class Kn10_RasBrafDetermination(IReadOnlyList<CaseOverview> cases) : KeyI
         // other category, including any added to DarmCaseCategory later, falls to false.
         return caseOverview.CaseCategory switch
         {
-            DarmCaseCategory.ZentrumspPraesStaging or DarmCaseCategory.ZentrumspPraesStagingNachDKK or DarmCaseCategory.ZentrumspRezidiv or
-            DarmCaseCategory.ZentrumspNachprimaerBeiFnachweis or DarmCaseCategory.NichtZentrumspNachprimaerBeiFnachweis or
-            DarmCaseCategory.ZentrumspNachC20Fnachweis or DarmCaseCategory.ZentrumspNachC18Fnachweis or DarmCaseCategory.ZentrumspAnderePraesentation
+            DarmCaseCategory.NO or DarmCaseCategory.ONV or DarmCaseCategory.R or
+            DarmCaseCategory.ONN or DarmCaseCategory.E or
+            DarmCaseCategory.WW or DarmCaseCategory.F or DarmCaseCategory.RWW
                 => true,
             _ => false
         };
@@ -301,16 +296,16 @@ public class Kn12_CompletePretherapeuticMriReport(IReadOnlyList<CaseOverview> ca
     }
 
     /// <summary>
-    /// This is a narrower set than in Kn10: the C18 distant-metastasis and other-presentation
+    /// This is a narrower set than in Kn10: the distant-metastasis (F) and regrowth (RWW)
     /// categories are not included.
     /// </summary>
     static bool IsPretherapeuticPresentationCase(CaseOverview caseOverview)
     {
         return caseOverview.CaseCategory switch
         {
-            DarmCaseCategory.ZentrumspPraesStaging or DarmCaseCategory.ZentrumspPraesStagingNachDKK or DarmCaseCategory.ZentrumspRezidiv or
-            DarmCaseCategory.ZentrumspNachprimaerBeiFnachweis or DarmCaseCategory.NichtZentrumspNachprimaerBeiFnachweis or
-            DarmCaseCategory.ZentrumspNachC20Fnachweis
+            DarmCaseCategory.NO or DarmCaseCategory.ONV or DarmCaseCategory.R or
+            DarmCaseCategory.ONN or DarmCaseCategory.E or
+            DarmCaseCategory.WW
                 => true,
             _ => false
         };

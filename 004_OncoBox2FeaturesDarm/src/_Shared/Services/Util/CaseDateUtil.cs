@@ -9,8 +9,8 @@ using System.Linq;
 namespace OncoBox2.Features.Darm._Shared.Services.Util;
 
 /// <summary>
-/// Dates a case by its category: diagnosis date for TVE and palliative cases, first qualifying
-/// surgery otherwise.
+/// Dates a case by its category: first TVE operation for ONV/ONN, first endoscopic operation for E,
+/// diagnosis date otherwise.
 /// </summary>
 public static class CaseDateUtil
 {
@@ -21,18 +21,18 @@ public static class CaseDateUtil
         // Categories not listed here get no date and therefore no year.
         switch (c.CaseCategory)
         {
-            case Xml.Darm.DarmCaseCategory.TVE_P:
-            case Xml.Darm.DarmCaseCategory.TVE_S:
-            case Xml.Darm.DarmCaseCategory.Palli_P:
-            case Xml.Darm.DarmCaseCategory.Palli_S:
+            case Xml.Darm.DarmCaseCategory.NO:
+            case Xml.Darm.DarmCaseCategory.WW:
+            case Xml.Darm.DarmCaseCategory.RWW:
+            case Xml.Darm.DarmCaseCategory.R:
+            case Xml.Darm.DarmCaseCategory.F:
                 result = c.DateDiagnosis;
                 break;
-            case Xml.Darm.DarmCaseCategory.Neoadj_P:
-            case Xml.Darm.DarmCaseCategory.Neoadj_S:
-            case Xml.Darm.DarmCaseCategory.TVE_Pallitaiv:
+            case Xml.Darm.DarmCaseCategory.ONV:
+            case Xml.Darm.DarmCaseCategory.ONN:
                 result = GetFirstMatchingOperationDate(c, OPSCodes.Operativ_TVEList);
                 break;
-            case Xml.Darm.DarmCaseCategory.ED:
+            case Xml.Darm.DarmCaseCategory.E:
                 result = GetFirstMatchingOperationDate(c, OPSCodes.EndoskopischList);
                 break;
         }

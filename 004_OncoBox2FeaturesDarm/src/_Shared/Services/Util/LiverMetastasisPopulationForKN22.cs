@@ -146,13 +146,13 @@ internal sealed class LiverMetastasisPopulationForKN22
     private static bool IsIncludedCaseCategory(CaseOverview caseOverview)
     {
         return caseOverview.CaseCategory is
-            DarmCaseCategory.K_1_indikatorenrelevant or
-            DarmCaseCategory.K_2_mitSecO or
-            DarmCaseCategory.K_4_mitAnmKommentar or
-            DarmCaseCategory.K_8_nichtauswertbareFaelle or
-            DarmCaseCategory.K_16_intersektoraleDoku or
-            DarmCaseCategory.K_32_indikatorenrelevant or
-            DarmCaseCategory.K_64_allePatienten or
-            DarmCaseCategory.K_128_allePatienten;
+            DarmCaseCategory.NO or
+            DarmCaseCategory.ONV or
+            DarmCaseCategory.ONN or
+            DarmCaseCategory.E or
+            DarmCaseCategory.WW or
+            DarmCaseCategory.RWW or
+            DarmCaseCategory.R or
+            DarmCaseCategory.F;
     }
 }

@@ -48,7 +48,7 @@ public static class StringUtilities
     /// Takes the first run of digits plus an optional lowercase letter, e.g. "KN 2a x" gives "2a";
     /// an uppercase letter is dropped, so "2A" gives "2".
     /// </summary>
-    public static string ExtractIndicatorKey(string input)
+    public static string ExtractIndicatorKey(this string input)
     {
         const string pattern = @"\d+[a-z]?";
 

@@ -8,7 +8,7 @@ using OncoBox2.Xml.Darm.Fields.Patient.Fall.Diagnose.ICD_11;
 namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.CategoryEvaluators;
 
 /// <summary>
-/// Category E requires all of the following: certification _0, a manifestation of Item0, a complete
+/// Category E requires all of the following: certification Item0, a manifestation of Item0, a complete
 /// postoperative TNM, a listed colon or rectum diagnosis code, a listed histology, at least one
 /// dated endoscopic operation, and every operation passing the TVE check. The first failing rule
 /// returns false.
@@ -87,7 +87,7 @@ class CategoryE : ICategoryEvaluator
     {
         var diagnose = xmlCase.Diagnose;
 
-        if (diagnose.Zertifizierung != OncoBoxDarmPatientFallDiagnoseZertifizierung._0)
+        if (diagnose.Zertifizierung != OncoBoxDarmPatientFallDiagnoseZertifizierung.Item0)
         {
             return false;
         }

@@ -20,7 +20,7 @@ class CategoryF : ICategoryEvaluator
     {
         var diagnose = xmlCase.Diagnose;
 
-        if (diagnose.Zertifizierung != OncoBoxDarmPatientFallDiagnoseZertifizierung._1)
+        if (diagnose.Zertifizierung != OncoBoxDarmPatientFallDiagnoseZertifizierung.Item1)
         {
             return false;
         }

@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using System.Linq;
 using OncoBox2.Extensions;
 using static OncoBox2.Features._Shared.Util.Icd03ValueParser;
-using static OncoBox2.Xml.Darm.Fields.Patient.Fall.Diagnose.ICD_10.ICD_10_values;
-using static OncoBox2.Xml.Darm.Fields.Patient.Fall.Diagnose.ICD_11.ICD_11_values;
+using OncoBox2.Xml.Darm.Fields.Patient.Fall.Diagnose.ICD_10;
+using OncoBox2.Xml.Darm.Fields.Patient.Fall.Diagnose.ICD_11;
 using static OncoBox2.Features._Shared.Util.OpsValueChecker;
 using static OncoBox2.Features.Darm._Shared.Constants.OPSCodes;
 
@@ -53,12 +53,12 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.CategoryEvaluat
 
         public CategoryNO()
         {
-            // Keys are the nameof the imported value types, so CaseMatches must look them up by
+            // Keys are the nameof the spec texts, so CaseMatches must look them up by
             // the same nameof expressions.
             _specifiedValues = new Dictionary<string, string[]>
             {
-                [nameof(ICD10Values)] = this.GetFieldValues(ICD10ValuesFromExcel, ICD_10_values.All),
-                [nameof(ICD11Values)] = this.GetFieldValues(ICD11ValuesFromExcel, ICD_11_values.All)
+                [nameof(ICD10ValuesFromExcel)] = this.GetFieldValues(ICD10ValuesFromExcel, ICD_10_values.All, nameof(ICD10ValuesFromExcel)),
+                [nameof(ICD11ValuesFromExcel)] = this.GetFieldValues(ICD11ValuesFromExcel, ICD_11_values.All, nameof(ICD11ValuesFromExcel))
             };
         }
 
@@ -90,10 +90,10 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.CategoryEvaluat
             if (diagnose.Version != "10" && diagnose.Version != "11")
                 return false;
 
-            if (diagnose.Version == "10" && _specifiedValues[nameof(ICD10Values)].Contains(diagnose.ICD_10) == false)
+            if (diagnose.Version == "10" && _specifiedValues[nameof(ICD10ValuesFromExcel)].Contains(diagnose.ICD_10) == false)
                 return false;
 
-            if (diagnose.Version == "11" && _specifiedValues[nameof(ICD11Values)].Contains(diagnose.ICD_11) == false)
+            if (diagnose.Version == "11" && _specifiedValues[nameof(ICD11ValuesFromExcel)].Contains(diagnose.ICD_11) == false)
                 return false;
 
             if (xmlCase.Histologie.Any(group => ValidHistologyGroup(group)) == false)

@@ -2,10 +2,10 @@ using OncoBox2.Xml.Darm;
 using static OncoBox2.Features.Darm._Shared.Constants.OPSCodes;
 using static OncoBox2.Features._Shared.Util.Icd03ValueParser;
 using static OncoBox2.Features._Shared.Util.OpsValueChecker;
-using static OncoBox2.Xml.Darm.Fields.Patient.Fall.Diagnose.ICD_10.ICD_10_values;
-using static OncoBox2.Xml.Darm.Fields.Patient.Fall.Diagnose.ICD_11.ICD_11_values;
-using static OncoBox2.Xml.Darm.Fields.Patient.Fall.Systemtherapie.Systemtherapie_Stellung_OP.Systemtherapie_Stellung_OP_values;
-using static OncoBox2.Xml.Darm.Fields.Patient.Fall.Strahlentherapie.Strahlentherapie_Stellung_OP.Strahlentherapie_Stellung_OP_values;
+using OncoBox2.Xml.Darm.Fields.Patient.Fall.Diagnose.ICD_10;
+using OncoBox2.Xml.Darm.Fields.Patient.Fall.Diagnose.ICD_11;
+using OncoBox2.Xml.Darm.Fields.Patient.Fall.Systemtherapie.Systemtherapie_Stellung_OP;
+using OncoBox2.Xml.Darm.Fields.Patient.Fall.Strahlentherapie.Strahlentherapie_Stellung_OP;
 using OncoBox2.Extensions;
 
 namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.CategoryEvaluators
@@ -21,7 +21,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.CategoryEvaluat
         private readonly Dictionary<string, string[]> _specifiedValues;
 
         /// <summary>
-        /// The key is the string "ICD_10", distinct from the nameof(ICD10Values) keys used by the
+        /// The key is the string "ICD_10", distinct from the nameof(ICD10ValuesFromExcel) keys used by the
         /// sibling evaluators; each dictionary is private, so the keys never meet.
         /// </summary>
         private const string ICD_10 = nameof(ICD_10);
@@ -70,10 +70,10 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.CategoryEvaluat
         {
             _specifiedValues = new Dictionary<string, string[]>
             {
-                [ICD_10] = this.GetFieldValues(specSheet_ICD_10, ICD_10_values.All),
-                [ICD_11] = this.GetFieldValues(specSheet_ICD_11, ICD_11_values.All),
-                [Zeitpunkt_Strahlentherapie] = this.GetFieldValues(specSheet_Zeitpunkt_Strahlentherapie, Strahlentherapie_Stellung_OP_values.All),
-                [Zeitpunkt_Systemtherapie] = this.GetFieldValues(specSheet_Zeitpunkt_Systemtherapie, Systemtherapie_Stellung_OP_values.All),
+                [ICD_10] = this.GetFieldValues(specSheet_ICD_10, ICD_10_values.All, nameof(specSheet_ICD_10)),
+                [ICD_11] = this.GetFieldValues(specSheet_ICD_11, ICD_11_values.All, nameof(specSheet_ICD_11)),
+                [Zeitpunkt_Strahlentherapie] = this.GetFieldValues(specSheet_Zeitpunkt_Strahlentherapie, Strahlentherapie_Stellung_OP_values.All, nameof(specSheet_Zeitpunkt_Strahlentherapie)),
+                [Zeitpunkt_Systemtherapie] = this.GetFieldValues(specSheet_Zeitpunkt_Systemtherapie, Systemtherapie_Stellung_OP_values.All, nameof(specSheet_Zeitpunkt_Systemtherapie)),
             };
         }
 

@@ -2,10 +2,10 @@ using OncoBox2.Xml.Darm;
 using static OncoBox2.Features.Darm._Shared.Constants.OPSCodes;
 using static OncoBox2.Features._Shared.Util.Icd03ValueParser;
 using static OncoBox2.Features._Shared.Util.OpsValueChecker;
-using static OncoBox2.Xml.Darm.Fields.Patient.Fall.Diagnose.ICD_10.ICD_10_values;
-using static OncoBox2.Xml.Darm.Fields.Patient.Fall.Diagnose.ICD_11.ICD_11_values;
-using static OncoBox2.Xml.Darm.Fields.Patient.Fall.Systemtherapie.Systemtherapie_Stellung_OP.Systemtherapie_Stellung_OP_values;
-using static OncoBox2.Xml.Darm.Fields.Patient.Fall.Strahlentherapie.Strahlentherapie_Stellung_OP.Strahlentherapie_Stellung_OP_values;
+using OncoBox2.Xml.Darm.Fields.Patient.Fall.Diagnose.ICD_10;
+using OncoBox2.Xml.Darm.Fields.Patient.Fall.Diagnose.ICD_11;
+using OncoBox2.Xml.Darm.Fields.Patient.Fall.Systemtherapie.Systemtherapie_Stellung_OP;
+using OncoBox2.Xml.Darm.Fields.Patient.Fall.Strahlentherapie.Strahlentherapie_Stellung_OP;
 using OncoBox2.Extensions;
 
 namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.CategoryEvaluators
@@ -51,8 +51,8 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.CategoryEvaluat
         {
             _specifiedValues = new Dictionary<string, string[]>
             {
-                [nameof(ICD10Values)] = this.GetFieldValues(ICD10ValuesFromExcel, ICD_10_values.All),
-                [nameof(ICD11Values)] = this.GetFieldValues(ICD11ValuesFromExcel, ICD_11_values.All)
+                [nameof(ICD10ValuesFromExcel)] = this.GetFieldValues(ICD10ValuesFromExcel, ICD_10_values.All, nameof(ICD10ValuesFromExcel)),
+                [nameof(ICD11ValuesFromExcel)] = this.GetFieldValues(ICD11ValuesFromExcel, ICD_11_values.All, nameof(ICD11ValuesFromExcel))
             };
         }
 
@@ -80,10 +80,10 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.CategoryEvaluat
             if (diagnose.Version != "10" && diagnose.Version != "11")
                 return false;
 
-            if (diagnose.Version == "10" && _specifiedValues[nameof(ICD10Values)].Contains(diagnose.ICD_10) == false)
+            if (diagnose.Version == "10" && _specifiedValues[nameof(ICD10ValuesFromExcel)].Contains(diagnose.ICD_10) == false)
                 return false;
 
-            if (diagnose.Version == "11" && _specifiedValues[nameof(ICD11Values)].Contains(diagnose.ICD_11) == false)
+            if (diagnose.Version == "11" && _specifiedValues[nameof(ICD11ValuesFromExcel)].Contains(diagnose.ICD_11) == false)
                 return false;
 
             if (xmlCase.Histologie.Any(group => ValidHistologyGroup(group)) == false)

@@ -8,7 +8,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.CategoryEvaluat
 /// Evaluate Category R
 /// ---------------------------------------------------------
 /// Zertifizierung                  1
-/// Tumormanifestation mfTyp        D oder L
+/// Tumormanifestation mfTyp        0 (Primärtumor/Lokalrezidiv)
 /// ICD10                           C18.0 bis C18.9 oder C20
 /// Historie_WW                     N oder U oder leer
 /// </summary>
@@ -82,7 +82,7 @@ internal class CategoryR : ICategoryEvaluator
         }
 
         // One L or D entry is enough, even when other manifestation types are also present.
-        if (!diagnose.Tumormanifestation.Any(v => v is tumormanifestation_mehrfachtypWert.L or tumormanifestation_mehrfachtypWert.D))
+        if (!diagnose.Tumormanifestation.Any(v => v is tumormanifestation_mehrfachtypWert.Item0))
         {
             return false;
         }

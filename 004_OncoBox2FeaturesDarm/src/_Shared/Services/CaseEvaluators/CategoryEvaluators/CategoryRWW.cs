@@ -11,7 +11,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.CategoryEvaluat
 /// Evaluate Category RWW
 /// ---------------------------------------------------------
 /// Zertifizierung                  1
-/// Tumormanifestation mfTyp        D
+/// Tumormanifestation mfTyp        0 (Primärtumor/Lokalrezidiv)
 /// ICD10                           C20
 /// Operation OPS                   5-484 UND Operation Datum befüllt
 ///                                 oder 
@@ -68,7 +68,7 @@ internal class CategoryRWW : ICategoryEvaluator
         }
 
         // Only D qualifies here, unlike R, which also accepts L.
-        if (!diagnose.Tumormanifestation.Any(v => v is tumormanifestation_mehrfachtypWert.D))
+        if (!diagnose.Tumormanifestation.Any(v => v is tumormanifestation_mehrfachtypWert.Item0))
         {
             return false;
         }

@@ -11,7 +11,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.CategoryEvaluat
 /// Evaluate category WW
 /// ---------------------------------------------------------
 /// Zertifizierung                  0
-/// Tumormanifestation mfTyp        D
+/// Tumormanifestation mfTyp        0 (Primärtumor/Lokalrezidiv)
 /// Praeth_T                        Eingabe erforderlich
 /// Praeth_N                        Eingabe erforerlich
 /// Praeth_M                        Eingabe erforderlich
@@ -82,7 +82,7 @@ internal class CategoryWW : ICategoryEvaluator
             return false;
         }
 
-        if (!diagnose.Tumormanifestation.Any(v => v is tumormanifestation_mehrfachtypWert.D))
+        if (!diagnose.Tumormanifestation.Any(v => v is tumormanifestation_mehrfachtypWert.Item0))
         {
             return false;
         }

@@ -21,16 +21,13 @@ public class CaseCategoryEQClinicalEvaluator : ICaseEvaluator
         new CategoryPT_L_ME_1()
     ];
     
-    /// <summary>
-    /// This list has no CategoryPT_L_OE_3, unlike the 1 and 5 year lists, so that group is never
-    /// set at 3 years.
-    /// </summary>
     private readonly ICategoryEQClinicalEvaluator[] _evaluatorsAfter3Years =
     [
         new CategoryPT_V_OE_3(),
         new CategoryPT_V_ME_3(),
         new CategoryPNT_V_3(),
         new CategoryPNT_L_3(),
+        new CategoryPT_L_OE_3(),
         new CategoryPT_L_ME_3()
     ];
     

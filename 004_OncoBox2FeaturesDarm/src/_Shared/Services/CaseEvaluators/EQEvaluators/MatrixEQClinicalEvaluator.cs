@@ -1,5 +1,6 @@
 using OncoBox2.Extensions;
 using OncoBox2.Features.Darm._Shared.Models;
+using OncoBox2.Features.Darm._Shared.Services.Util;
 using OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators.CategoryEQEvaluators;
 using OncoBox2.Xml.Darm;
 using System;
@@ -42,7 +43,7 @@ using static MatrixEQEvaluator;
                     EQCorridor = corridor,
                     PatientId = caseOverview.PatientId,
                     CaseId = caseOverview.Id,
-                    Year = caseOverview.CaseDate?.Year ?? 0
+                    Year = CaseDateUtil.GetCaseDate(caseOverview)?.Year ?? 0
                 };
 
                 // The ten-year row is still added, but none of its flags are set, so they keep
@@ -137,7 +138,7 @@ using static MatrixEQEvaluator;
                 // Ten years and any unexpected corridor length share this branch on purpose, so no
                 // stored category is ever read for them.
                 case 10:
-                    caseCategory = DarmCaseEQClinicalCategory.NotFilled;
+                    caseCategory = DarmCaseEQClinicalCategory.Unknown;
                     break;
             }
 
@@ -217,19 +218,19 @@ using static MatrixEQEvaluator;
                 case 1:
                     return new List<DarmCaseEQClinicalCategory>
                     {
-                        DarmCaseEQClinicalCategory.PNT_L_OE
+                        DarmCaseEQClinicalCategory.PNT_L_1
                     };
 
                 case 3:
                     return new List<DarmCaseEQClinicalCategory>
                     {
-                        DarmCaseEQClinicalCategory.PNT_L_OE_3
+                        DarmCaseEQClinicalCategory.PNT_L_3
                     };
 
                 case 5:
                     return new List<DarmCaseEQClinicalCategory>
                     {
-                        DarmCaseEQClinicalCategory.PNT_L_OE_5
+                        DarmCaseEQClinicalCategory.PNT_L_5
                     };
 
                 default:
@@ -247,7 +248,7 @@ using static MatrixEQEvaluator;
                 case 1:
                     return new List<DarmCaseEQClinicalCategory>
                     {
-                        DarmCaseEQClinicalCategory.PT_L_ME
+                        DarmCaseEQClinicalCategory.PT_L_ME_1
                     };
 
                 case 3:
@@ -275,7 +276,7 @@ using static MatrixEQEvaluator;
                 case 1:
                     return new List<DarmCaseEQClinicalCategory>
                     {
-                        DarmCaseEQClinicalCategory.PT_V_ME
+                        DarmCaseEQClinicalCategory.PT_V_ME_1
                     };
 
                 case 3:
@@ -303,19 +304,19 @@ using static MatrixEQEvaluator;
                 case 1:
                     return new List<DarmCaseEQClinicalCategory>
                     {
-                        DarmCaseEQClinicalCategory.PNT_V_ME
+                        DarmCaseEQClinicalCategory.PNT_V_1
                     };
 
                 case 3:
                     return new List<DarmCaseEQClinicalCategory>
                     {
-                        DarmCaseEQClinicalCategory.PNT_V_ME_3
+                        DarmCaseEQClinicalCategory.PNT_V_3
                     };
 
                 case 5:
                     return new List<DarmCaseEQClinicalCategory>
                     {
-                        DarmCaseEQClinicalCategory.PNT_V_ME_5
+                        DarmCaseEQClinicalCategory.PNT_V_5
                     };
 
                 default:
@@ -331,7 +332,7 @@ using static MatrixEQEvaluator;
                 case 1:
                     return new List<DarmCaseEQClinicalCategory>
                     {
-                        DarmCaseEQClinicalCategory.PT_V_OE
+                        DarmCaseEQClinicalCategory.PT_V_OE_1
                     };
                 case 3:
                     return new List<DarmCaseEQClinicalCategory>
@@ -356,7 +357,7 @@ using static MatrixEQEvaluator;
                 case 1:
                     return new List<DarmCaseEQClinicalCategory>
                     {
-                        DarmCaseEQClinicalCategory.PT_L_OE
+                        DarmCaseEQClinicalCategory.PT_L_OE_1
                     };
 
                 case 3:
@@ -388,9 +389,9 @@ using static MatrixEQEvaluator;
                 case 1:
                     return new List<DarmCaseEQClinicalCategory>
                     {
-                        DarmCaseEQClinicalCategory.PT_V_OE
-                        ,DarmCaseEQClinicalCategory.PT_V_ME
-                        ,DarmCaseEQClinicalCategory.PNT_V_ME
+                        DarmCaseEQClinicalCategory.PT_V_OE_1
+                        ,DarmCaseEQClinicalCategory.PT_V_ME_1
+                        ,DarmCaseEQClinicalCategory.PNT_V_1
                     };
 
                 case 3:
@@ -398,7 +399,7 @@ using static MatrixEQEvaluator;
                     {
                         DarmCaseEQClinicalCategory.PT_V_OE_3
                         ,DarmCaseEQClinicalCategory.PT_V_ME_3
-                        ,DarmCaseEQClinicalCategory.PNT_V_ME_3
+                        ,DarmCaseEQClinicalCategory.PNT_V_3
                     };
 
                 case 5:
@@ -406,7 +407,7 @@ using static MatrixEQEvaluator;
                     {
                         DarmCaseEQClinicalCategory.PT_V_OE_5
                         ,DarmCaseEQClinicalCategory.PT_V_ME_5
-                        ,DarmCaseEQClinicalCategory.PNT_V_ME_5
+                        ,DarmCaseEQClinicalCategory.PNT_V_5
                     };
 
                 default:
@@ -426,10 +427,10 @@ using static MatrixEQEvaluator;
                 case 1:
                     return new List<DarmCaseEQClinicalCategory>
                     {
-                        DarmCaseEQClinicalCategory.PT_V_OE
-                        ,DarmCaseEQClinicalCategory.PT_V_ME
-                        ,DarmCaseEQClinicalCategory.PT_L_OE
-                        ,DarmCaseEQClinicalCategory.PT_L_ME
+                        DarmCaseEQClinicalCategory.PT_V_OE_1
+                        ,DarmCaseEQClinicalCategory.PT_V_ME_1
+                        ,DarmCaseEQClinicalCategory.PT_L_OE_1
+                        ,DarmCaseEQClinicalCategory.PT_L_ME_1
                     };
 
                 case 3:
@@ -467,12 +468,12 @@ using static MatrixEQEvaluator;
                 case 1:
                     return new List<DarmCaseEQClinicalCategory>
                     {
-                        DarmCaseEQClinicalCategory.PT_V_OE
-                        ,DarmCaseEQClinicalCategory.PT_V_ME
-                        ,DarmCaseEQClinicalCategory.PNT_V_ME
-                        ,DarmCaseEQClinicalCategory.PT_L_OE
-                        ,DarmCaseEQClinicalCategory.PT_L_ME
-                        ,DarmCaseEQClinicalCategory.PNT_L_OE
+                        DarmCaseEQClinicalCategory.PT_V_OE_1
+                        ,DarmCaseEQClinicalCategory.PT_V_ME_1
+                        ,DarmCaseEQClinicalCategory.PNT_V_1
+                        ,DarmCaseEQClinicalCategory.PT_L_OE_1
+                        ,DarmCaseEQClinicalCategory.PT_L_ME_1
+                        ,DarmCaseEQClinicalCategory.PNT_L_1
                     };
 
                 case 3:
@@ -480,10 +481,10 @@ using static MatrixEQEvaluator;
                     {
                         DarmCaseEQClinicalCategory.PT_V_OE_3
                         ,DarmCaseEQClinicalCategory.PT_V_ME_3
-                        ,DarmCaseEQClinicalCategory.PNT_V_ME_3
+                        ,DarmCaseEQClinicalCategory.PNT_V_3
                         ,DarmCaseEQClinicalCategory.PT_L_OE_3
                         ,DarmCaseEQClinicalCategory.PT_L_ME_3
-                        ,DarmCaseEQClinicalCategory.PNT_L_OE_3
+                        ,DarmCaseEQClinicalCategory.PNT_L_3
                     };
 
                 case 5:
@@ -491,10 +492,10 @@ using static MatrixEQEvaluator;
                     {
                         DarmCaseEQClinicalCategory.PT_V_OE_5
                         ,DarmCaseEQClinicalCategory.PT_V_ME_5
-                        ,DarmCaseEQClinicalCategory.PNT_V_ME_5
+                        ,DarmCaseEQClinicalCategory.PNT_V_5
                         ,DarmCaseEQClinicalCategory.PT_L_OE_5
                         ,DarmCaseEQClinicalCategory.PT_L_ME_5
-                        ,DarmCaseEQClinicalCategory.PNT_L_OE_5
+                        ,DarmCaseEQClinicalCategory.PNT_L_5
                     };
 
                 default:
@@ -514,22 +515,22 @@ using static MatrixEQEvaluator;
                 case 1:
                     return new List<DarmCaseEQClinicalCategory>
                     {
-                        DarmCaseEQClinicalCategory.PNT_V_ME
-                        ,DarmCaseEQClinicalCategory.PNT_L_OE
+                        DarmCaseEQClinicalCategory.PNT_V_1
+                        ,DarmCaseEQClinicalCategory.PNT_L_1
                     };
 
                 case 3:
                     return new List<DarmCaseEQClinicalCategory>
                     {
-                        DarmCaseEQClinicalCategory.PNT_V_ME_3
-                        ,DarmCaseEQClinicalCategory.PNT_L_OE_3
+                        DarmCaseEQClinicalCategory.PNT_V_3
+                        ,DarmCaseEQClinicalCategory.PNT_L_3
                     };
 
                 case 5:
                     return new List<DarmCaseEQClinicalCategory>
                     {
-                        DarmCaseEQClinicalCategory.PNT_V_ME_5
-                        ,DarmCaseEQClinicalCategory.PNT_L_OE_5
+                        DarmCaseEQClinicalCategory.PNT_V_5
+                        ,DarmCaseEQClinicalCategory.PNT_L_5
                     };
 
                 default:

@@ -1,10 +1,14 @@
 using OncoBox2.Extensions;
 using OncoBox2.Features.Darm._Shared.Models;
+using OncoBox2.Features.Darm._Shared.Services.Util;
 using OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators.CategoryEQEvaluators;
 using OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.UICCEvaluators;
-using OncoBox2.Shared.Utils;
 using OncoBox2.Xml.Darm;
-using OncoBox2.Xml.Darm.Fields.Patient.Fall.Follow_Up;
+using Vitalstatus = OncoBox2.Xml.Darm.Fields.Patient.Fall.Follow_Up.Vitalstatus;
+using Gesamtbeurteilung_Tumorstatus = OncoBox2.Xml.Darm.Fields.Patient.Fall.Follow_Up.Gesamtbeurteilung_Tumorstatus;
+using Verlauf_Tumorstatus_Lymphknoten = OncoBox2.Xml.Darm.Fields.Patient.Fall.Follow_Up.Verlauf_Tumorstatus_Lymphknoten;
+using Verlauf_Tumorstatus_Fernmetastasen = OncoBox2.Xml.Darm.Fields.Patient.Fall.Follow_Up.Verlauf_Tumorstatus_Fernmetastasen;
+using Zweittumor = OncoBox2.Xml.Darm.Fields.Patient.Fall.Follow_Up.Zweittumor;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -30,8 +34,9 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators
             var result = new CaseMatrixEQ();
             result.PatientId = caseOverview.PatientId;
             result.CaseId = caseOverview.Id;
-            // Year is 0 when the case has no case date.
-            result.Year = caseOverview.CaseDate?.Year ?? 0;
+            // Year is 0 when the case has no case date; CaseDate itself is only set later, by
+            // CaseDataEvaluator.
+            result.Year = CaseDateUtil.GetCaseDate(caseOverview)?.Year ?? 0;
 
             result.IsUICC_I = GetIsUICC_I(caseOverview, xmlCase);
             result.IsUICC_II = GetIsUICC_II(caseOverview, xmlCase);
@@ -41,7 +46,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators
             // Primary total is the union of the stage flags. A primary case whose stage is in none
             // of the stage lists (for example an unset or unknown stage) ends up in no stage
             // column and not in the primary total. It then reaches IsGesamt only if its category
-            // is RELAPSE or DISTANT_METAS.
+            // is R, RWW or F.
             result.IsPrimaerfaelleGesamt = result.IsUICC_I || result.IsUICC_II || result.IsUICC_III || result.IsUICC_IV || result.IsUICC_Other;
             result.IsNichtPrimaerfaelleGesamt = GetNichtPrimaerfaelleGesamt(caseOverview, xmlCase);
             result.IsGesamt = result.IsPrimaerfaelleGesamt || result.IsNichtPrimaerfaelleGesamt;
@@ -80,14 +85,14 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators
         public static bool GetIsUICC_I(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
         {
             bool result = false;
-            // PRIMARY and SECONDARY cases are staged by the pretherapeutic UICC stage,
-            // HAS_PRIMARY_CASE cases by the postoperative one. Every other category yields false,
+            // NO, ONV and WW cases are staged by the pretherapeutic UICC stage,
+            // ONN and E cases by the postoperative one. Every other category yields false,
             // so the five stage methods must keep the same category split.
-            if (caseOverview.CaseCategory == DarmCaseCategory.PRIMARY || caseOverview.CaseCategory == DarmCaseCategory.SECONDARY)
+            if (caseOverview.CaseCategory is DarmCaseCategory.NO or DarmCaseCategory.ONV or DarmCaseCategory.WW)
             {
                 result = new List<UICCStadium> { UICCStadium.I, UICCStadium.IA, UICCStadium.IB }.Contains(caseOverview.UICCPraeth);
             }
-            else if (caseOverview.CaseCategory == DarmCaseCategory.HAS_PRIMARY_CASE)
+            else if (caseOverview.CaseCategory is DarmCaseCategory.ONN or DarmCaseCategory.E)
             {
                 result = new List<UICCStadium> { UICCStadium.I, UICCStadium.IA, UICCStadium.IB }.Contains(caseOverview.UICCPostop);
             }
@@ -97,11 +102,11 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators
         public static bool GetIsUICC_II(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
         {
             bool result = false;
-            if (caseOverview.CaseCategory == DarmCaseCategory.PRIMARY || caseOverview.CaseCategory == DarmCaseCategory.SECONDARY)
+            if (caseOverview.CaseCategory is DarmCaseCategory.NO or DarmCaseCategory.ONV or DarmCaseCategory.WW)
             {
                 result = new List<UICCStadium> { UICCStadium.II, UICCStadium.IIA, UICCStadium.IIB, UICCStadium.IIC }.Contains(caseOverview.UICCPraeth);
             }
-            else if (caseOverview.CaseCategory == DarmCaseCategory.HAS_PRIMARY_CASE)
+            else if (caseOverview.CaseCategory is DarmCaseCategory.ONN or DarmCaseCategory.E)
             {
                 result = new List<UICCStadium> { UICCStadium.II, UICCStadium.IIA, UICCStadium.IIB, UICCStadium.IIC }.Contains(caseOverview.UICCPostop);
             }
@@ -111,11 +116,11 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators
         public static bool GetIsUICC_III(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
         {
             bool result = false;
-            if (caseOverview.CaseCategory == DarmCaseCategory.PRIMARY || caseOverview.CaseCategory == DarmCaseCategory.SECONDARY)
+            if (caseOverview.CaseCategory is DarmCaseCategory.NO or DarmCaseCategory.ONV or DarmCaseCategory.WW)
             {
                 result = new List<UICCStadium> { UICCStadium.III, UICCStadium.IIIA, UICCStadium.IIIB, UICCStadium.IIIC }.Contains(caseOverview.UICCPraeth);
             }
-            else if (caseOverview.CaseCategory == DarmCaseCategory.HAS_PRIMARY_CASE)
+            else if (caseOverview.CaseCategory is DarmCaseCategory.ONN or DarmCaseCategory.E)
             {
                 result = new List<UICCStadium> { UICCStadium.III, UICCStadium.IIIA, UICCStadium.IIIB, UICCStadium.IIIC }.Contains(caseOverview.UICCPostop);
             }
@@ -125,11 +130,11 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators
         public static bool GetIsUICC_IV(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
         {
             bool result = false;
-            if (caseOverview.CaseCategory == DarmCaseCategory.PRIMARY || caseOverview.CaseCategory == DarmCaseCategory.SECONDARY)
+            if (caseOverview.CaseCategory is DarmCaseCategory.NO or DarmCaseCategory.ONV or DarmCaseCategory.WW)
             {
                 result = new List<UICCStadium> { UICCStadium.IV, UICCStadium.IVA, UICCStadium.IVB, UICCStadium.IVC }.Contains(caseOverview.UICCPraeth);
             }
-            else if (caseOverview.CaseCategory == DarmCaseCategory.HAS_PRIMARY_CASE)
+            else if (caseOverview.CaseCategory is DarmCaseCategory.ONN or DarmCaseCategory.E)
             {
                 result = new List<UICCStadium> { UICCStadium.IV, UICCStadium.IVA, UICCStadium.IVB, UICCStadium.IVC }.Contains(caseOverview.UICCPostop);
             }
@@ -139,12 +144,12 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators
         public static bool GetIsUICC_Other(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
         {
             bool result = false;
-            if (caseOverview.CaseCategory == DarmCaseCategory.PRIMARY || caseOverview.CaseCategory == DarmCaseCategory.SECONDARY)
+            if (caseOverview.CaseCategory is DarmCaseCategory.NO or DarmCaseCategory.ONV or DarmCaseCategory.WW)
             {
                 // "Other" covers only stage 0. Stages not listed anywhere stay unassigned.
                 result = new List<UICCStadium> { UICCStadium._0 }.Contains(caseOverview.UICCPraeth);
             }
-            else if (caseOverview.CaseCategory == DarmCaseCategory.HAS_PRIMARY_CASE)
+            else if (caseOverview.CaseCategory is DarmCaseCategory.ONN or DarmCaseCategory.E)
             {
                 result = new List<UICCStadium> { UICCStadium._0 }.Contains(caseOverview.UICCPostop);
             }
@@ -153,14 +158,14 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators
 
         public static bool GetNichtPrimaerfaelleGesamt(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
         {
-            return caseOverview.CaseCategory == DarmCaseCategory.RELAPSE || caseOverview.CaseCategory == DarmCaseCategory.DISTANT_METAS;
+            return caseOverview.CaseCategory is DarmCaseCategory.R or DarmCaseCategory.RWW or DarmCaseCategory.F;
         }
 
         private bool GetFollowUpKlinischesRegisterPassiv(CaseOverview caseOverview)
         {
-            if (caseOverview.CaseEQCategory == DarmCaseEQCategory.DOCUMENTED_PT_L_OE)
+            if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_L_OE)
             {
-                // Passive register reports are only counted for DOCUMENTED_PT_L_OE. All other
+                // Passive register reports are only counted for PT_L_OE. All other
                 // categories always return false.
                 var lastFUP = GetLastFollowUp(caseOverview, IsLastFupConditionForPT_L_OE());
                 if (lastFUP is null) { return false; }
@@ -181,10 +186,10 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators
 
         private bool GetFollowUpKlinischesRegisterAktiv(CaseOverview caseOverview)
         {
-            if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_OE || caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_OE_SONST || caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_NORMAL)
+            if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_V_OE || caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_V_ME || caseOverview.CaseEQCategory == DarmCaseEQCategory.PNT_V)
             {
                 // For these categories the reporter of the latest death report decides. Active or
-                // passive is not checked here, unlike DOCUMENTED_PT_L_OE.
+                // passive is not checked here, unlike PT_L_OE.
                 var lastFUP = GetLastFollowUpVerstorbenBeforePreIndicatorYear(caseOverview);
                 if (lastFUP is null) { return false; }
                 if (lastFUP.Follow_Up_Melder == "KKR") // explizit nicht IsNullOrWhiteSpace, Spalte J muss == KKR sein
@@ -192,7 +197,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators
                     return true;
                 }
             }
-            else if (caseOverview.CaseEQCategory == DarmCaseEQCategory.DOCUMENTED_PT_L_OE)
+            else if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_L_OE)
             {
                 var lastFUP = GetLastFollowUp(caseOverview, IsLastFupConditionForPT_L_OE());
                 if (lastFUP is null) { return false; }
@@ -201,7 +206,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators
                     return true;
                 }
             }
-            else if (caseOverview.CaseEQCategory == DarmCaseEQCategory.DOCUMENTED_PT_L_ME)
+            else if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_L_ME)
             {
                 var lastFUP = GetLastFollowUp(caseOverview, IsLastFupConditionForPT_L_ME());
                 if (lastFUP is null) { return false; }
@@ -210,7 +215,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators
                     return true;
                 }
             }
-            else if (caseOverview.CaseEQCategory == DarmCaseEQCategory.DOCUMENTED_PNT_L_NORMAL)
+            else if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PNT_L)
             {
                 var lastFUP = GetLastFollowUp(caseOverview, IsLastFupConditionForPNT_L());
                 if (lastFUP is null) { return false; }
@@ -225,7 +230,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators
 
         private bool GetFollowUpZentrumOderUnbekannt(CaseOverview caseOverview)
         {
-            if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_OE || caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_OE_SONST || caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_NORMAL)
+            if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_V_OE || caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_V_ME || caseOverview.CaseEQCategory == DarmCaseEQCategory.PNT_V)
             {
                 var lastFUP = GetLastFollowUpVerstorbenBeforePreIndicatorYear(caseOverview);
                 if (lastFUP is null) { return false; }
@@ -235,7 +240,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators
                     return true;
                 }
             }
-            else if (caseOverview.CaseEQCategory == DarmCaseEQCategory.DOCUMENTED_PT_L_OE)
+            else if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_L_OE)
             {
                 var lastFUP = GetLastFollowUp(caseOverview, IsLastFupConditionForPT_L_OE());
                 if (lastFUP is null) { return false; }
@@ -245,7 +250,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators
                     return true;
                 }
             }
-            else if (caseOverview.CaseEQCategory == DarmCaseEQCategory.DOCUMENTED_PT_L_ME)
+            else if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_L_ME)
             {
                 var lastFUP = GetLastFollowUp(caseOverview, IsLastFupConditionForPT_L_ME());
                 if (lastFUP is null) { return false; }
@@ -255,7 +260,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators
                     return true;
                 }
             }
-            else if (caseOverview.CaseEQCategory == DarmCaseEQCategory.DOCUMENTED_PNT_L_NORMAL)
+            else if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PNT_L)
             {
                 var lastFUP = GetLastFollowUp(caseOverview, IsLastFupConditionForPNT_L());
                 if (lastFUP is null) { return false; }
@@ -365,7 +370,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators
             // Tumour-free after therapy covers both documented PT_L categories and
             // PT_OE/PT_OE_SONST. PT_NORMAL and DOCUMENTED_PNT_L_NORMAL are the not-tumour-free
             // group, so the two flags never both hold.
-            if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_OE || caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_OE_SONST || caseOverview.CaseEQCategory == DarmCaseEQCategory.DOCUMENTED_PT_L_OE || caseOverview.CaseEQCategory == DarmCaseEQCategory.DOCUMENTED_PT_L_ME)
+            if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_V_OE || caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_V_ME || caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_L_OE || caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_L_ME)
             {
                 return true;
             }
@@ -374,7 +379,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators
 
         private bool GetDavonPostthNichtTumorfrei(CaseOverview caseOverview)
         {
-            if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_NORMAL || caseOverview.CaseEQCategory == DarmCaseEQCategory.DOCUMENTED_PNT_L_NORMAL)
+            if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PNT_V || caseOverview.CaseEQCategory == DarmCaseEQCategory.PNT_L)
             {
                 return true;
             }
@@ -383,7 +388,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators
 
         private bool GetMitProgression(CaseOverview caseOverview)
         {
-            if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_NORMAL || caseOverview.CaseEQCategory == DarmCaseEQCategory.DOCUMENTED_PNT_L_NORMAL)
+            if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PNT_V || caseOverview.CaseEQCategory == DarmCaseEQCategory.PNT_L)
             {
                 var listFollowUps = GetAllFollowUpsBetweenDateDiagnosisAndPreIndicatorYear(caseOverview);
                 // Only follow-ups from the diagnosis date up to the end of the pre-indicator year
@@ -405,7 +410,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators
         {
             // Recurrence and metastasis flags are only evaluated for the tumour-free group.
             // Progression is evaluated only for the not-tumour-free group.
-            if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_OE || caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_OE_SONST || caseOverview.CaseEQCategory == DarmCaseEQCategory.DOCUMENTED_PT_L_OE || caseOverview.CaseEQCategory == DarmCaseEQCategory.DOCUMENTED_PT_L_ME)
+            if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_V_OE || caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_V_ME || caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_L_OE || caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_L_ME)
             {
                 var listFollowUps = GetAllFollowUpsBetweenDateDiagnosisAndPreIndicatorYear(caseOverview);
                 if (listFollowUps.Any(IsLokalrezidiv()))
@@ -423,7 +428,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators
 
         private bool GetLymphknotenrezidiv(CaseOverview caseOverview)
         {
-            if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_OE || caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_OE_SONST || caseOverview.CaseEQCategory == DarmCaseEQCategory.DOCUMENTED_PT_L_OE || caseOverview.CaseEQCategory == DarmCaseEQCategory.DOCUMENTED_PT_L_ME)
+            if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_V_OE || caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_V_ME || caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_L_OE || caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_L_ME)
             {
                 var listFollowUps = GetAllFollowUpsBetweenDateDiagnosisAndPreIndicatorYear(caseOverview);
                 if (listFollowUps.Any(IsLymphknotenrezidiv()))
@@ -441,7 +446,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators
 
         private bool GetNeueFernmetastasen(CaseOverview caseOverview)
         {
-            if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_OE || caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_OE_SONST || caseOverview.CaseEQCategory == DarmCaseEQCategory.DOCUMENTED_PT_L_OE || caseOverview.CaseEQCategory == DarmCaseEQCategory.DOCUMENTED_PT_L_ME)
+            if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_V_OE || caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_V_ME || caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_L_OE || caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_L_ME)
             {
                 var listFollowUps = GetAllFollowUpsBetweenDateDiagnosisAndPreIndicatorYear(caseOverview);
                 if (listFollowUps.Any(IsNeueFernmetastase()))
@@ -460,8 +465,8 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators
         private bool GetZweittumor(CaseOverview caseOverview)
         {
             // Second tumours are evaluated for both groups, all six EQ categories.
-            if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_OE || caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_OE_SONST || caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_NORMAL || caseOverview.CaseEQCategory == DarmCaseEQCategory.DOCUMENTED_PT_L_OE ||
-                caseOverview.CaseEQCategory == DarmCaseEQCategory.DOCUMENTED_PT_L_ME || caseOverview.CaseEQCategory == DarmCaseEQCategory.DOCUMENTED_PNT_L_NORMAL)
+            if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_V_OE || caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_V_ME || caseOverview.CaseEQCategory == DarmCaseEQCategory.PNT_V || caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_L_OE ||
+                caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_L_ME || caseOverview.CaseEQCategory == DarmCaseEQCategory.PNT_L)
             {
                 var listFollowUps = GetAllFollowUpsBetweenDateDiagnosisAndPreIndicatorYear(caseOverview);
                 if (listFollowUps.Any(IsZweittumor()))
@@ -479,11 +484,11 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators
 
         private bool GetVerstorbenMitEreignis(CaseOverview caseOverview)
         {
-            if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_OE_SONST)
+            if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_V_ME)
             {
                 return true;
             }
-            else if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_NORMAL)
+            else if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PNT_V)
             {
                 var listFollowUps = GetAllFollowUpsBetweenDateDiagnosisAndDateOfDeath(caseOverview);
                 // For PT_NORMAL, the event is a second tumour reported between diagnosis and
@@ -499,11 +504,11 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators
         private bool GetVerstorbenOhneEreignis(CaseOverview caseOverview)
         {
             // PT_OE counts as died without event without any follow-up check.
-            if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_OE)
+            if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_V_OE)
             {
                 return true;
             }
-            else if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PT_NORMAL)
+            else if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PNT_V)
             {
                 var listFollowUps = GetAllFollowUpsBetweenDateDiagnosisAndDateOfDeath(caseOverview);
                 // Any single follow-up with "N", "U" or an empty value is enough. A PT_NORMAL case

@@ -6,24 +6,23 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.UICCEvaluators;
 public static class UICCUtil
 {
     /// <summary>
-    /// Categories listed in postTherapy use the pretherapeutic stage, and those in preTherapy use
-    /// the postoperative stage; the list names do not match the stage each one selects.
+    /// Categories listed in postTherapy (NO, ONV, WW, F) use the pretherapeutic stage, and those in
+    /// preTherapy (ONN, E) the postoperative stage; the list names do not match the stage each one
+    /// selects.
     /// </summary>
     public static UICCStadium GetRelevantUicc(CaseOverview caseOverview)
     {
         List<DarmCaseCategory> postTherapy = new()
                                              {
-                                                 DarmCaseCategory.PrimaerTumor_Praeop,
-	                                             DarmCaseCategory.PrimaerTumor_LAE,
-	                                             DarmCaseCategory.PrimaerTumor_chirPrimaerOPEinmalig,
-	                                             DarmCaseCategory.PrimaerTumor_Chemoradiotherapie,
-	                                             DarmCaseCategory.PrimaerTumor_Protokoll_15_38, 
-                                                 DarmCaseCategory.Sonstige
+                                                 DarmCaseCategory.NO,
+	                                             DarmCaseCategory.ONV,
+	                                             DarmCaseCategory.WW,
+                                                 DarmCaseCategory.F
                                              };
         List<DarmCaseCategory> preTherapy = new()
                                             {
-                                                DarmCaseCategory.PrimaerTumor_Postop, 
-                                                DarmCaseCategory.PrimaerTumor_Mehrf_Chirurgie
+                                                DarmCaseCategory.ONN, 
+                                                DarmCaseCategory.E
                                             };
 
 	    // A category in neither list gives Unknown, which the helpers below count as other or

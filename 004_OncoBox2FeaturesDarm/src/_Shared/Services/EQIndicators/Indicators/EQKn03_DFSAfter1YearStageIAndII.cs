@@ -68,19 +68,19 @@ namespace OncoBox2.Features.Darm._Shared.Services.EQIndicators.Indicators
         /// </summary>
         private bool IsValidForNumerator(CaseOverview caseOverview)
         {
-            return caseOverview.CaseEQClinicalCategoryAfter1Year == DarmCaseEQClinicalCategory.TumorfreiNach1Jahr;
+            return caseOverview.CaseEQClinicalCategoryAfter1Year == DarmCaseEQClinicalCategory.PT_L_OE_1;
         }
 
         private bool IsValidForDenominator(CaseOverview caseOverview)
         {
             // keine Evaluation
             if (
-                caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.TodTumorbedingtNach1Jahr &&
-                caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.TodNichtTumorbedingtNach1Jahr &&
-                caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.TodUnbekanntNach1Jahr &&
-                caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.TumorfreiNach1Jahr &&
-                caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.LebtMitRezidivNach1Jahr &&
-                caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.LebtUnbekanntNach1Jahr
+                caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.PT_V_ME_1 &&
+                caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.PT_V_OE_1 &&
+                caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.PNT_V_1 &&
+                caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.PT_L_OE_1 &&
+                caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.PT_L_ME_1 &&
+                caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.PNT_L_1
                 )
             {
                 // Any one-year category outside the six follow-up outcomes (deaths of any cause,
@@ -97,14 +97,14 @@ namespace OncoBox2.Features.Darm._Shared.Services.EQIndicators.Indicators
             // least one calendar year for follow-up.
             bool dateIsValid = caseOverview.CaseDate.Value.Year <= (EQIndicatorYear - 1);
 
-            if (caseOverview.CaseCategory == DarmCaseCategory.PrimaryOperation || caseOverview.CaseCategory == DarmCaseCategory.PrimaryNoOperation)
+            if (caseOverview.CaseCategory is DarmCaseCategory.NO or DarmCaseCategory.ONV or DarmCaseCategory.WW)
             {
                 // Primary cases are staged by UICCPraeth. Any stage outside IA to IIB, including
                 // stage III, IV or an unset stage, excludes the case.
                 bool categoryValid = new List<UICCStadium> { UICCStadium.IA, UICCStadium.IB, UICCStadium.IIA, UICCStadium.IIB }.Contains(caseOverview.UICCPraeth);
                 return dateIsValid && categoryValid;
             }
-            else if (caseOverview.CaseCategory == DarmCaseCategory.AdjuvantTherapy)
+            else if (caseOverview.CaseCategory is DarmCaseCategory.ONN or DarmCaseCategory.E)
             {
                 // Adjuvant-therapy cases are staged by UICCPostop instead of UICCPraeth.
                 bool categoryValid = new List<UICCStadium> { UICCStadium.IA, UICCStadium.IB, UICCStadium.IIA, UICCStadium.IIB }.Contains(caseOverview.UICCPostop);

@@ -66,7 +66,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.EQIndicators.Indicators
         /// </summary>
         private bool IsValidForNumerator(CaseOverview caseOverview)
         {
-            return caseOverview.CaseEQClinicalCategoryAfter1Year == DarmCaseEQClinicalCategory.TumorfreiNach1Jahr;
+            return caseOverview.CaseEQClinicalCategoryAfter1Year == DarmCaseEQClinicalCategory.PT_L_OE_1;
         }
 
         /// <summary>
@@ -76,12 +76,12 @@ namespace OncoBox2.Features.Darm._Shared.Services.EQIndicators.Indicators
         private bool IsValidForDenominator(CaseOverview caseOverview)
         {
             // keine Evaluation
-            if (caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.TodTumorbedingtNach1Jahr &&
-                caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.TodNichtTumorbedingtNach1Jahr &&
-                caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.TodUnbekanntNach1Jahr &&
-                caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.TumorfreiNach1Jahr &&
-                caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.LebtMitRezidivNach1Jahr &&
-                caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.LebtUnbekanntNach1Jahr
+            if (caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.PT_V_ME_1 &&
+                caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.PT_V_OE_1 &&
+                caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.PNT_V_1 &&
+                caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.PT_L_OE_1 &&
+                caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.PT_L_ME_1 &&
+                caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.PNT_L_1
                 )
             {
                 // Without one of the six recorded one-year outcomes, the case has no evaluation
@@ -96,14 +96,14 @@ namespace OncoBox2.Features.Darm._Shared.Services.EQIndicators.Indicators
             // of follow-up.
             bool dateIsValid = caseOverview.CaseDate.Value.Year <= (EQIndicatorYear - 1);
 
-            if (caseOverview.CaseCategory == DarmCaseCategory.PrimaryOperation || caseOverview.CaseCategory == DarmCaseCategory.PrimaryNoOperation)
+            if (caseOverview.CaseCategory is DarmCaseCategory.NO or DarmCaseCategory.ONV or DarmCaseCategory.WW)
             {
                 // Primary cases must be IIIA, IIIB or IIIC in UICCPraeth. Stage IV and unset
                 // stages are excluded.
                 bool categoryValid = new List<UICCStadium> { UICCStadium.IIIA, UICCStadium.IIIB, UICCStadium.IIIC }.Contains(caseOverview.UICCPraeth);
                 return dateIsValid && categoryValid;
             }
-            else if (caseOverview.CaseCategory == DarmCaseCategory.AdjuvantTherapy)
+            else if (caseOverview.CaseCategory is DarmCaseCategory.ONN or DarmCaseCategory.E)
             {
                 // Adjuvant cases are judged on UICCPostop, the postoperative stage.
                 bool categoryValid = new List<UICCStadium> { UICCStadium.IIIA, UICCStadium.IIIB, UICCStadium.IIIC }.Contains(caseOverview.UICCPostop);

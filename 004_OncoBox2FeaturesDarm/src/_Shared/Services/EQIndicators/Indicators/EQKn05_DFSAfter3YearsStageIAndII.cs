@@ -67,18 +67,18 @@ namespace OncoBox2.Features.Darm._Shared.Services.EQIndicators.Indicators
         {
             // Only tumour-free counts. Alive with recurrence and alive with unknown status are in
             // the denominator but not in the numerator.
-            return caseOverview.CaseEQClinicalCategoryAfter3Years == DarmCaseEQClinicalCategory.TumorfreiNach3Jahren;
+            return caseOverview.CaseEQClinicalCategoryAfter3Years == DarmCaseEQClinicalCategory.PT_L_OE_3;
         }
 
         private bool IsValidForDenominator(CaseOverview caseOverview)
         {
             // keine Evaluation
-            if (caseOverview.CaseEQClinicalCategoryAfter3Years != DarmCaseEQClinicalCategory.TodTumorbedingtNach3Jahren &&
-                caseOverview.CaseEQClinicalCategoryAfter3Years != DarmCaseEQClinicalCategory.TodNichtTumorbedingtNach3Jahren &&
-                caseOverview.CaseEQClinicalCategoryAfter3Years != DarmCaseEQClinicalCategory.TodUnbekanntNach3Jahren &&
-                caseOverview.CaseEQClinicalCategoryAfter3Years != DarmCaseEQClinicalCategory.TumorfreiNach3Jahren &&
-                caseOverview.CaseEQClinicalCategoryAfter3Years != DarmCaseEQClinicalCategory.LebtMitRezidivNach3Jahren &&
-                caseOverview.CaseEQClinicalCategoryAfter3Years != DarmCaseEQClinicalCategory.LebtUnbekanntNach3Jahren
+            if (caseOverview.CaseEQClinicalCategoryAfter3Years != DarmCaseEQClinicalCategory.PT_V_ME_3 &&
+                caseOverview.CaseEQClinicalCategoryAfter3Years != DarmCaseEQClinicalCategory.PT_V_OE_3 &&
+                caseOverview.CaseEQClinicalCategoryAfter3Years != DarmCaseEQClinicalCategory.PNT_V_3 &&
+                caseOverview.CaseEQClinicalCategoryAfter3Years != DarmCaseEQClinicalCategory.PT_L_OE_3 &&
+                caseOverview.CaseEQClinicalCategoryAfter3Years != DarmCaseEQClinicalCategory.PT_L_ME_3 &&
+                caseOverview.CaseEQClinicalCategoryAfter3Years != DarmCaseEQClinicalCategory.PNT_L_3
                 )
             {
                 // Any three-year category outside the six follow-up outcomes means there was no
@@ -93,13 +93,13 @@ namespace OncoBox2.Features.Darm._Shared.Services.EQIndicators.Indicators
             // counted before three years of follow-up had passed.
             bool dateIsValid = caseOverview.CaseDate.Value.Year <= (EQIndicatorYear - 3);
 
-            if (caseOverview.CaseCategory == DarmCaseCategory.PrimaryOperation || caseOverview.CaseCategory == DarmCaseCategory.PrimaryNoOperation)
+            if (caseOverview.CaseCategory is DarmCaseCategory.NO or DarmCaseCategory.ONV or DarmCaseCategory.WW)
             {
                 // Primary cases use UICCPraeth and must be IA, IB, IIA or IIB.
                 bool categoryValid = new List<UICCStadium> { UICCStadium.IA, UICCStadium.IB, UICCStadium.IIA, UICCStadium.IIB }.Contains(caseOverview.UICCPraeth);
                 return dateIsValid && categoryValid;
             }
-            else if (caseOverview.CaseCategory == DarmCaseCategory.AdjuvantTherapy)
+            else if (caseOverview.CaseCategory is DarmCaseCategory.ONN or DarmCaseCategory.E)
             {
                 // Adjuvant cases use UICCPostop with the same stage set.
                 bool categoryValid = new List<UICCStadium> { UICCStadium.IA, UICCStadium.IB, UICCStadium.IIA, UICCStadium.IIB }.Contains(caseOverview.UICCPostop);

@@ -68,9 +68,9 @@ namespace OncoBox2.Features.Darm._Shared.Services.EQIndicators.Indicators
         {
             // Unlike the disease-free indicators, a recurrence does not remove a living case from
             // the numerator.
-            return caseOverview.CaseEQClinicalCategoryAfter3Years == DarmCaseEQClinicalCategory.TumorfreiNach3Jahren ||
-                caseOverview.CaseEQClinicalCategoryAfter3Years == DarmCaseEQClinicalCategory.LebtMitRezidivNach3Jahren ||
-                caseOverview.CaseEQClinicalCategoryAfter3Years == DarmCaseEQClinicalCategory.LebtUnbekanntNach3Jahren;
+            return caseOverview.CaseEQClinicalCategoryAfter3Years == DarmCaseEQClinicalCategory.PT_L_OE_3 ||
+                caseOverview.CaseEQClinicalCategoryAfter3Years == DarmCaseEQClinicalCategory.PT_L_ME_3 ||
+                caseOverview.CaseEQClinicalCategoryAfter3Years == DarmCaseEQClinicalCategory.PNT_L_3;
         }
 
         /// <summary>
@@ -80,12 +80,12 @@ namespace OncoBox2.Features.Darm._Shared.Services.EQIndicators.Indicators
         private bool IsValidForDenominator(CaseOverview caseOverview)
         {
             // keine Evaluation
-            if (caseOverview.CaseEQClinicalCategoryAfter3Years != DarmCaseEQClinicalCategory.TodTumorbedingtNach3Jahren &&
-                caseOverview.CaseEQClinicalCategoryAfter3Years != DarmCaseEQClinicalCategory.TodNichtTumorbedingtNach3Jahren &&
-                caseOverview.CaseEQClinicalCategoryAfter3Years != DarmCaseEQClinicalCategory.TodUnbekanntNach3Jahren &&
-                caseOverview.CaseEQClinicalCategoryAfter3Years != DarmCaseEQClinicalCategory.TumorfreiNach3Jahren &&
-                caseOverview.CaseEQClinicalCategoryAfter3Years != DarmCaseEQClinicalCategory.LebtMitRezidivNach3Jahren &&
-                caseOverview.CaseEQClinicalCategoryAfter3Years != DarmCaseEQClinicalCategory.LebtUnbekanntNach3Jahren
+            if (caseOverview.CaseEQClinicalCategoryAfter3Years != DarmCaseEQClinicalCategory.PT_V_ME_3 &&
+                caseOverview.CaseEQClinicalCategoryAfter3Years != DarmCaseEQClinicalCategory.PT_V_OE_3 &&
+                caseOverview.CaseEQClinicalCategoryAfter3Years != DarmCaseEQClinicalCategory.PNT_V_3 &&
+                caseOverview.CaseEQClinicalCategoryAfter3Years != DarmCaseEQClinicalCategory.PT_L_OE_3 &&
+                caseOverview.CaseEQClinicalCategoryAfter3Years != DarmCaseEQClinicalCategory.PT_L_ME_3 &&
+                caseOverview.CaseEQClinicalCategoryAfter3Years != DarmCaseEQClinicalCategory.PNT_L_3
                 )
             {
                 // Any three-year category other than the six follow-up outcomes means the case was
@@ -101,12 +101,12 @@ namespace OncoBox2.Features.Darm._Shared.Services.EQIndicators.Indicators
             // window.
             bool dateIsValid = caseOverview.CaseDate.Value.Year <= (EQIndicatorYear - 3);
 
-            if (caseOverview.CaseCategory == DarmCaseCategory.PrimaryOperation || caseOverview.CaseCategory == DarmCaseCategory.PrimaryNoOperation)
+            if (caseOverview.CaseCategory is DarmCaseCategory.NO or DarmCaseCategory.ONV or DarmCaseCategory.WW)
             {
                 bool categoryValid = new List<UICCStadium> { UICCStadium.IIIA, UICCStadium.IIIB, UICCStadium.IIIC, UICCStadium.IV }.Contains(caseOverview.UICCPraeth);
                 return dateIsValid && categoryValid;
             }
-            else if (caseOverview.CaseCategory == DarmCaseCategory.AdjuvantTherapy)
+            else if (caseOverview.CaseCategory is DarmCaseCategory.ONN or DarmCaseCategory.E)
             {
                 // Adjuvant cases are staged by UICCPostop with the same four stages.
                 bool categoryValid = new List<UICCStadium> { UICCStadium.IIIA, UICCStadium.IIIB, UICCStadium.IIIC, UICCStadium.IV }.Contains(caseOverview.UICCPostop);

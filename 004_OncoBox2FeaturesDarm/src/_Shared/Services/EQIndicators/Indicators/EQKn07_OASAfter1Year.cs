@@ -61,12 +61,12 @@ public abstract class EQKn07_OASAfter1Year : EQIndicatorBase
 
     private bool IsValidForNumerator(CaseOverview caseOverview)
     {
-        // Counts as alive after one year: alive, alive with cancer, or the censored non-cancer
-        // category; the two other dead categories and the uncensored one stay out.
+        // Counts as alive after one year: the three alive (L) categories; the three deceased (V)
+        // categories stay out.
         return
-            caseOverview.CaseEQClinicalCategoryAfter1Year == DarmCaseEQClinicalCategory.OasAfter1Year_Alive
-            || caseOverview.CaseEQClinicalCategoryAfter1Year == DarmCaseEQClinicalCategory.OasAfter1Year_DeadNotCancer_Alive_Censored
-            || caseOverview.CaseEQClinicalCategoryAfter1Year == DarmCaseEQClinicalCategory.OasAfter1Year_AliveButCancereased
+            caseOverview.CaseEQClinicalCategoryAfter1Year == DarmCaseEQClinicalCategory.PT_L_OE_1
+            || caseOverview.CaseEQClinicalCategoryAfter1Year == DarmCaseEQClinicalCategory.PT_L_ME_1
+            || caseOverview.CaseEQClinicalCategoryAfter1Year == DarmCaseEQClinicalCategory.PNT_L_1
             ;
     }
 
@@ -74,12 +74,12 @@ public abstract class EQKn07_OASAfter1Year : EQIndicatorBase
     {
         // Any one-year category outside these six, including an unset one, leaves the case out of
         // both counts.
-        if (caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.OasAfter1Year_DeadCancer
-            && caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.OasAfter1Year_DeadNotCancer_Alive_Uncensored
-            && caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.OasAfter1Year_DeadNotCancer_Censored
-            && caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.OasAfter1Year_Alive
-            && caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.OasAfter1Year_DeadNotCancer_Alive_Censored
-            && caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.OasAfter1Year_AliveButCancereased)
+        if (caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.PNT_V_1
+            && caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.PT_V_OE_1
+            && caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.PT_V_ME_1
+            && caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.PT_L_OE_1
+            && caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.PT_L_ME_1
+            && caseOverview.CaseEQClinicalCategoryAfter1Year != DarmCaseEQClinicalCategory.PNT_L_1)
         {
             return false;
         }
@@ -90,8 +90,8 @@ public abstract class EQKn07_OASAfter1Year : EQIndicatorBase
 
         // Only categories 64 and 128 are taken; every other category, primary cases included,
         // returns false.
-        if (caseOverview.CaseCategory == DarmCaseCategory.CaseCategory_64
-            || caseOverview.CaseCategory == DarmCaseCategory.CaseCategory_128)
+        if (caseOverview.CaseCategory == DarmCaseCategory.R
+            || caseOverview.CaseCategory == DarmCaseCategory.F)
         {
             // The case year must be at least one year before the indicator year, so a full year of
             // follow-up is possible: with indicator year 2024, cases from 2023 or earlier count.

@@ -11,9 +11,9 @@ internal class CategoryPNT_L_1 : ICategoryEQClinicalEvaluator
 {
     public DarmCaseEQClinicalCategory CategoryEQClinicalAfter1Year => DarmCaseEQClinicalCategory.PNT_L_1;
 
-    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter3Years => DarmCaseEQClinicalCategory.Uninitialized;
+    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter3Years => DarmCaseEQClinicalCategory.Unknown;
 
-    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter5Years => DarmCaseEQClinicalCategory.Uninitialized;
+    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter5Years => DarmCaseEQClinicalCategory.Unknown;
 
     public bool CaseMatches(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
     {

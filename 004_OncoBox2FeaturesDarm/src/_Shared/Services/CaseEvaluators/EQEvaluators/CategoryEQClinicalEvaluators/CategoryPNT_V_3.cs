@@ -8,11 +8,11 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators.Ca
 /// </summary>
 internal class CategoryPNT_V_3 : ICategoryEQClinicalEvaluator
 {
-    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter1Year => DarmCaseEQClinicalCategory.Uninitialized;
+    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter1Year => DarmCaseEQClinicalCategory.Unknown;
 
     public DarmCaseEQClinicalCategory CategoryEQClinicalAfter3Years => DarmCaseEQClinicalCategory.PNT_V_3;
 
-    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter5Years => DarmCaseEQClinicalCategory.Uninitialized;
+    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter5Years => DarmCaseEQClinicalCategory.Unknown;
 
     public bool CaseMatches(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
     {

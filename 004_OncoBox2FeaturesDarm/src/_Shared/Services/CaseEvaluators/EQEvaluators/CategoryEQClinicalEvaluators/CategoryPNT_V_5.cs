@@ -8,9 +8,9 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators.Ca
 /// </summary>
 internal class CategoryPNT_V_5 : ICategoryEQClinicalEvaluator
 {
-    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter1Year => DarmCaseEQClinicalCategory.Uninitialized;
+    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter1Year => DarmCaseEQClinicalCategory.Unknown;
 
-    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter3Years => DarmCaseEQClinicalCategory.Uninitialized;
+    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter3Years => DarmCaseEQClinicalCategory.Unknown;
 
     public DarmCaseEQClinicalCategory CategoryEQClinicalAfter5Years => DarmCaseEQClinicalCategory.PNT_V_5;
 

@@ -10,9 +10,9 @@ internal class CategoryPT_L_ME_1 : ICategoryEQClinicalEvaluator
 {
     public DarmCaseEQClinicalCategory CategoryEQClinicalAfter1Year => DarmCaseEQClinicalCategory.PT_L_ME_1;
 
-    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter3Years => DarmCaseEQClinicalCategory.Uninitialized;
+    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter3Years => DarmCaseEQClinicalCategory.Unknown;
 
-    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter5Years => DarmCaseEQClinicalCategory.Uninitialized;
+    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter5Years => DarmCaseEQClinicalCategory.Unknown;
 
     public bool CaseMatches(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
     {

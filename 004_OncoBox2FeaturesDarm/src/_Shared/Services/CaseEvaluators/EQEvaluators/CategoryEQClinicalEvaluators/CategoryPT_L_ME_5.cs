@@ -10,8 +10,8 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators.Ca
 /// </summary>
 class CategoryPT_L_ME_5 : ICategoryEQClinicalEvaluator
 {
-    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter1Year => DarmCaseEQClinicalCategory.None;
-    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter3Years => DarmCaseEQClinicalCategory.None;
+    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter1Year => DarmCaseEQClinicalCategory.Unknown;
+    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter3Years => DarmCaseEQClinicalCategory.Unknown;
     public DarmCaseEQClinicalCategory CategoryEQClinicalAfter5Years => DarmCaseEQClinicalCategory.PT_L_ME_5;
 
     public bool CaseMatches(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
@@ -31,13 +31,13 @@ class CategoryPT_L_ME_5 : ICategoryEQClinicalEvaluator
         var from5YearsMinus28Days = dateDiagnosis.AddYears(EQCorridor.Nach5Jahren.Years).AddDays(EQCorridor.Nach5Jahren.Days);
         var to5YearsMinus28Days = dateDiagnosis.AddYears(EQCorridor.Nach5Jahren.Years).AddDays(-EQCorridor.Nach5Jahren.Days);
 
-        // The named arguments decide which computed bound is used for the main window and which
+        // The argument order decides which computed bound is used for the main window and which
         // for the follow-up window, so swapping them changes the result.
         return CategoryPT_L_ME.ComputePT_L_ME(
             caseOverview, xmlCase,
-            from: from5YearsMinus28Days,
-            to: from5YearsMinus28Days,
-            followUpFrom: to5YearsMinus28Days,
-            followUpTo: from5YearsMinus28Days);
+            from5YearsMinus28Days,
+            from5YearsMinus28Days,
+            to5YearsMinus28Days,
+            from5YearsMinus28Days);
     }
 }

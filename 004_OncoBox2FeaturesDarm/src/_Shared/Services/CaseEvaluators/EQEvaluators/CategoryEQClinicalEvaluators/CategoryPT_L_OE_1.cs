@@ -12,8 +12,8 @@ class CategoryPT_L_OE_1 : ICategoryEQClinicalEvaluator
 {
     public DarmCaseEQClinicalCategory CategoryEQClinicalAfter1Year => DarmCaseEQClinicalCategory.PT_L_OE_1;
 
-    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter3Years => DarmCaseEQClinicalCategory.None;
-    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter5Years => DarmCaseEQClinicalCategory.None;
+    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter3Years => DarmCaseEQClinicalCategory.Unknown;
+    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter5Years => DarmCaseEQClinicalCategory.Unknown;
 
     public bool CaseMatches(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
     {
@@ -33,13 +33,13 @@ class CategoryPT_L_OE_1 : ICategoryEQClinicalEvaluator
         var from1YearPlus28Days = dateDiagnosis.AddYears(EQCorridor.Nach1Jahr.Years).AddDays(EQCorridor.Nach1Jahr.Days);
         var to1YearMinus28Days = dateDiagnosis.AddYears(EQCorridor.Nach1Jahr.Years).AddDays(-EQCorridor.Nach1Jahr.Days);
 
-        // The two bounds are passed by name. Reordering them alters which window ComputePT_L_OE
+        // The bounds are passed in the parameter order; reordering them alters which window ComputePT_L_OE
         // checks.
         return CategoryPT_L_OE.ComputePT_L_OE(
             caseOverview, xmlCase,
-            from: from1YearPlus28Days,
-            to: from1YearPlus28Days,
-            followUpFrom: to1YearMinus28Days,
-            followUpTo: from1YearPlus28Days);
+            from1YearPlus28Days,
+            from1YearPlus28Days,
+            to1YearMinus28Days,
+            from1YearPlus28Days);
     }
 }

@@ -9,9 +9,9 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators.Ca
 /// </summary>
 class CategoryPT_L_OE_3 : ICategoryEQClinicalEvaluator
 {
-    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter1Year => DarmCaseEQClinicalCategory.None;
+    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter1Year => DarmCaseEQClinicalCategory.Unknown;
     public DarmCaseEQClinicalCategory CategoryEQClinicalAfter3Years => DarmCaseEQClinicalCategory.PT_L_OE_3;
-    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter5Years => DarmCaseEQClinicalCategory.None;
+    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter5Years => DarmCaseEQClinicalCategory.Unknown;
 
     public bool CaseMatches(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
     {
@@ -29,13 +29,13 @@ class CategoryPT_L_OE_3 : ICategoryEQClinicalEvaluator
         var from3YearsPlus28Days = dateDiagnosis.AddYears(EQCorridor.Nach3Jahren.Years).AddDays(EQCorridor.Nach3Jahren.Days);
         var to3YearsMinus28Days = dateDiagnosis.AddYears(EQCorridor.Nach3Jahren.Years).AddDays(-EQCorridor.Nach3Jahren.Days);
 
-        // The named arguments bind specific bounds to the main and follow-up windows. Keep the
+        // The argument order binds specific bounds to the main and follow-up windows. Keep the
         // mapping when editing.
         return CategoryPT_L_OE.ComputePT_L_OE(
             caseOverview, xmlCase,
-            from: from3YearsPlus28Days,
-            to: from3YearsPlus28Days,
-            followUpFrom: to3YearsMinus28Days,
-            followUpTo: from3YearsPlus28Days);
+            from3YearsPlus28Days,
+            from3YearsPlus28Days,
+            to3YearsMinus28Days,
+            from3YearsPlus28Days);
     }
 }

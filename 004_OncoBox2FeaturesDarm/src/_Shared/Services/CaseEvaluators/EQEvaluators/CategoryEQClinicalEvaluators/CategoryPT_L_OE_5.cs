@@ -9,8 +9,8 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators.Ca
 /// </summary>
 class CategoryPT_L_OE_5 : ICategoryEQClinicalEvaluator
 {
-    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter1Year => DarmCaseEQClinicalCategory.None;
-    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter3Years => DarmCaseEQClinicalCategory.None;
+    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter1Year => DarmCaseEQClinicalCategory.Unknown;
+    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter3Years => DarmCaseEQClinicalCategory.Unknown;
     public DarmCaseEQClinicalCategory CategoryEQClinicalAfter5Years => DarmCaseEQClinicalCategory.PT_L_OE_5;
 
     public bool CaseMatches(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
@@ -29,13 +29,13 @@ class CategoryPT_L_OE_5 : ICategoryEQClinicalEvaluator
         var from5YearsPlus28Days = dateDiagnosis.AddYears(EQCorridor.Nach5Jahren.Years).AddDays(EQCorridor.Nach5Jahren.Days);
         var to5YearsMinus28Days = dateDiagnosis.AddYears(EQCorridor.Nach5Jahren.Years).AddDays(-EQCorridor.Nach5Jahren.Days);
 
-        // The named arguments bind specific bounds to the main and follow-up windows. Keep the
+        // The argument order binds specific bounds to the main and follow-up windows. Keep the
         // mapping when editing.
         return CategoryPT_L_OE.ComputePT_L_OE(
             caseOverview, xmlCase,
-            from: from5YearsPlus28Days,
-            to: from5YearsPlus28Days,
-            followUpFrom: to5YearsMinus28Days,
-            followUpTo: from5YearsPlus28Days);
+            from5YearsPlus28Days,
+            from5YearsPlus28Days,
+            to5YearsMinus28Days,
+            from5YearsPlus28Days);
     }
 }

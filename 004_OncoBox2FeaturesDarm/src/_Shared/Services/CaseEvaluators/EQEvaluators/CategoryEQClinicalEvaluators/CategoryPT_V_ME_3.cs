@@ -9,9 +9,9 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators.Ca
 /// </summary>
 class CategoryPT_V_ME_3 : ICategoryEQClinicalEvaluator
 {
-    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter1Year => DarmCaseEQClinicalCategory.None;
+    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter1Year => DarmCaseEQClinicalCategory.Unknown;
     public DarmCaseEQClinicalCategory CategoryEQClinicalAfter3Years => DarmCaseEQClinicalCategory.PT_V_ME_3;
-    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter5Years => DarmCaseEQClinicalCategory.None;
+    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter5Years => DarmCaseEQClinicalCategory.Unknown;
 
     public bool CaseMatches(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
     {
@@ -29,6 +29,6 @@ class CategoryPT_V_ME_3 : ICategoryEQClinicalEvaluator
 
         return CategoryPT_V_ME.ComputePT_V_ME(
             caseOverview, xmlCase,
-            from: from3YearsPlus28Days);
+            from3YearsPlus28Days);
     }
 }

@@ -10,8 +10,8 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators.Ca
 class CategoryPT_V_OE_1 : ICategoryEQClinicalEvaluator
 {
     public DarmCaseEQClinicalCategory CategoryEQClinicalAfter1Year => DarmCaseEQClinicalCategory.PT_V_OE_1;
-    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter3Years => DarmCaseEQClinicalCategory.None;
-    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter5Years => DarmCaseEQClinicalCategory.None;
+    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter3Years => DarmCaseEQClinicalCategory.Unknown;
+    public DarmCaseEQClinicalCategory CategoryEQClinicalAfter5Years => DarmCaseEQClinicalCategory.Unknown;
 
     public bool CaseMatches(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
     {
@@ -29,6 +29,6 @@ class CategoryPT_V_OE_1 : ICategoryEQClinicalEvaluator
 
         return CategoryPT_V_OE.Compute_PT_V_OE(
             caseOverview, xmlCase,
-            from: from1YearPlus28Days);
+            from1YearPlus28Days);
     }
 }

@@ -14,7 +14,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators.Ca
  * oder anderen Kategorien. Die PNT_L‑Bedingung lässt sich in folgende Schritte zerlegen:
  *
  * 1) Basisprüfungen:
- *    - caseOverview.CaseCategory ist in { NEO, PRIMA, ADJ, INTERRUPTED, PALLIATIVE, TOP100 }
+ *    - caseOverview.CaseCategory ist in { ONV, ONN, E, NO, WW } (the primary cases)
  *    - Kein Tod vor deathCompareDate (erster Tag des Indikatorjahres),
  *      falls caseOverview.Patient.DeathDate vorhanden ist.
  *
@@ -81,15 +81,14 @@ internal class CategoryPNT_L : ICategoryEQEvaluator
     )
     {
         // A) Basisprüfungen:
-        //    1) CaseCategory in { NEO, PRIMA, ADJ, INTERRUPTED, PALLIATIVE, TOP100 }
-        if (caseOverview.CaseCategory != DarmCaseCategory.NEO &&
-            caseOverview.CaseCategory != DarmCaseCategory.PRIMA &&
-            caseOverview.CaseCategory != DarmCaseCategory.ADJ &&
-            caseOverview.CaseCategory != DarmCaseCategory.INTERRUPTED &&
-            caseOverview.CaseCategory != DarmCaseCategory.PALLIATIVE &&
-            caseOverview.CaseCategory != DarmCaseCategory.TOP100)
+        //    1) CaseCategory in { ONV, ONN, E, NO, WW } (the primary cases)
+        if (caseOverview.CaseCategory != DarmCaseCategory.ONV &&
+            caseOverview.CaseCategory != DarmCaseCategory.ONN &&
+            caseOverview.CaseCategory != DarmCaseCategory.E &&
+            caseOverview.CaseCategory != DarmCaseCategory.NO &&
+            caseOverview.CaseCategory != DarmCaseCategory.WW)
         {
-            // Cases outside these six categories are never in PNT_L, whatever their status or
+            // Cases outside these primary categories are never in PNT_L, whatever their status or
             // follow-ups.
             return false;
         }
@@ -128,7 +127,7 @@ internal class CategoryPNT_L : ICategoryEQEvaluator
 
         // D) Mindestens ein FUP im Zeitraum [anyFUPCompareDateStart .. anyFUPCompareDateEnd],
         //    der die PNT_L‑spezifischen Bedingungen erfüllt (vit_stat = "T" || "L", Zweittumor etc.)
-        var followUps = FollowUpHelper.GetAllFollowUpsInPeriod(caseOverview, anyFUPCompareDateStart, anyFUPCompareDateEnd, withPerformed: true);
+        var followUps = FollowUpHelper.GetAllFollowUpsInPeriod(caseOverview, anyFUPCompareDateStart, anyFUPCompareDateEnd, dateFromCanBeEqual: true);
         // One qualifying follow-up is enough. The code lists are compared case-insensitively,
         // unlike the exact vit_stat test. A case with no follow-ups in the window fails here.
         if (!followUps.Any(fup =>

@@ -14,7 +14,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators.Ca
  * oder anderen Kategorien. Die PNT_V‑Bedingung lässt sich in folgende Schritte zerlegen:
  *
  * 1) Basisprüfungen:
- *    - caseOverview.CaseCategory ist in { NEO, PRIMA, ADJ, INTERRUPTED, PALLIATIVE, TOP100 }
+ *    - caseOverview.CaseCategory ist in { ONV, ONN, E, NO, WW } (the primary cases)
  *    - caseOverview.Patient.DeathDate ist vorhanden und liegt nicht nach
  *      compareDate (letzter Tag des Vorjahres).
  *
@@ -72,15 +72,14 @@ internal class CategoryPNT_V : ICategoryEQEvaluator
     )
     {
         // A) Basisprüfungen:
-        //    1) CaseCategory in { NEO, PRIMA, ADJ, INTERRUPTED, PALLIATIVE, TOP100 }
-        if (caseOverview.CaseCategory != DarmCaseCategory.NEO &&
-            caseOverview.CaseCategory != DarmCaseCategory.PRIMA &&
-            caseOverview.CaseCategory != DarmCaseCategory.ADJ &&
-            caseOverview.CaseCategory != DarmCaseCategory.INTERRUPTED &&
-            caseOverview.CaseCategory != DarmCaseCategory.PALLIATIVE &&
-            caseOverview.CaseCategory != DarmCaseCategory.TOP100)
+        //    1) CaseCategory in { ONV, ONN, E, NO, WW } (the primary cases)
+        if (caseOverview.CaseCategory != DarmCaseCategory.ONV &&
+            caseOverview.CaseCategory != DarmCaseCategory.ONN &&
+            caseOverview.CaseCategory != DarmCaseCategory.E &&
+            caseOverview.CaseCategory != DarmCaseCategory.NO &&
+            caseOverview.CaseCategory != DarmCaseCategory.WW)
         {
-            // Same six case categories as the other evaluators in this set.
+            // Same primary case categories as the other evaluators in this set.
             return false;
         }
 
@@ -119,7 +118,7 @@ internal class CategoryPNT_V : ICategoryEQEvaluator
 
         // D) Mindestens ein FUP im Zeitraum [diagDate .. compareDate],
         //    der die PNT_V‑spezifischen Bedingungen erfüllt (vit_stat = "T")
-        var followUps = FollowUpHelper.GetAllFollowUpsInPeriod(caseOverview, diagDate, compareDate, withPerformed: false);
+        var followUps = FollowUpHelper.GetAllFollowUpsInPeriod(caseOverview, diagDate, compareDate, dateFromCanBeEqual: false);
         // At least one follow-up in [diagDate .. compareDate] must have vit_stat "T". The
         // follow-up reporter is not checked here, and withPerformed is false.
         if (!followUps.Any(fup =>

@@ -14,7 +14,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators.Ca
  * oder anderen Kategorien. Die PT_L_ME‑Bedingung lässt sich in folgende Schritte zerlegen:
  *
  * 1) Basisprüfungen:
- *    - caseOverview.CaseCategory ist in { NEO, PRIMA, ADJ, INTERRUPTED, PALLIATIVE, TOP100 }
+ *    - caseOverview.CaseCategory ist in { ONV, ONN, E, NO, WW } (the primary cases)
  *    - Kein Tod vor deathCompareDate (erster Tag des Indikatorjahres),
  *      falls caseOverview.Patient.DeathDate vorhanden ist.
  *
@@ -88,15 +88,14 @@ internal class CategoryPT_L_ME : ICategoryEQEvaluator
     )
     {
         // A) Basisprüfungen:
-        //    1) CaseCategory in { NEO, PRIMA, ADJ, INTERRUPTED, PALLIATIVE, TOP100 }
-        if (caseOverview.CaseCategory != DarmCaseCategory.NEO &&
-            caseOverview.CaseCategory != DarmCaseCategory.PRIMA &&
-            caseOverview.CaseCategory != DarmCaseCategory.ADJ &&
-            caseOverview.CaseCategory != DarmCaseCategory.INTERRUPTED &&
-            caseOverview.CaseCategory != DarmCaseCategory.PALLIATIVE &&
-            caseOverview.CaseCategory != DarmCaseCategory.TOP100)
+        //    1) CaseCategory in { ONV, ONN, E, NO, WW } (the primary cases)
+        if (caseOverview.CaseCategory != DarmCaseCategory.ONV &&
+            caseOverview.CaseCategory != DarmCaseCategory.ONN &&
+            caseOverview.CaseCategory != DarmCaseCategory.E &&
+            caseOverview.CaseCategory != DarmCaseCategory.NO &&
+            caseOverview.CaseCategory != DarmCaseCategory.WW)
         {
-            // Same six case categories as PNT_L.
+            // Same primary case categories as PNT_L.
             return false;
         }
 
@@ -131,7 +130,7 @@ internal class CategoryPT_L_ME : ICategoryEQEvaluator
         //    - vit_stat == "L"
         //    - Gesamtbeurteilung_Tumorstatus ∈ Gesamtbeurteilung_Tumorstatus_values.All
         //    - Verlauf_Lokaler_Tumorstatus = "R" || Verlauf_Tumorstatus_Lymphknoten = "R" || Verlauf_Tumorstatus_Fernmetastasen = "R" || Zweittumor = "J"
-        var followUps1 = FollowUpHelper.GetAllFollowUpsInPeriod(caseOverview, diagDate, fupCompareDate, withPerformed: false);
+        var followUps1 = FollowUpHelper.GetAllFollowUpsInPeriod(caseOverview, diagDate, fupCompareDate, dateFromCanBeEqual: false);
         // This needs a living follow-up that reports a local, lymph node or distant recurrence
         // ("R") or a second tumour ("J"). These codes are compared case-sensitively, while
         // Gesamtbeurteilung_Tumorstatus is compared against its list case-insensitively.
@@ -149,7 +148,7 @@ internal class CategoryPT_L_ME : ICategoryEQEvaluator
 
         // E) Mindestens ein FUP im Zeitraum [anyFUPCompareDateStart .. anyFUPCompareDateEnd],
         //    der die PT_L_ME‑spezifischen Bedingungen erfüllt!
-        var followUps2 = FollowUpHelper.GetAllFollowUpsInPeriod(caseOverview, anyFUPCompareDateStart, anyFUPCompareDateEnd, withPerformed: true);
+        var followUps2 = FollowUpHelper.GetAllFollowUpsInPeriod(caseOverview, anyFUPCompareDateStart, anyFUPCompareDateEnd, dateFromCanBeEqual: true);
         // This check runs independently of step D. The same follow-up may satisfy both checks if
         // it lies in both windows and meets both sets of conditions.
         if (!followUps2.Any(fup =>

@@ -15,7 +15,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators.Ca
  * oder anderen Kategorien. Die PT_L_OE‑Bedingung lässt sich in folgende Schritte zerlegen:
  *
  * 1) Basisprüfungen:
- *    - caseOverview.CaseCategory ist in { NEO, PRIMA, ADJ, INTERRUPTED, PALLIATIVE, TOP100 }
+ *    - caseOverview.CaseCategory ist in { ONV, ONN, E, NO, WW } (the primary cases)
  *    - Kein Tod vor deathCompareDate (erster Tag des Indikatorjahres),
  *      falls caseOverview.Patient.DeathDate vorhanden ist.
  *
@@ -94,15 +94,14 @@ internal class CategoryPT_L_OE : ICategoryEQEvaluator
     )
     {
         // A) Basisprüfungen:
-        //    1) CaseCategory in { NEO, PRIMA, ADJ, INTERRUPTED, PALLIATIVE, TOP100 }
-        if (caseOverview.CaseCategory != DarmCaseCategory.NEO &&
-            caseOverview.CaseCategory != DarmCaseCategory.PRIMA &&
-            caseOverview.CaseCategory != DarmCaseCategory.ADJ &&
-            caseOverview.CaseCategory != DarmCaseCategory.INTERRUPTED &&
-            caseOverview.CaseCategory != DarmCaseCategory.PALLIATIVE &&
-            caseOverview.CaseCategory != DarmCaseCategory.TOP100)
+        //    1) CaseCategory in { ONV, ONN, E, NO, WW } (the primary cases)
+        if (caseOverview.CaseCategory != DarmCaseCategory.ONV &&
+            caseOverview.CaseCategory != DarmCaseCategory.ONN &&
+            caseOverview.CaseCategory != DarmCaseCategory.E &&
+            caseOverview.CaseCategory != DarmCaseCategory.NO &&
+            caseOverview.CaseCategory != DarmCaseCategory.WW)
         {
-            // Same six case categories as the other evaluators.
+            // Same primary case categories as the other evaluators.
             return false;
         }
 
@@ -138,7 +137,7 @@ internal class CategoryPT_L_OE : ICategoryEQEvaluator
         //    - Verlauf_Tumorstatus_Lymphknoten = "K" bzw. "U" oder "X" oder null oder nicht vorhanden
         //    - Verlauf_Tumorstatus_Fernmetastasen = "K" bzw. "U" oder "X" oder null oder nicht vorhanden
         //    - Zweittumor = "N" bzw. "U" oder null oder nicht vorhanden
-        var followUps1 = FollowUpHelper.GetAllFollowUpsInPeriod(caseOverview, diagDate, allFUPsCompareDate, withPerformed: false);
+        var followUps1 = FollowUpHelper.GetAllFollowUpsInPeriod(caseOverview, diagDate, allFUPsCompareDate, dateFromCanBeEqual: false);
         // An empty first window passes this step, because .All alone would also be true on empty
         // and the explicit .Any keeps that rule visible. Each follow-up must be "L", and each
         // status field may be "K"/"V", "U", "X" or blank. For Zweittumor only "N", "U" or blank
@@ -161,7 +160,7 @@ internal class CategoryPT_L_OE : ICategoryEQEvaluator
 
         // E) Mindestens ein FUP im Zeitraum [anyFUPCompareDateStart .. anyFUPCompareDateEnd],
         //    der die PT_L_OE‑spezifischen Bedingungen erfüllt!
-        var followUps2 = FollowUpHelper.GetAllFollowUpsInPeriod(caseOverview, anyFUPCompareDateStart, anyFUPCompareDateEnd, withPerformed: true);
+        var followUps2 = FollowUpHelper.GetAllFollowUpsInPeriod(caseOverview, anyFUPCompareDateStart, anyFUPCompareDateEnd, dateFromCanBeEqual: true);
         // Unlike PT_L_ME, every status here must be exactly "V", "K" or "N". Blanks and "U" or "X"
         // do not count, and Follow_Up_Aktiv_Passiv must also be in its list.
         if (!followUps2.Any(fup =>

@@ -33,11 +33,9 @@ internal class CategoryPT_V_ME : ICategoryEQEvaluator
     public static bool ComputePT_V_ME(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase, DateTime compareDate)
     {
 
-        // Only operative categories qualify; every other treatment category is rejected before any
+        // Only the operated primary cases (ONV, ONN, E) qualify; every other treatment category is rejected before any
         // date is read.
-        if (caseOverview.CaseCategory is not (DarmCaseCategory.OP or DarmCaseCategory.OP_Chemotherapy or
-            DarmCaseCategory.OP_Radiotherapy or DarmCaseCategory.OP_IntraoperativeRadiotherapy or
-            DarmCaseCategory.OP_PostoperativeRadiotherapy or DarmCaseCategory.OP_SendToCenter))
+        if (caseOverview.CaseCategory is not (DarmCaseCategory.ONV or DarmCaseCategory.ONN or DarmCaseCategory.E))
         {
             return false;
         }

@@ -26,9 +26,7 @@ internal class CategoryPT_V_OE : ICategoryEQEvaluator
     public static bool Compute_PT_V_OE(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase, DateTime comparisonDate)
     {
 
-        if (caseOverview.CaseCategory is not (DarmCaseCategory.OP or DarmCaseCategory.OP_Chemotherapy or
-            DarmCaseCategory.OP_Radiotherapy or DarmCaseCategory.OP_IntraoperativeRadiotherapy or
-            DarmCaseCategory.OP_PostoperativeRadiotherapy or DarmCaseCategory.OP_SendToCenter))
+        if (caseOverview.CaseCategory is not (DarmCaseCategory.ONV or DarmCaseCategory.ONN or DarmCaseCategory.E))
         {
             return false;
         }

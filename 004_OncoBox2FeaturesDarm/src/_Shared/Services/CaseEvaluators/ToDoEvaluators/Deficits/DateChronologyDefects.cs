@@ -9,6 +9,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.ToDoEvaluators.
 /// </summary>
 public class DateChronologyDefects : ICaseEvaluator
 {
+    public int Priority => 0;
     /// <summary>
     /// Both therapy kinds are checked independently, so one case can receive deficits from each
     /// list.

@@ -10,6 +10,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.ToDoEvaluators.
 /// </summary>
 public class DateOfDeathDefects : ICaseEvaluator
 {
+    public int Priority => 0;
     /// <summary>
     /// The two field checks are mutually exclusive: the first needs a death date, the second needs
     /// none, so at most one of them fires.

@@ -1,5 +1,6 @@
 using OncoBox2.Extensions;
 using OncoBox2.Features.Darm._Shared.Models;
+using OncoBox2.Xml;
 using OncoBox2.Xml.Darm;
 
 namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.ToDoEvaluators.Deficits;
@@ -9,6 +10,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.ToDoEvaluators.
 /// </summary>
 public class DiagnosisDefects : ICaseEvaluator
 {
+    public int Priority => 0;
     /// <summary>
     /// The four checks are independent and each may add at most one deficit.
     /// </summary>
@@ -72,8 +74,8 @@ public class DiagnosisDefects : ICaseEvaluator
         }
 
         // This and the other Zertifizierung checks run only for cases whose Zertifizierung is
-        // Nein.
-        if (diagnose.Zertifizierung != OncoBoxDarmPatientFallDiagnoseZertifizierung.Nein)
+        // 0 (primary case).
+        if (diagnose.Zertifizierung != OncoBoxDarmPatientFallDiagnoseZertifizierung.Item0)
         {
             return;
         }
@@ -99,14 +101,14 @@ public class DiagnosisDefects : ICaseEvaluator
 
     private static void CheckLymphNodeManifestation(CaseOverview caseOverview, OncoBoxDarmPatientFallDiagnose diagnose)
     {
-        if (diagnose.Zertifizierung != OncoBoxDarmPatientFallDiagnoseZertifizierung.Nein)
+        if (diagnose.Zertifizierung != OncoBoxDarmPatientFallDiagnoseZertifizierung.Item0)
         {
             return;
         }
 
-        // Lymph node involvement is only implausible when documented as manifestation LK while
+        // Lymph node involvement is only implausible when documented as manifestation 1 (regional lymph nodes) while
         // both N stages are negative or unknown.
-        if (diagnose.Tumormanifestation.Any(x => x == tumormanifestation_mehrfachtypWert.LK) == false)
+        if (diagnose.Tumormanifestation.Any(x => x == tumormanifestation_mehrfachtypWert.Item1) == false)
         {
             return;
         }
@@ -129,7 +131,7 @@ public class DiagnosisDefects : ICaseEvaluator
                 ProblemType = ProblemType.Deficit,
                 FieldNames = "Tumormanifestation; Präth. N; Postop. N",
                 Comments = "Angabe Befall Reg. Lymphknoten bei praeN0 und post N0 nicht plausibel",
-                XmlValues = $"{nameof(tumormanifestation_mehrfachtypWert.LK)}; {AsXmlValue(diagnose.Praeth_N)}; {AsXmlValue(diagnose.Postop_N)}"
+                XmlValues = $"{tumormanifestation_mehrfachtypWert.Item1.XmlEnumToString()}; {AsXmlValue(diagnose.Praeth_N)}; {AsXmlValue(diagnose.Postop_N)}"
             }
         );
     }

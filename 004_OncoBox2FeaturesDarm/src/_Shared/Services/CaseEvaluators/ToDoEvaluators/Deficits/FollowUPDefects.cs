@@ -9,6 +9,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.ToDoEvaluators.
 /// </summary>
 public class FollowUPDefects : ICaseEvaluator
 {
+    public int Priority => 0;
     /// <summary>
     /// Follow-ups are read from caseOverview.OriginalXmlData, not from the xmlCase parameter.
     /// </summary>

@@ -8,9 +8,10 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.ToDoEvaluators.
 /// </summary>
 public class MolecularPathologyDefects : ICaseEvaluator
 {
+    public int Priority => 0;
     public void Evaluate(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
     {
-        if (xmlCase.Diagnose.Zertifizierung != OncoBoxDarmPatientFallDiagnoseZertifizierung.Nein)
+        if (xmlCase.Diagnose.Zertifizierung != OncoBoxDarmPatientFallDiagnoseZertifizierung.Item0)
         {
             return;
         }

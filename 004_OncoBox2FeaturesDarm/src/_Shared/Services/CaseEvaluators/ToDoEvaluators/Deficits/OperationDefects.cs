@@ -261,16 +261,16 @@ public class OperationDefects : ICaseEvaluator
     }
 
     /// <summary>
-    /// Carcinoma, Cancer and HighGradeDysplasia are the only categories that get the operation
+    /// The operated primary cases (ONV, ONN, E) are the only categories that get the operation
     /// checks.
     /// </summary>
     private static bool IsOperatedCaseCategory(CaseOverview caseOverview)
     {
         return caseOverview.CaseCategory switch
         {
-            DarmCaseCategory.Carcinoma or
-            DarmCaseCategory.Cancer or
-            DarmCaseCategory.HighGradeDysplasia => true,
+            DarmCaseCategory.ONV or
+            DarmCaseCategory.ONN or
+            DarmCaseCategory.E => true,
             _ => false
         };
     }

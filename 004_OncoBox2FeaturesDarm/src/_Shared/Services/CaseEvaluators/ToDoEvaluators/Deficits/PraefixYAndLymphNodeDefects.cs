@@ -9,6 +9,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.ToDoEvaluators.
 /// </summary>
 public class PraefixYAndLymphNodeDefects : ICaseEvaluator
 {
+    public int Priority => 0;
     private static readonly string[] NonNeoadjuvantRadiotherapyTimings = { "O", "A", "I", "Z", "S" };
     private static readonly string[] NonNeoadjuvantSystemicTherapyTimings = { "O", "A", "I", "S" };
 

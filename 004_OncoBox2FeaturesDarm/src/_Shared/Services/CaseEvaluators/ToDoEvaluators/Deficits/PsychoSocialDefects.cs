@@ -8,6 +8,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.ToDoEvaluators.
 /// </summary>
 public class PsychoSocialDefects : ICaseEvaluator
 {
+    public int Priority => 0;
     public void Evaluate(
         CaseOverview caseOverview,
         OncoBoxDarmPatientFall xmlCase)

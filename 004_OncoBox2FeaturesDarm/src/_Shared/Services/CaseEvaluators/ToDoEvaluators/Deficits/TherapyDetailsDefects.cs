@@ -105,7 +105,7 @@ public class TherapyDetailsDefects : ICaseEvaluator
     {
         // All earlier checks have already run, so a Watch-and-Wait case also gets the
         // missing-detail findings.
-        if (caseOverview.CaseCategory != DarmCaseCategory.WatchAndWait) return;
+        if (caseOverview.CaseCategory != DarmCaseCategory.WW) return;
 
         for (var i = 0; i < xmlCase.Strahlentherapie.Length; i++)
         {

@@ -13,6 +13,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.ToDoEvaluators.
 /// </summary>
 public class TumorLocationDefects : ICaseEvaluator
 {
+    public int Priority => 0;
     private static readonly string[] ColonIcd10Codes =
     [
         "C18.0", "C18.1", "C18.2", "C18.3", "C18.4",

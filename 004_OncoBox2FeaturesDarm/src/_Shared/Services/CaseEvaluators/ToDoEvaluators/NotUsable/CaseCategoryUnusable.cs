@@ -18,7 +18,7 @@ public class CaseCategoryUnusable : ICaseEvaluator
     public void Evaluate(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
     {
         // Only the Unspecified category makes the case unusable; all other categories pass.
-        if (caseOverview.CaseCategory == DarmCaseCategory.Unspecified)
+        if (caseOverview.CaseCategory == DarmCaseCategory.Unknown)
         {
             caseOverview.IsNotUsable = true;
             caseOverview.Problems.Add(new CaseProblem

@@ -11,19 +11,19 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.ToDoEvaluators.
 /// </summary>
 public class HistologyCodeUnusable : ICaseEvaluator
 {
+    public int Priority => 0;
     public void Evaluate(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
     {
         var manifestations = xmlCase.Diagnose.Tumormanifestation;
         // Applies only when the case documents a primary tumour or local recurrence.
         if (!manifestations.Any(x =>
-                x == tumormanifestation_mehrfachtypWert.Primrtumor ||
-                x == tumormanifestation_mehrfachtypWert.Lokalrezidiv))
+                x == tumormanifestation_mehrfachtypWert.Item0))
         {
             return;
         }
 
-        // Only cases marked positive for certification are checked.
-        if (xmlCase.Diagnose.Zertifizierung != OncoBoxDarmPatientFallDiagnoseZertifizierung.Positiv)
+        // Only primary cases (Zertifizierung 0) are checked.
+        if (xmlCase.Diagnose.Zertifizierung != OncoBoxDarmPatientFallDiagnoseZertifizierung.Item0)
         {
             return;
         }

@@ -9,13 +9,13 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.ToDoEvaluators.
 /// </summary>
 public class IcdCodeCaseUnusable : ICaseEvaluator
 {
+    public int Priority => 0;
     public void Evaluate(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
     {
         // Trim is called without a null check, so a missing version field throws here.
         var versionXmlValue = xmlCase.Diagnose.Version.Trim();
         var hasPrimaryOrRecurrence = xmlCase.Diagnose.Tumormanifestation.Any(x =>
-            x == tumormanifestation_mehrfachtypWert.Primrtumor ||
-            x == tumormanifestation_mehrfachtypWert.Lokalrezidiv);
+            x == tumormanifestation_mehrfachtypWert.Item0);
         
         // A version other than "10" or "11" triggers neither check, and the code for the version
         // not in use is never required.

@@ -4,6 +4,7 @@ using OncoBox2.Features.Darm._Shared.Models;
 using OncoBox2.Extensions;
 using OncoBox2.Features._Shared.Util;
 using OncoBox2.Xml.Darm;
+using Fields = OncoBox2.Xml.Darm.Fields;
 
 namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.ToDoEvaluators.NotUsable
 {

@@ -12,6 +12,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.ToDoEvaluators.
 /// </summary>
 public class WatchAndWaitColonUnusable : ICaseEvaluator
 {
+    public int Priority => 0;
     /// <summary>
     /// Not referenced by any check here; the year appears only inside the message texts.
     /// </summary>

@@ -70,10 +70,10 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.ToDoEvaluators.
 
         private static void CheckDateOperationAndTumourkonfPrae(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
         {          
-            // This check runs only for the two conference-related case categories. For every other
+            // This check runs only for the operated primary cases (ONV, ONN). For every other
             // category the operation dates are not compared here.
-            if (caseOverview.CaseCategory == DarmCaseCategory.TumorkonferenzVorOP
-                || caseOverview.CaseCategory == DarmCaseCategory.TumorkonferenzNachOP)
+            if (caseOverview.CaseCategory == DarmCaseCategory.ONV
+                || caseOverview.CaseCategory == DarmCaseCategory.ONN)
             {
                 var einmaligeTumorkonferenz = xmlCase.Tumorkonferenz
                     .Where(t => t.Tumorkonferenz_Typ == "praeth" && t.Tumorkonferenz_Datum.FromXmlDate().HasValue)

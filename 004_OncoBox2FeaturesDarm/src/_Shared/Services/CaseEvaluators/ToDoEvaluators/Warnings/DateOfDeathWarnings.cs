@@ -10,6 +10,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.ToDoEvaluators.
     /// </summary>
     public class DateOfDeathWarnings : ICaseEvaluator
     {
+        public int Priority => 0;
         public void Evaluate(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
         {
             var patient = caseOverview.Patient;

@@ -12,6 +12,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.ToDoEvaluators.
     /// </summary>
     public class DateOfDiagnosisWarnings : ICaseEvaluator
     {
+        public int Priority => 0;
         public void Evaluate(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
         {
             var diagnosisDate = caseOverview.DateDiagnosis;

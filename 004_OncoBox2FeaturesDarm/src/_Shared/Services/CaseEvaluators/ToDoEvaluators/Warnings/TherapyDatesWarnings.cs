@@ -11,6 +11,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.ToDoEvaluators.
     /// </summary>
     public class TherapyDatesWarnings : ICaseEvaluator
     {
+        public int Priority => 0;
         /// <summary>
         /// The limit is in days and is compared exclusively, so exactly 180 days is still accepted.
         /// </summary>

@@ -10,6 +10,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.ToDoEvaluators.
 /// </summary>
 public class TherapyDocumentationWarnings : ICaseEvaluator
 {
+    public int Priority => 0;
     /// <summary>
     /// Therapy type codes that raise a plausibility warning for colorectal cases; matching is exact
     /// and case-sensitive, with no trimming of the documented value.

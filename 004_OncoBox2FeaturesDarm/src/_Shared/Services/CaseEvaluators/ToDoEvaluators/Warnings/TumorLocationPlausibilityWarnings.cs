@@ -27,11 +27,9 @@ public class TumorLocationPlausibilityWarnings : ICaseEvaluator
 
     public void Evaluate(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
     {
-        // Only colon, rectum or unspecified colorectal cases are checked; every other category
-        // gets no site warnings.
-        if (!(caseOverview.CaseCategory == DarmCaseCategory.Colon ||
-              caseOverview.CaseCategory == DarmCaseCategory.Rectum ||
-              caseOverview.CaseCategory == DarmCaseCategory.ColonRectumUnspecified))
+        // Only colon or rectum cases (set by TumorLocationEvaluator, which runs first) are checked;
+        // every other case gets no site warnings.
+        if (!(caseOverview.IsKolon || caseOverview.IsRektum))
         {
             return;
         }
