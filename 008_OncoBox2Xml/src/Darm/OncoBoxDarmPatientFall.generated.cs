@@ -1292,22 +1292,22 @@ namespace OncoBox2.Xml.Darm {
     }
     
     /// <summary>
-    /// Zertifizierung: 0 Primärfall, 1 kein Primärfall, 2 nicht zertifizierungsrelevant
+    /// Zertifizierung: 0 Zentrumsfall-Primärfall, 1 Zentrumsfall, 2 kein Zentrumsfall
     /// </summary>
     [System.Serializable()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.9037.0")]
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
     public enum OncoBoxDarmPatientFallDiagnoseZertifizierung {
         
-        /// <summary>Primärfall</summary>
+        /// <summary>Zentrumsfall - Primärfall</summary>
         [System.Xml.Serialization.XmlEnumAttribute("0")]
         Item0,
         
-        /// <summary>Kein Primärfall (Rezidiv, Fernmetastase)</summary>
+        /// <summary>Zentrumsfall (kein Primärfall)</summary>
         [System.Xml.Serialization.XmlEnumAttribute("1")]
         Item1,
         
-        /// <summary>Nicht zertifizierungsrelevant</summary>
+        /// <summary>Kein Zentrumsfall</summary>
         [System.Xml.Serialization.XmlEnumAttribute("2")]
         Item2,
     }
@@ -1320,11 +1320,11 @@ namespace OncoBox2.Xml.Darm {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
     public enum tumormanifestation_mehrfachtypWert {
         
-        /// <summary>Primärtumor / Lokalrezidiv</summary>
+        /// <summary>Tumorprimärlokalisation (Primärtumor / Lokalrezidiv)</summary>
         [System.Xml.Serialization.XmlEnumAttribute("0")]
         Item0,
         
-        /// <summary>Regionäre Lymphknoten</summary>
+        /// <summary>Lymphknotenmanifestation</summary>
         [System.Xml.Serialization.XmlEnumAttribute("1")]
         Item1,
         

@@ -99,15 +99,15 @@ namespace OncoBox2.Features.Darm._Shared.Services.EQIndicators.Indicators
 
             if (caseOverview.CaseCategory is DarmCaseCategory.NO or DarmCaseCategory.ONV or DarmCaseCategory.WW)
             {
-                // Primary cases are staged by UICCPraeth. Any stage outside IA to IIB, including
+                // Primary cases are staged by UICCPraeth. Any stage outside I, IIA and IIB, including
                 // stage III, IV or an unset stage, excludes the case.
-                bool categoryValid = new List<UICCStadium> { UICCStadium.IA, UICCStadium.IB, UICCStadium.IIA, UICCStadium.IIB }.Contains(caseOverview.UICCPraeth);
+                bool categoryValid = new List<UICCStadium> { UICCStadium.I, UICCStadium.IIA, UICCStadium.IIB }.Contains(caseOverview.UICCPraeth);
                 return dateIsValid && categoryValid;
             }
             else if (caseOverview.CaseCategory is DarmCaseCategory.ONN or DarmCaseCategory.E)
             {
                 // Adjuvant-therapy cases are staged by UICCPostop instead of UICCPraeth.
-                bool categoryValid = new List<UICCStadium> { UICCStadium.IA, UICCStadium.IB, UICCStadium.IIA, UICCStadium.IIB }.Contains(caseOverview.UICCPostop);
+                bool categoryValid = new List<UICCStadium> { UICCStadium.I, UICCStadium.IIA, UICCStadium.IIB }.Contains(caseOverview.UICCPostop);
                 return dateIsValid && categoryValid;
             }
 

@@ -95,14 +95,14 @@ namespace OncoBox2.Features.Darm._Shared.Services.EQIndicators.Indicators
 
             if (caseOverview.CaseCategory is DarmCaseCategory.NO or DarmCaseCategory.ONV or DarmCaseCategory.WW)
             {
-                // Primary cases use UICCPraeth and must be IA, IB, IIA or IIB.
-                bool categoryValid = new List<UICCStadium> { UICCStadium.IA, UICCStadium.IB, UICCStadium.IIA, UICCStadium.IIB }.Contains(caseOverview.UICCPraeth);
+                // Primary cases use UICCPraeth and must be I, IIA or IIB.
+                bool categoryValid = new List<UICCStadium> { UICCStadium.I, UICCStadium.IIA, UICCStadium.IIB }.Contains(caseOverview.UICCPraeth);
                 return dateIsValid && categoryValid;
             }
             else if (caseOverview.CaseCategory is DarmCaseCategory.ONN or DarmCaseCategory.E)
             {
                 // Adjuvant cases use UICCPostop with the same stage set.
-                bool categoryValid = new List<UICCStadium> { UICCStadium.IA, UICCStadium.IB, UICCStadium.IIA, UICCStadium.IIB }.Contains(caseOverview.UICCPostop);
+                bool categoryValid = new List<UICCStadium> { UICCStadium.I, UICCStadium.IIA, UICCStadium.IIB }.Contains(caseOverview.UICCPostop);
                 return dateIsValid && categoryValid ;
             }
 

@@ -140,7 +140,7 @@ internal class CategoryPNT_L : ICategoryEQEvaluator
             && Zweittumor_values.All.Contains(fup.Zweittumor, StringComparer.OrdinalIgnoreCase)    // zweittumor
         ))
         {
-            // withPerformed is true here, which the death-branch evaluators do not use for their
+            // dateFromCanBeEqual is true here, which the death-branch evaluators do not use for their
             // diagnosis-to-year-end window.
             return false;
         }

@@ -120,7 +120,7 @@ internal class CategoryPNT_V : ICategoryEQEvaluator
         //    der die PNT_V‑spezifischen Bedingungen erfüllt (vit_stat = "T")
         var followUps = FollowUpHelper.GetAllFollowUpsInPeriod(caseOverview, diagDate, compareDate, dateFromCanBeEqual: false);
         // At least one follow-up in [diagDate .. compareDate] must have vit_stat "T". The
-        // follow-up reporter is not checked here, and withPerformed is false.
+        // follow-up reporter is not checked here, and dateFromCanBeEqual is false.
         if (!followUps.Any(fup =>
             (fup.Vitalstatus == "T")
             && Gesamtbeurteilung_Tumorstatus_values.All.Contains(fup.Gesamtbeurteilung_Tumorstatus, StringComparer.OrdinalIgnoreCase)    // gesamtbeurteilung_tumorstatus

@@ -161,7 +161,7 @@ internal class CategoryPT_L_ME : ICategoryEQEvaluator
             && Zweittumor_values.All.Contains(fup.Zweittumor, StringComparer.OrdinalIgnoreCase)  // zweittumor
         ))
         {
-            // withPerformed is true only for this general window, matching PNT_L.
+            // dateFromCanBeEqual is true only for this general window, matching PNT_L.
             return false;
         }
 

@@ -7,12 +7,12 @@ namespace OncoBox2.Xml.Darm.Fields.Patient.Fall.Diagnose.Zertifizierung
     [GeneratedCode("FieldUtils", "0.9.9.0")]
     public class Zertifizierung_values: IFieldValueNames
     {
-        /// <summary>Primärfall</summary>
-        public const string Primaerfall = "0";
-        /// <summary>Kein Primärfall (Rezidiv, Fernmetastase)</summary>
-        public const string KeinPrimaerfallRezidivFernmetastase = "1";
-        /// <summary>Nicht zertifizierungsrelevant</summary>
-        public const string NichtZertifizierungsrelevant = "2";
+        /// <summary>Zentrumsfall - Primärfall</summary>
+        public const string ZentrumsfallPrimaerfall = "0";
+        /// <summary>Zentrumsfall (kein Primärfall)</summary>
+        public const string ZentrumsfallKeinPrimaerfall = "1";
+        /// <summary>Kein Zentrumsfall</summary>
+        public const string KeinZentrumsfall = "2";
 
         /// <summary>German field value names</summary>
         public Dictionary<string, string> DE
@@ -29,17 +29,17 @@ namespace OncoBox2.Xml.Darm.Fields.Patient.Fall.Diagnose.Zertifizierung
         /// <summary>Field value names and descriptions in German</summary>
         private static readonly Dictionary<string, string> DE_val = new Dictionary<string, string>
         {
-            { "0", "Primärfall" },
-            { "1", "Kein Primärfall (Rezidiv, Fernmetastase)" },
-            { "2", "Nicht zertifizierungsrelevant" },
+            { "0", "Zentrumsfall - Primärfall" },
+            { "1", "Zentrumsfall (kein Primärfall)" },
+            { "2", "Kein Zentrumsfall" },
         };
 
         /// <summary>Field value names and descriptions in English</summary>
         private static readonly Dictionary<string, string> EN_val = new Dictionary<string, string>
         {
-            { "0", "Primary case" },
-            { "1", "No primary case (recurrence, distant metastasis)" },
-            { "2", "Not relevant for certification" },
+            { "0", "Centre case - primary case" },
+            { "1", "Centre case (no primary case)" },
+            { "2", "No centre case" },
         };
         
         /// <summary>List of all allowed values</summary>
