@@ -66,7 +66,7 @@ namespace OncoBox2.Features.Darm.BasicData.UI
             textEdit_OPEingriffe.Text = _storageService.LoadNumberSurgicalProceduresKolon().ToString();
             gridViewUpper.DoubleClick += gridViewUpper_DoubleClick;
 
-            gridViewUpper.AddCopyFunctionalityToGrid();
+            FormHelper.AddCopyFunctionalityToGrid(gridViewUpper, false);
         }
 
         /// <summary>

@@ -434,8 +434,8 @@ namespace OncoBox2.Features.Darm.MatrixEQ.EQIndicators.UI
         private DevExpress.XtraLayout.LayoutControlItem layoutControlItemFootnote;
         private DevExpress.XtraEditors.LabelControl lblHinweis;
         private DevExpress.XtraEditors.LabelControl lblFootnote;
-        private _Shared.Controls.CustomGridControl gridControl1;
-        private _Shared.Controls.CustomGridView gridView1;
+        private OncoBox2.Features._Shared.Controls.CustomGridControl gridControl1;
+        private OncoBox2.Features._Shared.Controls.CustomGridView gridView1;
         private DevExpress.XtraGrid.Columns.GridColumn gridColumn1;
         private DevExpress.XtraGrid.Columns.GridColumn gridColumn2;
         private DevExpress.XtraGrid.Columns.GridColumn gridColumn3;

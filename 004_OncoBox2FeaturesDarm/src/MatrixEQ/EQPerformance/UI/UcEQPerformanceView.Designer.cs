@@ -851,8 +851,8 @@ partial class UcEQPerformanceView
     private DevExpress.XtraLayout.LayoutControlItem layoutControlItemFootnote;
     private DevExpress.XtraEditors.LabelControl lblHinweis;
     private DevExpress.XtraEditors.LabelControl lblFootnote;
-    private _Shared.Controls.CustomGridControl gridControl1;
-    private _Shared.Controls.CustomBandedGridView gridView1;
+    private OncoBox2.Features._Shared.Controls.CustomGridControl gridControl1;
+    private OncoBox2.Features._Shared.Controls.CustomBandedGridView gridView1;
     private DevExpress.XtraGrid.Views.BandedGrid.GridBand gbA;
     private DevExpress.XtraGrid.Views.BandedGrid.GridBand gbB;
     private DevExpress.XtraGrid.Views.BandedGrid.GridBand gbC;
