@@ -110,11 +110,11 @@ public class Kn24_TmeRectumSpecimenQuality :
     }
 
     private static bool IsIncludedCaseCategory(CaseOverview caseOverview) {
-        // Unlike Kn23, this also admits cases where local resection was the only tumour therapy.
+        // Unlike Kn23, this also admits the RWW cases (regrowth after watch and wait).
         return caseOverview.CaseCategory switch {
             DarmCaseCategory.ONV or
                 DarmCaseCategory.ONN or
-                DarmCaseCategory.E
+                DarmCaseCategory.RWW
                 => true,
             _ => false
         };

@@ -114,7 +114,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.KeyIndicators
         private static bool IsIncludedCaseCategory(CaseOverview caseOverview) =>
             caseOverview.CaseCategory switch
             {
-                DarmCaseCategory.ONV or DarmCaseCategory.ONN or DarmCaseCategory.E => true,
+                DarmCaseCategory.ONV or DarmCaseCategory.ONN or DarmCaseCategory.RWW => true,
                 _ => false
             };
 

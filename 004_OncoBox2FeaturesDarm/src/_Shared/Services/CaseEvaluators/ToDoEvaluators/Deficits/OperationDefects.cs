@@ -261,7 +261,7 @@ public class OperationDefects : ICaseEvaluator
     }
 
     /// <summary>
-    /// The operated primary cases (ONV, ONN, E) are the only categories that get the operation
+    /// The operated cases (ONV, ONN, RWW) are the only categories that get the operation
     /// checks.
     /// </summary>
     private static bool IsOperatedCaseCategory(CaseOverview caseOverview)
@@ -270,7 +270,7 @@ public class OperationDefects : ICaseEvaluator
         {
             DarmCaseCategory.ONV or
             DarmCaseCategory.ONN or
-            DarmCaseCategory.E => true,
+            DarmCaseCategory.RWW => true,
             _ => false
         };
     }
