@@ -26,8 +26,8 @@ public sealed class FrmColumnChooserPopup : XtraForm
 	private readonly GridView _gridView;
 	private readonly List<GridColumn> _allColumns = [];
 	private readonly List<GridColumn> _columns = [];
-	private readonly IReadOnlySet<string> _fixedFieldNames;
-	private readonly IReadOnlySet<string> _defaultVisibleFieldNames;
+	private readonly ISet<string> _fixedFieldNames;
+	private readonly ISet<string> _defaultVisibleFieldNames;
 	private readonly Action? _afterVisibilityChanged;
 
 	private readonly SearchControl _txtSearch = new();
@@ -36,7 +36,7 @@ public sealed class FrmColumnChooserPopup : XtraForm
 	private readonly SimpleButton _btnReset = new();
 	private bool _updating;
 
-	public FrmColumnChooserPopup(GridView gridView, IReadOnlySet<string> fixedFieldNames, IReadOnlySet<string>? defaultVisibleFieldNames = null, Action? afterVisibilityChanged = null)
+	public FrmColumnChooserPopup(GridView gridView, ISet<string> fixedFieldNames, ISet<string>? defaultVisibleFieldNames = null, Action? afterVisibilityChanged = null)
 	{
 		_gridView = gridView;
 		_fixedFieldNames = fixedFieldNames;
@@ -75,7 +75,7 @@ public sealed class FrmColumnChooserPopup : XtraForm
 	/// Popup state lives in the caller through setPopup and setPopupClosedAt, so one button toggles
 	/// one popup per owner.
 	/// </summary>
-	public static void ToggleColumnChooser(Form owner, SimpleButton button, GridView gridView, IReadOnlySet<string> fixedFieldNames, FrmColumnChooserPopup? popup, long popupClosedAt, Action<FrmColumnChooserPopup?> setPopup, Action<long> setPopupClosedAt, IReadOnlySet<string>? defaultVisibleFieldNames = null, Action? afterVisibilityChanged = null)
+	public static void ToggleColumnChooser(Form owner, SimpleButton button, GridView gridView, ISet<string> fixedFieldNames, FrmColumnChooserPopup? popup, long popupClosedAt, Action<FrmColumnChooserPopup?> setPopup, Action<long> setPopupClosedAt, ISet<string>? defaultVisibleFieldNames = null, Action? afterVisibilityChanged = null)
 	{
 		// A second click while the popup is open closes it instead of opening another.
 		if (popup != null && !popup.IsDisposed)
@@ -86,7 +86,7 @@ public sealed class FrmColumnChooserPopup : XtraForm
 
 		// Clicking the button deactivates and closes the popup before this click arrives; within
 		// 300 ms of a close the click is taken as that same press and does not reopen it.
-		if (Environment.TickCount64 - popupClosedAt < 300)
+		if (Environment.TickCount - popupClosedAt < 300)
 		{
 			return;
 		}
@@ -108,7 +108,7 @@ public sealed class FrmColumnChooserPopup : XtraForm
 		// popup.
 		popup.FormClosed += (_, _) =>
 		{
-			setPopupClosedAt(Environment.TickCount64);
+			setPopupClosedAt(Environment.TickCount);
 			setPopup(null);
 		};
 		setPopup(popup);

@@ -112,8 +112,8 @@ namespace OncoBox2.Features._Shared.AddOnDoku.UI
                 // Freitext, Numerisch, Datum, Einfachauswahl, Mehrfachauswahl.
                 form.cboType.SelectedIndex = (int)existing.Type;
 
-                bool isSelectType = existing.Type == AddOnFieldType.SingleSelect ||
-                                    existing.Type == AddOnFieldType.MultiSelect;
+                bool isSelectType = existing.Type == AddOnFieldType.SingleSelection ||
+                                    existing.Type == AddOnFieldType.MultiSelection;
 
                 // Once entries exist the type is locked. Choice types can still edit their values,
                 // while other types keep the grid read-only until the documented values are
@@ -167,8 +167,8 @@ namespace OncoBox2.Features._Shared.AddOnDoku.UI
         {
             // Same mapping as in ShowForEdit: the combo index is cast straight to AddOnFieldType.
             var selectedType = (AddOnFieldType)cboType.SelectedIndex;
-            bool isSelectType = selectedType == AddOnFieldType.SingleSelect ||
-                                selectedType == AddOnFieldType.MultiSelect;
+            bool isSelectType = selectedType == AddOnFieldType.SingleSelection ||
+                                selectedType == AddOnFieldType.MultiSelection;
 
             // The warning and the delete button are only offered for a locked non-choice type.
             // Choice types can be adjusted value by value instead.
@@ -360,8 +360,8 @@ namespace OncoBox2.Features._Shared.AddOnDoku.UI
             var selectedType = (AddOnFieldType)cboType.SelectedIndex;
 
             string[] values = Array.Empty<string>();
-            if (selectedType == AddOnFieldType.SingleSelect ||
-                selectedType == AddOnFieldType.MultiSelect)
+            if (selectedType == AddOnFieldType.SingleSelection ||
+                selectedType == AddOnFieldType.MultiSelection)
             {
                 gvValues.PostEditor();
                 // Blank and case-insensitive duplicate entries are dropped here, keeping the first
@@ -399,8 +399,8 @@ namespace OncoBox2.Features._Shared.AddOnDoku.UI
             // Auswahlwerte umbenannt oder geloescht: bereinigt die Add-On DB, damit
             // bestehende Faelle konsistent bleiben.
             if (_existingFieldId != Guid.Empty &&
-                (selectedType == AddOnFieldType.SingleSelect ||
-                 selectedType == AddOnFieldType.MultiSelect))
+                (selectedType == AddOnFieldType.SingleSelection ||
+                 selectedType == AddOnFieldType.MultiSelection))
             {
                 // Deletions run before renames. A value that was removed and then re-entered under
                 // the same text in a new row is deleted first, and is not restored by a rename.

@@ -255,8 +255,8 @@ public sealed class FrmAddOnKonfigurator : XtraForm
         // data before the unique-name check below rejects the edit.
         var recordsExist = AddOnDokuApp.Storage.Repository.AnyRecordHasValueForField(def.Id);
         var updated = DlgAddField.ShowForEdit(this, def, recordsExist,
-            deleteFieldValues: fieldId => AddOnDokuApp.Storage.Repository.DeleteFieldValues(fieldId),
-            hasSelectionValue: (fieldId, value) => AddOnDokuApp.Storage.Repository.IsSelectionValueDocumented(fieldId, value),
+            deleteValues: fieldId => AddOnDokuApp.Storage.Repository.DeleteFieldValues(fieldId),
+            isValueDocumented: (fieldId, value) => AddOnDokuApp.Storage.Repository.IsSelectionValueDocumented(fieldId, value),
             deleteSelectionValue: (fieldId, value) => AddOnDokuApp.Storage.Repository.DeleteSelectionValueFromRecords(fieldId, value),
             renameSelectionValue: (fieldId, oldValue, newValue) => AddOnDokuApp.Storage.Repository.RenameSelectionValueInRecords(fieldId, oldValue, newValue));
         if (updated == null) return;
