@@ -49,7 +49,7 @@ namespace DevExpress.XtraBars
         public int Id { get; set; }
         public string Name { get; set; } = string.Empty;
         public string Hint { get; set; } = string.Empty;
-        public bool AllowHtmlText { get; set; }
+        public DefaultBoolean AllowHtmlText { get; set; }
         public BarItemImageOptions ImageOptions { get; } = new();
         public BarItemAppearances ItemAppearance { get; } = new();
         public object? Tag { get; set; }
@@ -128,8 +128,7 @@ namespace DevExpress.XtraBars
     public class BarStaticItem : BarItem
     {
         public BarItemLinkAlignment Alignment { get; set; }
-        public bool AutoSize { get; set; } = true;
-        public BarStaticItemSize AutoSizeMode { get; set; }
+        public BarStaticItemSize AutoSize { get; set; } = BarStaticItemSize.Content;
         public StringAlignment TextAlignment { get; set; }
         public int Width { get; set; }
 
@@ -140,7 +139,7 @@ namespace DevExpress.XtraBars
             base.UpdateView(view);
             if (view is Label label)
             {
-                label.AutoSize = AutoSize || Width <= 0;
+                label.AutoSize = AutoSize != BarStaticItemSize.None || Width <= 0;
                 if (!label.AutoSize) label.Width = Width;
             }
         }

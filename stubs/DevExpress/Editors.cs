@@ -497,6 +497,13 @@ namespace DevExpress.XtraEditors
         public RepositoryItemCheckEdit Properties { get; }
         public IStyleController? StyleController { get; set; }
         public event EventHandler? EditValueChanged;
+        private ToolTipController? _toolTipController;
+
+        public ToolTipController? ToolTipController
+        {
+            get => _toolTipController;
+            set { _toolTipController?.Detach(this); _toolTipController = value; value?.Attach(this); }
+        }
         public bool IsModified { get; private set; }
         public bool ReadOnly { get => !Enabled; set => Enabled = !value; }
         public string ToolTip { get; set; } = string.Empty;
@@ -535,7 +542,64 @@ namespace DevExpress.XtraEditors
         }
 
         public RepositoryItemPictureEdit Properties { get; }
+        public IStyleController? StyleController { get; set; }
         public object? EditValue { get => Image; set => Image = value as Image; }
+    }
+
+    /// <summary>Mutually exclusive choices, one radio button per item of Properties.Items.</summary>
+    public class RadioGroup : Panel
+    {
+        private readonly List<RadioButton> _buttons = [];
+        private int _selectedIndex = -1;
+
+        public RadioGroup()
+        {
+            Properties = new RepositoryItemRadioGroup();
+            Properties.Items.Changed += (_, _) => Rebuild();
+        }
+
+        public RepositoryItemRadioGroup Properties { get; }
+        public IStyleController? StyleController { get; set; }
+        public event EventHandler? SelectedIndexChanged;
+        public event EventHandler? EditValueChanged;
+
+        public int SelectedIndex
+        {
+            get => _selectedIndex;
+            set
+            {
+                var index = value >= 0 && value < _buttons.Count ? value : -1;
+                if (index == _selectedIndex) return;
+                _selectedIndex = index;
+                for (var i = 0; i < _buttons.Count; i++) _buttons[i].Checked = i == index;
+                SelectedIndexChanged?.Invoke(this, EventArgs.Empty);
+                EditValueChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public object? EditValue
+        {
+            get => _selectedIndex >= 0 ? Properties.Items[_selectedIndex].Value : null;
+            set => SelectedIndex = Properties.Items.FindIndex(i => Equals(i.Value, value));
+        }
+
+        private void Rebuild()
+        {
+            foreach (var button in _buttons) button.Dispose();
+            _buttons.Clear();
+            var y = 2;
+            foreach (var item in Properties.Items)
+            {
+                var button = new RadioButton { Text = item.Description, AutoSize = true, Location = new Point(4, y), Enabled = item.Enabled };
+                var index = _buttons.Count;
+                button.CheckedChanged += (_, _) => { if (button.Checked) SelectedIndex = index; };
+                _buttons.Add(button);
+                Controls.Add(button);
+                y += button.PreferredSize.Height + 2;
+            }
+            if (_selectedIndex >= _buttons.Count) _selectedIndex = -1;
+            if (_selectedIndex >= 0) _buttons[_selectedIndex].Checked = true;
+        }
     }
 
     public class SearchControl : TextBox
@@ -817,7 +881,7 @@ namespace DevExpress.XtraEditors.Repository
         private bool _readOnly;
 
         public string Name { get; set; } = string.Empty;
-        public bool AllowHtmlDraw { get; set; }
+        public DefaultBoolean AllowHtmlDraw { get; set; }
         public bool AutoHeight { get; set; } = true;
         public AppearanceObject Appearance { get; } = new();
         private BorderStyles _border;
@@ -891,6 +955,29 @@ namespace DevExpress.XtraEditors.Repository
         private bool _allowGrayed;
         public string Caption { get => _caption; set => SetValue(ref _caption, value ?? string.Empty); }
         public bool AllowGrayed { get => _allowGrayed; set => SetValue(ref _allowGrayed, value); }
+    }
+
+    public class RadioGroupItem
+    {
+        public RadioGroupItem() { }
+        public RadioGroupItem(object? value, string description) { Value = value; Description = description; }
+        public object? Value { get; set; }
+        public string Description { get; set; } = string.Empty;
+        public bool Enabled { get; set; } = true;
+    }
+
+    public class RadioGroupItemCollection : List<RadioGroupItem>
+    {
+        internal event EventHandler? Changed;
+        public new void Add(RadioGroupItem item) { base.Add(item); Changed?.Invoke(this, EventArgs.Empty); }
+        public void AddRange(RadioGroupItem[] items) { base.AddRange(items); Changed?.Invoke(this, EventArgs.Empty); }
+        public new void Clear() { base.Clear(); Changed?.Invoke(this, EventArgs.Empty); }
+    }
+
+    public class RepositoryItemRadioGroup : RepositoryItem
+    {
+        public RadioGroupItemCollection Items { get; } = new();
+        public int Columns { get; set; }
     }
 
     public class RepositoryItemPictureEdit : RepositoryItem

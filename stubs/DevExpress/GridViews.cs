@@ -133,7 +133,7 @@ namespace DevExpress.XtraGrid.Views.Base
         internal override void OnGridControlChanged()
         {
             _viewInfo = null;
-            if (Grid != null && Grid.MainView == this) Rebind();
+            if (Grid != null && Grid.MainViewCore == this) Rebind();
         }
 
         protected override void OnPropertiesChanged()
@@ -164,7 +164,6 @@ namespace DevExpress.XtraGrid.Views.Base
             _bindingList = null;
             _list = null;
             _props = null;
-            _sortColumn = null;
             var source = Grid?.DataSource;
             if (source != null)
             {
