@@ -99,7 +99,6 @@ namespace DevExpress.XtraBars
     {
         public bool DropDownEnabled { get; set; } = true;
         public int LargeWidth { get; set; }
-        public BarButtonStyle ButtonStyle { get; set; }
 
         internal override Control CreateView()
         {
@@ -122,8 +121,6 @@ namespace DevExpress.XtraBars
             }
         }
     }
-
-    public enum BarButtonStyle { Default, Check, DropDown, CheckDropDown }
 
     public class BarStaticItem : BarItem
     {
@@ -206,15 +203,12 @@ namespace DevExpress.XtraBars.Ribbon
         public BarItemLinkCollection ItemLinks { get; }
         public string Name { get; set; } = string.Empty;
         public DefaultBoolean CaptionButtonVisible { get; set; }
-        public AllowTextClipping AllowTextClipping { get; set; }
         public string Text { get => _text; set { _text = value ?? string.Empty; Changed(); } }
         public bool Enabled { get => _enabled; set { _enabled = value; Changed(); } }
         public bool Visible { get => _visible; set { _visible = value; Changed(); } }
 
         private void Changed() => Page?.Changed();
     }
-
-    public enum AllowTextClipping { Default, True, False }
 
     public class RibbonPageGroupCollection : IEnumerable<RibbonPageGroup>
     {
@@ -334,7 +328,7 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonPageCategoryOptions OptionsPageCategories { get; } = new();
         public ImageOptions EmptyAreaImageOptions { get; } = new();
 
-        public RibbonPage? SelectedPage
+        private RibbonPage? SelectedPage
         {
             get => _tabs.SelectedTab?.Tag as RibbonPage;
             set { if (value != null && _tabPages.TryGetValue(value, out var tab)) _tabs.SelectedTab = tab; }

@@ -720,14 +720,6 @@ namespace DevExpress.XtraEditors
 
     public static class XtraMessageBox
     {
-        public static DialogResult Show(string text) => MessageBox.Show(text);
-        public static DialogResult Show(string text, string caption) => MessageBox.Show(text, caption);
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) =>
-            MessageBox.Show(text, caption, buttons, icon);
-        public static DialogResult Show(IWin32Window? owner, string text) => MessageBox.Show(owner, text);
-        public static DialogResult Show(IWin32Window? owner, string text, string caption) => MessageBox.Show(owner, text, caption);
-        public static DialogResult Show(IWin32Window? owner, string text, string caption, MessageBoxButtons buttons) =>
-            MessageBox.Show(owner, text, caption, buttons);
         public static DialogResult Show(IWin32Window? owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) =>
             MessageBox.Show(owner, text, caption, buttons, icon);
     }
@@ -745,25 +737,6 @@ namespace DevExpress.XtraEditors
         public DialogResult ShowDialog(IWin32Window? owner)
         {
             using var dialog = new SaveFileDialog { FileName = FileName, DefaultExt = DefaultExt, Filter = Filter, Title = Title, InitialDirectory = InitialDirectory };
-            var result = dialog.ShowDialog(owner);
-            FileName = dialog.FileName;
-            return result;
-        }
-    }
-
-    public class XtraOpenFileDialog : Component
-    {
-        public string FileName { get; set; } = string.Empty;
-        public string DefaultExt { get; set; } = string.Empty;
-        public string Filter { get; set; } = string.Empty;
-        public string Title { get; set; } = string.Empty;
-        public string InitialDirectory { get; set; } = string.Empty;
-
-        public DialogResult ShowDialog() => ShowDialog(null);
-
-        public DialogResult ShowDialog(IWin32Window? owner)
-        {
-            using var dialog = new OpenFileDialog { FileName = FileName, DefaultExt = DefaultExt, Filter = Filter, Title = Title, InitialDirectory = InitialDirectory };
             var result = dialog.ShowDialog(owner);
             FileName = dialog.FileName;
             return result;
@@ -901,8 +874,6 @@ namespace DevExpress.XtraEditors.Repository
         private bool _password;
         public bool UseSystemPasswordChar { get => _password; set => SetValue(ref _password, value); }
         public Mask.MaskSettings MaskSettings { get; } = new();
-        public int MaxLength { get; set; }
-        public string NullText { get; set; } = string.Empty;
     }
 
     public class RepositoryItemMemoEdit : RepositoryItemTextEdit
@@ -918,7 +889,6 @@ namespace DevExpress.XtraEditors.Repository
         public EditorButtonCollection Buttons { get; } = new();
         public TextEditStyles TextEditStyle { get; set; }
         public event EventHandler? Click;
-        public event EventHandler? ButtonClick;
 
         internal bool HidesText => TextEditStyle == TextEditStyles.HideTextEditor;
         internal string ButtonText => Buttons.Count == 0 ? "..." : Buttons[0].Caption.Length > 0 ? Buttons[0].Caption : Buttons[0].ToolTip.Length > 0 ? Buttons[0].ToolTip : "...";
@@ -926,7 +896,6 @@ namespace DevExpress.XtraEditors.Repository
         internal void RaiseClick(object sender)
         {
             Click?.Invoke(sender, EventArgs.Empty);
-            ButtonClick?.Invoke(sender, EventArgs.Empty);
         }
     }
 

@@ -116,7 +116,6 @@ namespace DevExpress.XtraGrid.Columns
         public GridColumn this[int index] => List[index];
         public GridColumn? this[string fieldName] => ColumnByFieldName(fieldName);
         public GridColumn? ColumnByFieldName(string fieldName) => List.FirstOrDefault(c => c.FieldName == fieldName);
-        public GridColumn? ColumnByName(string name) => List.FirstOrDefault(c => c.Name == name);
         public int IndexOf(GridColumn column) => List.IndexOf(column);
 
         public GridColumn Add(GridColumn column)
@@ -131,8 +130,6 @@ namespace DevExpress.XtraGrid.Columns
             return column;
         }
 
-        public GridColumn AddField(string fieldName) => Add(new GridColumn { FieldName = fieldName, Caption = fieldName, Visible = true });
-        public GridColumn AddVisible(string fieldName, string caption) => Add(new GridColumn { FieldName = fieldName, Caption = caption, Visible = true });
 
         public void AddRange(GridColumn[] columns)
         {
@@ -290,7 +287,6 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
             return band;
         }
 
-        public GridBand AddBand(string caption) => Add(new GridBand { Caption = caption });
         public void AddRange(GridBand[] bands) { foreach (var band in bands) Add(band); }
 
         public void Clear()

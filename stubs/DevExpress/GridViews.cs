@@ -56,16 +56,10 @@ namespace DevExpress.XtraGrid.Views.Base
         internal virtual void OnGridControlChanged() { }
 
         public event EventHandler? DoubleClick;
-        public event EventHandler? Click;
         public event KeyEventHandler? KeyDown;
-        public event MouseEventHandler? MouseDown;
-        public event MouseEventHandler? MouseUp;
 
         internal void RaiseDoubleClick(DXMouseEventArgs e) => DoubleClick?.Invoke(this, e);
-        internal void RaiseClick(DXMouseEventArgs e) => Click?.Invoke(this, e);
         internal void RaiseKeyDown(KeyEventArgs e) => KeyDown?.Invoke(this, e);
-        internal void RaiseMouseDown(MouseEventArgs e) => MouseDown?.Invoke(this, e);
-        internal void RaiseMouseUp(MouseEventArgs e) => MouseUp?.Invoke(this, e);
 
         public virtual void BeginInit() { }
         public virtual void EndInit() { }
@@ -73,8 +67,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public void Focus() => _grid?.Surface.Focus();
         public void ShowLoadingPanel() { }
         public void HideLoadingPanel() { }
-        public void Invalidate() => _grid?.Surface.Invalidate();
-        public void LayoutChanged() => OnPropertiesChanged();
     }
 
     /// <summary>
@@ -215,10 +207,8 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public int RowCount => _order.Count;
-        public int DataRowCount => _order.Count;
 
         public object? GetRow(int rowHandle) => IsValidRowHandle(rowHandle) ? _list![_order[rowHandle]] : null;
-        public int GetDataSourceRowIndex(int rowHandle) => IsValidRowHandle(rowHandle) ? _order[rowHandle] : -1;
 
         /// <summary>The handle of the row showing the item at listSourceRowIndex.</summary>
         public int GetRowHandle(int listSourceRowIndex)
@@ -238,17 +228,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private object? ValueAt(int listIndex, GridColumn column) => Property(column)?.GetValue(_list![listIndex]);
 
-        public object? GetRowCellValue(int rowHandle, GridColumn column) =>
+        internal object? GetRowCellValue(int rowHandle, GridColumn column) =>
             IsValidRowHandle(rowHandle) ? ValueAt(_order[rowHandle], column) : null;
-
-        public object? GetRowCellValue(int rowHandle, string fieldName) => GetRowCellValue(rowHandle, Columns[fieldName] ?? new GridColumn { FieldName = fieldName });
-
-        public void SetRowCellValue(int rowHandle, GridColumn column, object? value)
-        {
-            if (!IsValidRowHandle(rowHandle)) return;
-            WriteValue(rowHandle, column, value);
-            if (Grid != null) FillRow(Grid.Surface.Rows[rowHandle], rowHandle);
-        }
 
         public string GetRowCellDisplayText(int rowHandle, GridColumn? column) =>
             column == null ? string.Empty : DisplayText(GetRowCellValue(rowHandle, column));
@@ -270,11 +251,6 @@ namespace DevExpress.XtraGrid.Views.Base
             FillRows();
             if (IsValidRowHandle(focused)) FocusedRowHandle = focused;
             else if (RowCount > 0) FocusedRowHandle = Math.Min(Math.Max(focused, 0), RowCount - 1);
-        }
-
-        public void RefreshRow(int rowHandle)
-        {
-            if (IsValidRowHandle(rowHandle) && Grid != null) FillRow(Grid.Surface.Rows[rowHandle], rowHandle);
         }
 
         private void BuildOrder()
@@ -472,7 +448,6 @@ namespace DevExpress.XtraGrid.Views.Base
             }
         }
 
-        public void BestFitColumns(bool fast) => BestFitColumns();
 
         #endregion
 
@@ -604,12 +579,6 @@ namespace DevExpress.XtraGrid.Views.Base
             }
         }
 
-        public void UnselectRow(int rowHandle)
-        {
-            if (IsValidRowHandle(rowHandle) && Grid != null) Grid.Surface.Rows[rowHandle].Selected = false;
-        }
-
-        public void SelectAll() => Grid?.Surface.SelectAll();
         public void ClearSelection() => Grid?.Surface.ClearSelection();
 
         public int[] GetSelectedRows()
@@ -648,7 +617,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool ShowEditor() => Grid?.Surface.BeginEdit(true) == true;
         public bool PostEditor() => Grid?.Surface.EndEdit() != false;
         public void CloseEditor() => Grid?.Surface.EndEdit();
-        public void HideEditor() => Grid?.Surface.CancelEdit();
 
         internal void OnSurfaceValueChanged(int rowIndex, int columnIndex)
         {
@@ -670,11 +638,9 @@ namespace DevExpress.XtraGrid.Views.Base
         #region Hit testing and events from the surface
 
         public GridHitInfo CalcHitInfo(Point point) => CalcHitInfoCore(point, new GridHitInfo());
-        public GridHitInfo CalcHitInfo(int x, int y) => CalcHitInfo(new Point(x, y));
 
         internal T CalcHitInfoCore<T>(Point point, T info) where T : GridHitInfo
         {
-            info.HitPoint = point;
             if (Grid == null) return info;
             var surface = Grid.Surface;
             var hit = surface.HitTest(point.X, point.Y);
@@ -723,7 +689,6 @@ namespace DevExpress.XtraGrid.Views.Base
             var appearance = new AppearanceObject();
             Appearance.Row.ApplyTo(appearance);
             if (OptionsView.EnableAppearanceOddRow && rowIndex % 2 == 1) Appearance.OddRow.ApplyTo(appearance);
-            else if (OptionsView.EnableAppearanceEvenRow && rowIndex % 2 == 0) Appearance.EvenRow.ApplyTo(appearance);
             column.AppearanceCell.ApplyTo(appearance);
             RowCellStyle?.Invoke(this, new RowCellStyleEventArgs(rowIndex, column, GetRowCellValue(rowIndex, column), appearance));
             if (appearance.Options.UseBackColor) style.BackColor = appearance.BackColor;
@@ -774,7 +739,7 @@ namespace DevExpress.XtraGrid.Views.Base
             Grid.FindBox.Focus();
         }
 
-        public void HideFindPanel()
+        internal void HideFindPanel()
         {
             if (Grid == null) return;
             Grid.FindBox.Text = string.Empty;
@@ -880,14 +845,10 @@ namespace DevExpress.XtraGrid.Views.Grid
         public AppearanceObject FocusedCell { get; } = new();
         public AppearanceObject FocusedRow { get; } = new();
         public AppearanceObject SelectedRow { get; } = new();
-        public AppearanceObject HideSelectionRow { get; } = new();
         public AppearanceObject OddRow { get; } = new();
-        public AppearanceObject EvenRow { get; } = new();
         public AppearanceObject Row { get; } = new();
         public AppearanceObject HeaderPanel { get; } = new();
         public AppearanceObject BandPanel { get; } = new();
-        public AppearanceObject GroupRow { get; } = new();
-        public AppearanceObject Empty { get; } = new();
     }
 
     public class GridOptionsBehavior
@@ -897,7 +858,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool AutoPopulateColumns { get; set; } = true;
         public DefaultBoolean AllowAddRows { get; set; }
         public DefaultBoolean AllowDeleteRows { get; set; }
-        public bool AllowIncrementalSearch { get; set; }
     }
 
     public class GridOptionsSelection
@@ -929,11 +889,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ShowColumnHeaders { get; set; } = true;
         public bool ShowIndicator { get; set; } = true;
         public bool ShowGroupPanel { get; set; } = true;
-        public bool ShowBands { get; set; } = true;
         public bool ColumnAutoWidth { get; set; } = true;
         public bool RowAutoHeight { get; set; }
         public bool EnableAppearanceOddRow { get; set; }
-        public bool EnableAppearanceEvenRow { get; set; }
         public bool AllowHtmlDrawHeaders { get; set; }
         public bool AllowCellMerge { get; set; }
         public bool ShowAutoFilterRow { get; set; }
@@ -1068,12 +1026,8 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public GridHitTest HitTest { get; internal set; }
         public int RowHandle { get; internal set; } = GridControl.InvalidRowHandle;
         public GridColumn? Column { get; internal set; }
-        public Point HitPoint { get; internal set; }
         public bool InRowCell => HitTest == GridHitTest.RowCell;
-        public bool InRow => HitTest is GridHitTest.RowCell or GridHitTest.RowIndicator;
         public bool InColumn => HitTest == GridHitTest.Column;
-        public bool InColumnPanel => HitTest == GridHitTest.Column;
-        public bool IsValid => HitTest != GridHitTest.None;
     }
 
     public class GridGroupRowInfo : ObjectInfoArgs
@@ -1119,7 +1073,7 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
             return path;
         }
 
-        internal int BandDepth => Bands.Count == 0 || !OptionsView.ShowBands ? 0 : Bands.Max(Depth);
+        internal int BandDepth => Bands.Count == 0 ? 0 : Bands.Max(Depth);
         private static int Depth(GridBand band) => 1 + (band.Children.Count == 0 ? 0 : band.Children.Max(Depth));
 
         internal void RaiseCustomDrawBandHeader(BandHeaderCustomDrawEventArgs e) => CustomDrawBandHeader?.Invoke(this, e);

@@ -122,7 +122,6 @@ namespace DevExpress.XtraSplashScreen
         public static IOverlaySplashScreenHandle ShowOverlayForm(Control owner, OverlayWindowOptions? options = null) =>
             new OverlayControl(owner, options ?? new OverlayWindowOptions());
 
-        public static void CloseOverlayForm(IOverlaySplashScreenHandle? handle) => handle?.Dispose();
     }
 }
 
@@ -232,12 +231,6 @@ namespace DevExpress.XtraTab
             {
                 if (value >= 0 && value < _all.Count && _all[value].PageVisible) SelectedTab = _all[value];
             }
-        }
-
-        public XtraTabPage? SelectedTabPage
-        {
-            get => SelectedTab as XtraTabPage;
-            set { if (value != null && TabPages.Contains(value)) SelectedTab = value; }
         }
 
         public void BeginInit() { }
@@ -406,8 +399,7 @@ namespace DevExpress.XtraVerticalGrid
         public VGridOptionsFilter OptionsFilter { get; } = new();
         public VGridOptionsMenu OptionsMenu { get; } = new();
         public VGridOptionsSelectionAndFocus OptionsSelectionAndFocus { get; } = new();
-        public int RecordWidth { get; set; }
-        public int FocusedRecord { get; set; }
+        private int FocusedRecord => 0;
 
         public object? DataSource
         {
