@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using System.CodeDom.Compiler;
+
+namespace OncoBox2.Xml.Brust.Fields.Patient.Fall.Systemtherapie.Systemtherapie_Stellung_OP
+{
+    /// <summary>Allowed values for Systemtherapie_Stellung_OP</summary>
+    [GeneratedCode("FieldUtils", "0.9.9.0")]
+    public class Systemtherapie_Stellung_OP_values: IFieldValueNames
+    {
+        /// <summary>German field value names</summary>
+        public Dictionary<string, string> DE
+        {
+            get { return DE_val; }
+        }
+
+        /// <summary>English field value names</summary>
+        public Dictionary<string, string> EN
+        {
+            get { return EN_val; }
+        }
+
+        /// <summary>Field value names and descriptions in German</summary>
+        private static readonly Dictionary<string, string> DE_val = new Dictionary<string, string>
+        {
+            { "O", "Ohne Bezug zu einer operativen Therapie" },
+            { "A", "Adjuvant" },
+            { "N", "Neoadjuvant" },
+            { "I", "Intraoperativ" },
+            { "Z", "Additiv" },
+            { "S", "Sonstiges" },
+        };
+
+        /// <summary>Field value names and descriptions in English</summary>
+        private static readonly Dictionary<string, string> EN_val = new Dictionary<string, string>
+        {
+            { "O", "Without reference to surgical therapy" },
+            { "A", "Adjuvant" },
+            { "N", "Neoadjuvant" },
+            { "I", "Intraoperative" },
+            { "Z", "Additive" },
+            { "S", "Other" },
+        };
+
+        /// <summary>List of all allowed values</summary>
+        public static readonly string[] All = new string[] { "O", "A", "N", "I", "Z", "S" };
+    }
+}
