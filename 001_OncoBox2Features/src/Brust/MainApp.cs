@@ -43,7 +43,7 @@ public class MainApp
     public OncoBox2.Features.Brust.MatrixEQ.Presentation.EQClinical.Services.EQClinicalService EQClinicalPresentationService;
     public EQIndicatorPresentationService EQIndicatorPresentationService;
 
-    public StorageService StorageService;
+    public BrustStorageService StorageService;
 
     /// <summary>
     /// Every service receives the same DataService instance, so it has to exist before any of them
@@ -52,10 +52,10 @@ public class MainApp
     public MainApp()
     {
         DataService = new DataService();
-        StorageService = new StorageService();
+        StorageService = new BrustStorageService();
         OverviewService = new OverviewService(DataService);
         TodoService = new TodoService(DataService);
-        BasicDataService = new BasicDataService(DataService);
+        BasicDataService = new BasicDataService(DataService, StorageService);
 
         CaseListService = new CaseListService(DataService);
 

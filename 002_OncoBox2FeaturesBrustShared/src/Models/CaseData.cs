@@ -1,5 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using OncoBox2.Shared.Extensions;
 
 namespace OncoBox2.Features.Brust._Shared.Models {
     /// <summary>

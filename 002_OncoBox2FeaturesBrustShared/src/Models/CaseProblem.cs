@@ -1,4 +1,3 @@
-using OncoBox2.Features.Brust._Shared.CaseOverview;
 
 namespace OncoBox2.Features.Brust._Shared.Models
 {

@@ -1,4 +1,3 @@
-using OncoBox2.Features.Brust._Shared.CaseOverview;
 
 namespace OncoBox2.Features.Brust._Shared.Models
 {
@@ -10,7 +9,7 @@ namespace OncoBox2.Features.Brust._Shared.Models
     /// </summary>
     public class CaseTodoItem
     {
-        public CaseOverview.CaseOverview OriginalCase { get; set; }
+        public CaseOverview OriginalCase { get; set; }
         public CaseProblem OriginalDeficit { get; set; }
 
         /// <summary>
@@ -18,7 +17,7 @@ namespace OncoBox2.Features.Brust._Shared.Models
         /// </summary>
         public bool MatchesFilter = true;
 
-        public CaseTodoItem(CaseOverview.CaseOverview @case, CaseProblem deficit)
+        public CaseTodoItem(CaseOverview @case, CaseProblem deficit)
         {
             OriginalCase = @case;
             OriginalDeficit = deficit;

@@ -12,7 +12,7 @@ namespace OncoBox2.Features.Brust._Shared.Models
         public string DeathDateXml { get; private set; } = string.Empty;
         public DateTime? DeathDate { get; private set; } = null;
         public string TumorRelatedDeath { get; private set; } = string.Empty;
-        public List<CaseOverview.CaseOverview> Cases { get; set; } = [];
+        public List<CaseOverview> Cases { get; set; } = [];
         public OncoBoxBrustPatient OriginalXmlData { get; private set; }
 
         public PatientOverview(OncoBoxBrustPatient xmlPatient)

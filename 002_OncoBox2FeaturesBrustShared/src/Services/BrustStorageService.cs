@@ -20,17 +20,12 @@ public sealed class BrustStorageService
 	public BrustStorageService()
 	{
 		_core = new StorageCore();
-		_indicatorRepository
-			= new IndicatorRepository(_core.OpenDatabase, _core.EnsureStoreExists, _core.IsStorageReady);
-
 		// "indicators" for backwards-compat.
-		_indicatorRepository.CollectionName = "indicators";
+		_indicatorRepository
+			= new IndicatorRepository(_core.OpenDatabase, _core.EnsureStoreExists, _core.IsStorageReady, "indicators");
 
 		_configRepository = new StorageConfigRepository(_core.OpenDatabase, _core.EnsureStoreExists,
-			_core.IsStorageReady, StorageCore.ConfigId)
-		{
-			CollectionName = "config"
-		};
+			_core.IsStorageReady, StorageCore.ConfigId, "config");
 	}
 
 	/// <summary>

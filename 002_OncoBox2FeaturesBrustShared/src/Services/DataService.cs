@@ -163,7 +163,7 @@ public class DataService
 			await channel.Writer.WriteAsync(index);
 		}
 
-		// Completing the writer ends ReadAllAsync in every worker; without it WhenAll would never
+		// Completing the writer ends the read loop in every worker; without it WhenAll would never
 		// finish.
 		channel.Writer.Complete();
 
@@ -176,7 +176,8 @@ public class DataService
 
 	private async Task RunIndicatorLogic(ChannelReader<int> channel)
 	{
-		await foreach (var idx in channel.ReadAllAsync())
+		while (await channel.WaitToReadAsync())
+		while (channel.TryRead(out var idx))
 		{
 			foreach (var indicator in _indicators.Where(i => i.DoesCalculations))
 			{

@@ -15,3 +15,18 @@ namespace OncoBox2.Xml.Brust
         F = 16,
     }
 }
+
+namespace OncoBox2.Xml.Brust
+{
+    /// <summary>
+    /// Endqualität/Klinisch: the clinical EQ category of a case at the one, three and five year
+    /// follow-up point (postth. tumour-free, deceased / alive, with / without event).
+    /// </summary>
+    public enum BrustCaseEQClinicalCategory
+    {
+        None = 0,
+        PT_V_OE_1, PT_V_ME_1, PT_L_OE_1, PT_L_ME_1,
+        PT_V_OE_3, PT_V_ME_3, PT_L_OE_3, PT_L_ME_3,
+        PT_V_OE_5, PT_V_ME_5, PT_L_OE_5, PT_L_ME_5,
+    }
+}

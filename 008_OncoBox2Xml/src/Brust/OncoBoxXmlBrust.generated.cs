@@ -904,6 +904,10 @@ namespace OncoBox2.Xml.Brust {
 
         private string systemtherapie_Stellung_OPField = "";
 
+        private string systemtherapie_TherapieartField = "";
+
+        private string therapielinieField = "";
+
         public string Systemtherapie_Beginn {
             get {
                 return this.systemtherapie_BeginnField;
@@ -928,6 +932,24 @@ namespace OncoBox2.Xml.Brust {
             }
             set {
                 this.systemtherapie_Stellung_OPField = value;
+            }
+        }
+
+        public string Systemtherapie_Therapieart {
+            get {
+                return this.systemtherapie_TherapieartField;
+            }
+            set {
+                this.systemtherapie_TherapieartField = value;
+            }
+        }
+
+        public string Therapielinie {
+            get {
+                return this.therapielinieField;
+            }
+            set {
+                this.therapielinieField = value;
             }
         }
     }

@@ -30,8 +30,8 @@ public class BasicDataEvaluator : ICaseEvaluator
         
         // The centre case set includes both recurrence categories together with primary, external
         // primary and unspecified cases.
-        basic.IsRezidivCase = caseOverview.CaseCategory is BrustCaseCategory.LokorezidivMitPrimaerDiagnoseImZentrum or BrustCaseCategory.LokorezidivOhnePrimaerDiagnoseImZentrum;
-        basic.IsCenterCase = caseOverview.CaseCategory is BrustCaseCategory.Primärfall or BrustCaseCategory.ExternerPrimärfall or BrustCaseCategory.NichtSpezifiziert or BrustCaseCategory.LokorezidivMitPrimaerDiagnoseImZentrum or BrustCaseCategory.LokorezidivOhnePrimaerDiagnoseImZentrum;
+        basic.IsRezidivCase = caseOverview.CaseCategory is BrustCaseCategory.R;
+        basic.IsCenterCase = caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV or BrustCaseCategory.ONN or BrustCaseCategory.R;
     }
 
     /// <summary>
@@ -72,7 +72,7 @@ public class BasicDataEvaluator : ICaseEvaluator
     
     private static bool IsTumorboardTrue(OncoBoxBrustPatientFallTumorkonferenz t)
     {
-        return t.Empfehlung_Therapie.Contains(empfehlung_therapie_mehrfachtypWert.Keine_Angabe);
+        return t.Empfehlung_Therapie.Contains(empfehlung_therapie_mehrfachtypWert.OP);
     }
 
     private static bool IsSystemTherapieTrue(OncoBoxBrustPatientFallSystemtherapie s)

@@ -11,9 +11,9 @@ namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators
     {
         void Evaluate(CaseOverview caseOverview, OncoBoxBrustPatientFall xmlCase);
         /// <summary>
-        /// Defaults to 0 when an implementer does not override it.
+        /// Evaluators run in ascending order (the to-do evaluators use 0).
         /// </summary>
-        public int Priority => 0;
+        int Priority { get; }
     }
 
 }

@@ -95,8 +95,7 @@ public class Kn01_PostoperativeTumourBoard : KeyIndicatorBase
 	/// </summary>
 	private bool IsValidForDenominator(CaseOverview caseOverview) //
 	{
-		return caseOverview.CaseCategory == BrustCaseCategory.Primärfall ||
-		       caseOverview.CaseCategory == BrustCaseCategory.PräDCIS;
+		return caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV or BrustCaseCategory.ONN;
 	}
 
 	/// <summary>

@@ -1,8 +1,6 @@
 using OncoBox2.Extensions;
 using OncoBox2.Features.Brust._Shared.Constants;
 using OncoBox2.Features.Brust._Shared.Models;
-using OncoBox2.Features.Brust._Shared.Services.Base;
-using OncoBox2.Shared.Util;
 using OncoBox2.Xml.Brust;
 
 namespace OncoBox2.Features.Brust._Shared.Services.KeyIndicators;
@@ -78,9 +76,7 @@ public class Kn02_PretherapeuticTumourBoard : KeyIndicatorBase
     {
         // Only these three primary categories count; follow-up and metastasis categories are
         // excluded.
-        return caseOverview.CaseCategory == BrustCaseCategory.Primary ||
-               caseOverview.CaseCategory == BrustCaseCategory.OpAfterPrimary ||
-               caseOverview.CaseCategory == BrustCaseCategory.PrimaryWithFollowUp;
+        return caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV or BrustCaseCategory.ONN;
     }
 
     private bool IsValidTumorBoard(OncoBox2.Xml.Brust.OncoBoxBrustPatientFallTumorkonferenz t)

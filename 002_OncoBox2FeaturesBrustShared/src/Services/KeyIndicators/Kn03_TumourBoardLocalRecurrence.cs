@@ -1,8 +1,6 @@
 using OncoBox2.Extensions;
 using OncoBox2.Features.Brust._Shared.Constants;
 using OncoBox2.Features.Brust._Shared.Models;
-using OncoBox2.Features.Brust._Shared.Services.Base;
-using OncoBox2.Shared.Util;
 using OncoBox2.Xml.Brust;
 
 namespace OncoBox2.Features.Brust._Shared.Services.KeyIndicators;
@@ -81,8 +79,8 @@ public class Kn03_TumourBoardLocalRecurrence : KeyIndicatorBase
     {
         // Primary categories are deliberately absent, so these cases never overlap with the
         // primary-case indicators.
-        return caseOverview.CaseCategory == BrustCaseCategory.FollowUp ||
-               caseOverview.CaseCategory == BrustCaseCategory.NewRemoteMetastasis;
+        return caseOverview.CaseCategory == BrustCaseCategory.R ||
+               caseOverview.CaseCategory == BrustCaseCategory.F;
     }
 
     private bool IsValid(OncoBox2.Xml.Brust.OncoBoxBrustPatientFallTumorkonferenz t)

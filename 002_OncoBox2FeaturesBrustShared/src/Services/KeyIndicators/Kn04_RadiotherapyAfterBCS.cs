@@ -2,9 +2,7 @@ using System.Linq;
 using OncoBox2.Extensions;
 using OncoBox2.Features.Brust._Shared.Constants;
 using OncoBox2.Features.Brust._Shared.Models;
-using OncoBox2.Features.Brust._Shared.Models.CaseBasicData;
-using OncoBox2.Features.Brust._Shared.Services.Base;
-using OncoBox2.Shared.Util;
+using static OncoBox2.Features.Brust._Shared.Models.CaseBasicData;
 using OncoBox2.Xml.Brust;
 
 namespace OncoBox2.Features.Brust._Shared.Services.KeyIndicators;
@@ -80,7 +78,7 @@ public class Kn04_RadiotherapyAfterBCS : KeyIndicatorBase
             { TumorCategory.T1, TumorCategory.T2, TumorCategory.T3, TumorCategory.T4, TumorCategory.NPlus };
         
         // Cases operated after a primary diagnosis are judged by the preoperative tumour category.
-        if (caseOverview.CaseCategory == BrustCaseCategory.OpAfterPrimary &&
+        if (caseOverview.CaseCategory == BrustCaseCategory.ONN &&
             validTnmCategories.Contains(caseOverview.BasicData.PreopTumorCategory) && 
             caseOverview.BasicData.IsWithOPBET)
         {
@@ -89,7 +87,7 @@ public class Kn04_RadiotherapyAfterBCS : KeyIndicatorBase
 
         // Primary cases with follow-up are judged by the postoperative category instead, so the
         // two branches read different fields on purpose.
-        if (caseOverview.CaseCategory == BrustCaseCategory.PrimaryWithFollowUp &&
+        if (caseOverview.CaseCategory == BrustCaseCategory.ONV &&
             validTnmCategories.Contains(caseOverview.BasicData.PostopTumorCategory) && 
             caseOverview.BasicData.IsWithOPBET)
         {
@@ -108,6 +106,6 @@ public class Kn04_RadiotherapyAfterBCS : KeyIndicatorBase
         // possibly several recommended therapies.
         return t.Tumorkonferenz_Datum.FromXmlDate().HasValue &&
                t.Empfehlung_Therapie.Contains(
-                   empfehlung_therapie_mehrfachtypWert.Strahlentherapie);
+                   empfehlung_therapie_mehrfachtypWert.ST);
     }
 }

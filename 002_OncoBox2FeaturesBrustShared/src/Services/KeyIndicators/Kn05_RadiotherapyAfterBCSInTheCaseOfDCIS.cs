@@ -3,8 +3,6 @@ using OncoBox2.Extensions;
 using OncoBox2.Features._Shared.Util;
 using OncoBox2.Features.Brust._Shared.Constants;
 using OncoBox2.Features.Brust._Shared.Models;
-using OncoBox2.Features.Brust._Shared.Services.Base;
-using OncoBox2.Shared.Util;
 using OncoBox2.Xml.Brust;
 
 namespace OncoBox2.Features.Brust._Shared.Services.KeyIndicators;
@@ -77,7 +75,7 @@ public class Kn05_RadiotherapyAfterBCSInTheCaseOfDCIS : KeyIndicatorBase
     {
          // In this category the pretherapeutic T must be an in-situ value, while a blank
          // postoperative T is still accepted.
-         if (caseOverview.CaseCategory == BrustCaseCategory.OpAfterPrimary)
+         if (caseOverview.CaseCategory == BrustCaseCategory.ONN)
          {
              var diagnose = caseOverview.OriginalXmlData.Diagnose;
              if (diagnose.Praeth_T != "Tis" &&
@@ -113,7 +111,7 @@ public class Kn05_RadiotherapyAfterBCSInTheCaseOfDCIS : KeyIndicatorBase
          
          // Here the rule is mirrored: a blank pretherapeutic T is accepted, but the postoperative
          // T must be an in-situ value.
-         if (caseOverview.CaseCategory == BrustCaseCategory.PrimaryWithFollowUp)
+         if (caseOverview.CaseCategory == BrustCaseCategory.ONV)
          {
              var diagnose = caseOverview.OriginalXmlData.Diagnose;
              if (diagnose.Praeth_T != "Tis" &&

@@ -3,8 +3,6 @@ using OncoBox2.Extensions;
 using OncoBox2.Features._Shared.Util;
 using OncoBox2.Features.Brust._Shared.Constants;
 using OncoBox2.Features.Brust._Shared.Models;
-using OncoBox2.Features.Brust._Shared.Services.Base;
-using OncoBox2.Shared.Util;
 using OncoBox2.Xml.Brust;
 
 namespace OncoBox2.Features.Brust._Shared.Services.KeyIndicators;
@@ -78,8 +76,7 @@ public class Kn06_EndocrineTherapy : KeyIndicatorBase
     {
         // For these categories the pretherapeutic T and M must be valid, while an empty
         // postoperative M is accepted because the operation data may be absent.
-        if (caseOverview.CaseCategory == BrustCaseCategory.Primary ||
-            caseOverview.CaseCategory == BrustCaseCategory.OpAfterPrimary)
+        if (caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV or BrustCaseCategory.ONN)
         {
             var diagnose = caseOverview.OriginalXmlData.Diagnose;
 
@@ -118,7 +115,7 @@ public class Kn06_EndocrineTherapy : KeyIndicatorBase
         
         // Here the T check uses the postoperative value and the empty-string allowance moves to
         // the pretherapeutic M, mirroring the branch above.
-        if (caseOverview.CaseCategory == BrustCaseCategory.PrimaryWithFollowUp)
+        if (caseOverview.CaseCategory == BrustCaseCategory.ONV)
         {
             var diagnose = caseOverview.OriginalXmlData.Diagnose;
 
@@ -164,7 +161,7 @@ public class Kn06_EndocrineTherapy : KeyIndicatorBase
         // board is enough.
         return t.Tumorkonferenz_Datum.FromXmlDate().HasValue &&
                t.Empfehlung_Therapie.Contains(
-                   empfehlung_therapie_mehrfachtypWert.Antihormontherapie);
+                   empfehlung_therapie_mehrfachtypWert.HO);
     }
     
     private bool ValidHistology(OncoBox2.Xml.Brust.OncoBoxBrustPatientFallHistologie h)

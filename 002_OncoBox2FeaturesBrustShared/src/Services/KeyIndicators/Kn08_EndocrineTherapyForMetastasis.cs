@@ -121,7 +121,7 @@ namespace OncoBox2.Features.Brust._Shared.Services.KeyIndicators
             var casesWithSmallerDiagnosedatumThanFirstDistantMetastasisDateFromAllCases = caseOverview.Patient.Cases
                 .Where(c => (c.DateDiagnosis.HasValue && c.DateDiagnosis < firstDistantMetastasisDateFromAllCases)).ToList();
 
-            if (caseOverview.CaseCategory == BrustCaseCategory.Primary_local_therapy || caseOverview.CaseCategory == BrustCaseCategory.Primary_systemic_therapy)
+            if (caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV or BrustCaseCategory.ONN)
             {
                 var d = caseOverview.OriginalXmlData.Diagnose;
                 // Any T size counts here, unlike the T1c threshold of the HER2 indicator.
@@ -137,7 +137,7 @@ namespace OncoBox2.Features.Brust._Shared.Services.KeyIndicators
                     isTPraethValid &&
                     isMPraethValid && hisTologieIsValid;
             }
-            else if (caseOverview.CaseCategory == BrustCaseCategory.I_1_X)
+            else if (caseOverview.CaseCategory == BrustCaseCategory.R)
             {
                 var d = caseOverview.OriginalXmlData.Diagnose;
                 var postop_T = new List<string> { "T1", "T1mi", "T1a", "T1b", "T1c", "T2", "T3", "T4", "T4a", "T4b", "T4c", "T4d" };
@@ -151,7 +151,7 @@ namespace OncoBox2.Features.Brust._Shared.Services.KeyIndicators
                     isMPraethValid && 
                     hisTologieIsValid;
             }
-            else if (caseOverview.CaseCategory == BrustCaseCategory.R_0_I_0_N_X_M_1_otherR_0_7_I_0_7_N_X_M_1)
+            else if (caseOverview.CaseCategory == BrustCaseCategory.F)
             {
                 var d = caseOverview.OriginalXmlData.Diagnose;
                 // C50.? icd 10 2019, 2C6? icd11
@@ -167,7 +167,7 @@ namespace OncoBox2.Features.Brust._Shared.Services.KeyIndicators
 
                 return is_Primary_breast_Cancer && hisTologieIsValid;
 
-            }else if (caseOverview.CaseCategory == BrustCaseCategory.M_1)
+            }else if (caseOverview.CaseCategory == BrustCaseCategory.F)
             {
                 // M1 category cases need no staging or ICD check, only matching histology, which
                 // may fall back to earlier cases.

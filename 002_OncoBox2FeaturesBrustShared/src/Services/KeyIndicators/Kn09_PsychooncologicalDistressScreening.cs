@@ -81,10 +81,8 @@ public class Kn09_PsychooncologicalDistressScreening : KeyIndicatorBase
     {
         // The denominator takes primary cases and every recurrence category, including the M1
         // distant metastasis recurrence.
-        return caseOverview.CaseCategory == BrustCaseCategory.Primärfall
-            || caseOverview.CaseCategory == BrustCaseCategory.LokalrezidivOP
-            || caseOverview.CaseCategory == BrustCaseCategory.LokalrezidivNachPrimärOP
-            || caseOverview.CaseCategory == BrustCaseCategory.Fernmetastasenrezidiv
-            || caseOverview.CaseCategory == BrustCaseCategory.FernMetastasenrezidivM1;
+        return caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV or BrustCaseCategory.ONN
+            || caseOverview.CaseCategory == BrustCaseCategory.R
+            || caseOverview.CaseCategory == BrustCaseCategory.F;
     }
 }

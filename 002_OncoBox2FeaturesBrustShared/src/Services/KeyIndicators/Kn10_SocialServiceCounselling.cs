@@ -83,10 +83,8 @@ public class Kn10_SocialServiceCounselling : KeyIndicatorBase
     {
         // Uses the same five categories as the distress screening denominator, so both indicators
         // share one base population.
-        return caseOverview.CaseCategory == BrustCaseCategory.Primärfall
-            || caseOverview.CaseCategory == BrustCaseCategory.LokalrezidivOP
-            || caseOverview.CaseCategory == BrustCaseCategory.LokalrezidivNachPrimärOP
-            || caseOverview.CaseCategory == BrustCaseCategory.Fernmetastasenrezidiv
-            || caseOverview.CaseCategory == BrustCaseCategory.FernMetastasenrezidivM1;
+        return caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV or BrustCaseCategory.ONN
+            || caseOverview.CaseCategory == BrustCaseCategory.R
+            || caseOverview.CaseCategory == BrustCaseCategory.F;
     }
 }

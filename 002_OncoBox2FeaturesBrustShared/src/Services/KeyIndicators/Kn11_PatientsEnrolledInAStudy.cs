@@ -84,9 +84,8 @@ public class Kn11_PatientsEnrolledInAStudy : KeyIndicatorBase
 
     private bool IsValidForDenominator(CaseOverview caseOverview)
     {
-        return caseOverview.CaseCategory == BrustCaseCategory.Primärfall
-            || caseOverview.CaseCategory == BrustCaseCategory.LokalrezidivOP
-            || caseOverview.CaseCategory == BrustCaseCategory.LokalrezidivNachPrimärOP;
+        return caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV or BrustCaseCategory.ONN
+            || caseOverview.CaseCategory == BrustCaseCategory.R;
     }
 
     public void UpdateStudies(List<StudyKN11Model> studies)

@@ -76,7 +76,7 @@ public class Kn12_PretherapeuticHistologicalConfirmation : KeyIndicatorBase
     {
         // Only the two local recurrence categories can enter the denominator. Every other
         // category, including Primärfall, falls through and returns false.
-        if (caseOverview.CaseCategory == BrustCaseCategory.LokalrezidivOP)
+        if (caseOverview.CaseCategory == BrustCaseCategory.R)
         {
             var diagnosis = caseOverview.OriginalXmlData.Diagnose;
             var preTNCategories = new List<string>
@@ -98,7 +98,7 @@ public class Kn12_PretherapeuticHistologicalConfirmation : KeyIndicatorBase
             return result;
         }
 
-        if (caseOverview.CaseCategory == BrustCaseCategory.LokalrezidivNachPrimärOP)
+        if (caseOverview.CaseCategory == BrustCaseCategory.R)
         {
             var diagnosis = caseOverview.OriginalXmlData.Diagnose;
             var preTNCategories = new List<string>

@@ -67,8 +67,7 @@ public class Kn13a_PrimaryCasesBreastCancer : KeyIndicatorBase
     private bool IsValidForNumerator(CaseOverview caseOverview)
     {
         // Uses the same categories as the study enrolment denominator.
-        return caseOverview.CaseCategory == BrustCaseCategory.Primärfall
-               || caseOverview.CaseCategory == BrustCaseCategory.LokalrezidivOP
-               || caseOverview.CaseCategory == BrustCaseCategory.LokalrezidivNachPrimärOP;
+        return caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV or BrustCaseCategory.ONN
+               || caseOverview.CaseCategory == BrustCaseCategory.R;
     }
 }

@@ -78,8 +78,8 @@ public class Kn14_NumberSurgicalProceduresForR0 : KeyIndicatorBase
     {
         // Recurrences are admitted alongside operated primary cases; every other category falls
         // through to false.
-        if (caseOverview.CaseCategory == BrustCaseCategory.Primarfall_operiert ||
-            caseOverview.CaseCategory == BrustCaseCategory.Rezidiv)
+        if (caseOverview.CaseCategory is BrustCaseCategory.ONV or BrustCaseCategory.ONN ||
+            caseOverview.CaseCategory == BrustCaseCategory.R)
         {
             // At least one histology record must report R0; a case with no histology records is
             // excluded.

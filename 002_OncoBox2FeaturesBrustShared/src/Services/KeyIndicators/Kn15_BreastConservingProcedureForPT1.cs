@@ -86,7 +86,7 @@ public class Kn15_BreastConservingProcedureForPT1 : KeyIndicatorBase
 
     private bool IsValidForDenominator(CaseOverview caseOverview)
     {
-        if (caseOverview.CaseCategory == BrustCaseCategory.Primarfall_operiert)
+        if (caseOverview.CaseCategory is BrustCaseCategory.ONV or BrustCaseCategory.ONN)
         {
             var diagnose = caseOverview.OriginalXmlData.Diagnose;
             // Operated primary cases count only with the "y" prefix and a pathological ("p")
@@ -104,7 +104,7 @@ public class Kn15_BreastConservingProcedureForPT1 : KeyIndicatorBase
             var valid = new List<string> { "T0", "T1", "T1mi", "T1a", "T1b", "T1c" };
             return valid.Contains(diagnose.Postop_T);
         }
-        else if (caseOverview.CaseCategory == BrustCaseCategory.Rezidiv)
+        else if (caseOverview.CaseCategory == BrustCaseCategory.R)
         {
             var diagnose = caseOverview.OriginalXmlData.Diagnose;
             // Recurrences need no "y" prefix, only a pathological postoperative T.

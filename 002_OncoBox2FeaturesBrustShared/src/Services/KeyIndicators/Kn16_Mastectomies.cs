@@ -76,8 +76,8 @@ public class Kn16_Mastectomies : KeyIndicatorBase
     private bool IsValidForDenominator(CaseOverview caseOverview)
     {
         // Every operated primary case or recurrence counts, whatever its stage or histology.
-        return caseOverview.CaseCategory == BrustCaseCategory.Primarfall_operiert ||
-               caseOverview.CaseCategory == BrustCaseCategory.Rezidiv;
+        return caseOverview.CaseCategory is BrustCaseCategory.ONV or BrustCaseCategory.ONN ||
+               caseOverview.CaseCategory == BrustCaseCategory.R;
     }
     
     public Kn16_Mastectomies(IReadOnlyList<CaseOverview> cases) : base(cases)

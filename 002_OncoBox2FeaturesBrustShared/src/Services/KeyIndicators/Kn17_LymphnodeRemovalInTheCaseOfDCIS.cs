@@ -73,7 +73,7 @@ public class Kn17_LymphnodeRemovalInTheCaseOfDCIS : KeyIndicatorBase
 
     private bool IsValidForDenominator(CaseOverview caseOverview)
     {
-        if (caseOverview.CaseCategory == BrustCaseCategory.Primarfall_operiert)
+        if (caseOverview.CaseCategory is BrustCaseCategory.ONV or BrustCaseCategory.ONN)
         {
             var diag = caseOverview.OriginalXmlData.Diagnose;
             // Primary cases need a pre-therapeutic T of Tis, DCIS or Paget; a blank value excludes
@@ -112,7 +112,7 @@ public class Kn17_LymphnodeRemovalInTheCaseOfDCIS : KeyIndicatorBase
                 return true;
             }
         }
-        else if (caseOverview.CaseCategory == BrustCaseCategory.Rezidiv)
+        else if (caseOverview.CaseCategory == BrustCaseCategory.R)
         {
             var diag = caseOverview.OriginalXmlData.Diagnose;
             // For recurrences the tolerance is reversed: a blank pre-therapeutic T passes, but the

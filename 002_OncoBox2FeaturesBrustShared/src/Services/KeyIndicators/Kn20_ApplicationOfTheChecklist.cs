@@ -89,10 +89,8 @@ public class Kn20_ApplicationOfTheChecklist : KeyIndicatorBase
     {
         // Only these five categories enter the denominator, and every other category value is
         // excluded.
-        return caseOverview.CaseCategory == BrustCaseCategory.Prim
-               || caseOverview.CaseCategory == BrustCaseCategory.Rezidiv
-               || caseOverview.CaseCategory == BrustCaseCategory.M1Neu
-               || caseOverview.CaseCategory == BrustCaseCategory.M1Know
-               || caseOverview.CaseCategory == BrustCaseCategory.M1NoKnow;
+        return caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV or BrustCaseCategory.ONN
+               || caseOverview.CaseCategory == BrustCaseCategory.R
+               || caseOverview.CaseCategory == BrustCaseCategory.F;
     }
 }

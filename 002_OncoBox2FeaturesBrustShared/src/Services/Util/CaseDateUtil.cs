@@ -17,9 +17,9 @@ public static class CaseDateUtil
 	{
 		DateTime? dateDiagnosis = null;
 
-		if (c.CaseCategory is BrustCaseCategory.Primärfall or BrustCaseCategory.PrimärfallMitBegleiterkrankung
-		    or BrustCaseCategory.PräDCIS //
-		    or BrustCaseCategory.Lokalrezidiv or BrustCaseCategory.FernmetastasenOderSpätmetastasiertesRezidiv)
+		if (c.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV or BrustCaseCategory.ONN
+		    or BrustCaseCategory.NO or BrustCaseCategory.ONV or BrustCaseCategory.ONN //
+		    or BrustCaseCategory.R or BrustCaseCategory.F)
 		{
 			dateDiagnosis = c.DateDiagnosis;
 		}
@@ -80,7 +80,7 @@ public static class CaseDateUtil
 	{
 		var di = cs.OriginalXmlData.Diagnose;
 
-		if (di.Zertifizierung == OncoBoxBrustPatientFallDiagnoseZertifizierung.ZertifizierterFallBzwCase &&
+		if (di.Zertifizierung == OncoBoxBrustPatientFallDiagnoseZertifizierung.Item1 &&
 		    di.SynchroneBehandlung == "J" && //
 		    (di.Seitenlokalisation == "L" || di.Seitenlokalisation == "R") &&
 		    di.Diagnosedatum.FromXmlDate() != null)

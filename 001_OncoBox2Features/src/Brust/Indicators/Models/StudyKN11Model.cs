@@ -19,4 +19,7 @@ public class StudyKN11Model
     /// Null is kept separate from zero.
     /// </summary>
     public int? CountCenterPatients { get; set; }
+    public int? PatientsEnrolledAtOwnCenter { get; set; }
+    public int? PatientsEnrolledAfterReferral { get; set; }
+    public int? PatientsEnrolledAtOtherCenter { get; set; }
 }

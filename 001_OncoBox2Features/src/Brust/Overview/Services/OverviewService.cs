@@ -1,6 +1,8 @@
 namespace OncoBox2.Features.Brust.Overview.Services
 {
+    using OncoBox2.Extensions;
     using OncoBox2.Features.Brust._Shared.Models;
+    using OncoBox2.Xml.Brust;
     using OncoBox2.Features.Brust._Shared.Services;
     using OncoBox2.Features.Brust._Shared.Services.Util;
     using OncoBox2.Features.Brust.Overview.Models;
@@ -17,6 +19,81 @@ namespace OncoBox2.Features.Brust.Overview.Services
         public OverviewService(DataService dataService)
         {
             _dataService = dataService;
+        }
+
+        private static readonly string[] OverviewRowNames =
+            ["Fälle gesamt", "Primärfälle", "Nicht-Primärfälle", "Nicht verwertbar", "Verwertbar", "Defizite", "Hinweise"];
+
+        private static readonly BrustCaseCategory[] TumorRowCategories =
+            [BrustCaseCategory.NO, BrustCaseCategory.ONV, BrustCaseCategory.ONN, BrustCaseCategory.R, BrustCaseCategory.F, BrustCaseCategory.NONE];
+
+        /// <summary>
+        /// Fills both tables: one column per case age (CaseAge) between the name column and the
+        /// total column.
+        /// </summary>
+        public void UpdateViewModel(ViewModel model)
+        {
+            var ages = (CaseAge[])Enum.GetValues(typeof(CaseAge));
+            int cols = ages.Length + 2;
+            var startDate = model.Filter.FromDate.BeginOfDay();
+            var endDate = model.Filter.ToDate.EndOfDay();
+
+            foreach (var table in new[] { model.Overview, model.Tumors })
+            {
+                table.Clear();
+                table.Columns.Clear();
+                table.Columns.Add("Name", typeof(string));
+                foreach (var age in ages) table.Columns.Add(age.ToString(), typeof(int));
+                table.Columns.Add("Gesamt", typeof(int));
+            }
+
+            foreach (var name in OverviewRowNames) model.Overview.Rows.Add(name);
+            foreach (var category in TumorRowCategories) model.Tumors.Rows.Add(category.ToString());
+
+            model.OverviewCases = NewCells(OverviewRowNames.Length, cols);
+            model.TumorCases = NewCells(TumorRowCategories.Length, cols);
+            var overviewValues = new int[OverviewRowNames.Length, cols];
+            var tumorValues = new int[TumorRowCategories.Length, cols];
+
+            foreach (var c in _dataService.Cases)
+            {
+                if (ShouldSkipCase(c, startDate, endDate, model.Filter))
+                    continue;
+
+                int col = (int)ClassifyCaseToYear(c, _dataService.AuditYear) + 1;
+                var rows = new (int Row, bool Counts, int Value)[]
+                {
+                    (0, true, 1), (1, c.IsPrimaryCase, 1), (2, c.IsNonPrimaryCase, 1), (3, c.IsNotUsable, 1),
+                    (4, !c.IsNotUsable, 1), (5, c.TotalDeficits > 0, c.TotalDeficits), (6, c.TotalWarnings > 0, c.TotalWarnings)
+                };
+                foreach (var r in rows.Where(r => r.Counts))
+                {
+                    overviewValues[r.Row, col] += r.Value;
+                    model.OverviewCases[r.Row, col].Add(c);
+                }
+
+                int tumorRow = Array.IndexOf(TumorRowCategories, c.CaseCategory);
+                if (tumorRow >= 0)
+                {
+                    tumorValues[tumorRow, col]++;
+                    tumorValues[tumorRow, cols - 1]++;
+                    model.TumorCases[tumorRow, col].Add(c);
+                    model.TumorCases[tumorRow, cols - 1].Add(c);
+                }
+            }
+
+            UpdateOverviewTable(model, overviewValues);
+            UpdateTumorTable(model, tumorValues);
+            VerifyCaseCount(model);
+        }
+
+        private static List<CaseOverview>[,] NewCells(int rows, int cols)
+        {
+            var cells = new List<CaseOverview>[rows, cols];
+            for (int row = 0; row < rows; row++)
+                for (int col = 0; col < cols; col++)
+                    cells[row, col] = [];
+            return cells;
         }
 
         [Conditional("DEBUG")]

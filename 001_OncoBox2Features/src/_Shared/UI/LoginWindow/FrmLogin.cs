@@ -719,7 +719,7 @@ namespace OncoBox2.Features._Shared.UI.LoginWindow
 				// so we don't overwrite existing values with 0
 				try
 				{
-					Features.Brust.MainApp.Instance.StorageService.LoadIndicatorData<Features.Brust._Shared.Models.CaseOverview>(
+					Features.Brust.MainApp.Instance.StorageService.LoadIndicatorData(
 						Features.Brust.MainApp.Instance.DataService.GetAllIndicators()
 					);
 				}

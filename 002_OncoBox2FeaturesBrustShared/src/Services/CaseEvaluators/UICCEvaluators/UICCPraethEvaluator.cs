@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using OncoBox2.Core;
 using OncoBox2.Features.Brust._Shared.Models;

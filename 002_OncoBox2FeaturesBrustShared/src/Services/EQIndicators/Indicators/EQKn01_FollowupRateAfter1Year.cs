@@ -71,12 +71,8 @@ public class EQKn01_FollowupRateAfter1Year : KeyIndicatorBase, IKnIsEQIndicator
     {
         var validCategories = new List<BrustCaseEQClinicalCategory>
         {
-            BrustCaseEQClinicalCategory.LokalReZiezielJ1Gemesrjurt,
-            BrustCaseEQClinicalCategory.LokalReZiezielJ1Ungemessen,
-            BrustCaseEQClinicalCategory.LokalReOhneZielJ1Gemessen,
-            BrustCaseEQClinicalCategory.TumorfreiJ1,
-            BrustCaseEQClinicalCategory.BrustAST3BildgebungLokalReZiel,
-            BrustCaseEQClinicalCategory.BrustAST3BildgebungLokalReOhneZiel,
+            BrustCaseEQClinicalCategory.PT_L_ME_1,
+            BrustCaseEQClinicalCategory.PT_L_OE_1,
         };
         // Any after-1-year category not in this list leaves the case out of the numerator.
         return validCategories.Contains(caseOverview.CaseEQClinicalCategoryAfter1Year);
@@ -86,7 +82,7 @@ public class EQKn01_FollowupRateAfter1Year : KeyIndicatorBase, IKnIsEQIndicator
     {
         var isCorrectCategory = new List<BrustCaseCategory>
         {
-            BrustCaseCategory.Prim, BrustCaseCategory.Rezidiv, BrustCaseCategory.M1Neu, BrustCaseCategory.M1Know, BrustCaseCategory.M1NoKnow
+            BrustCaseCategory.NO, BrustCaseCategory.ONV, BrustCaseCategory.ONN, BrustCaseCategory.R, BrustCaseCategory.F
         }.Contains(caseOverview.CaseCategory);
 
         // Read from global app state on every call, so all cases use the indicator year current at

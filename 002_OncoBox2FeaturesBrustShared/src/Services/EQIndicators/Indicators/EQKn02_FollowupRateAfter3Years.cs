@@ -71,12 +71,7 @@ public class EQKn02_FollowupRateAfter3Years : KeyIndicatorBase, IKnIsEQIndicator
     {
         var validCategories = new List<BrustCaseEQClinicalCategory>
         {
-            BrustCaseEQClinicalCategory.LokalReZiezielJ3Gemessen,
-            BrustCaseEQClinicalCategory.LokalReZielJ3kGemessen,
-            BrustCaseEQClinicalCategory.LokalReOhneZielJ3Gemessen,
-            BrustCaseEQClinicalCategory.LokalReOhneZielJ3kUngemessen,
-            BrustCaseEQClinicalCategory.BrustAST4BildgebungLokalReZiel,
-            BrustCaseEQClinicalCategory.BrustAST4BildgebungLokalReOhneZiel,
+            BrustCaseEQClinicalCategory.PT_L_ME_3,
         };
         // Any after-3-years category not in this list leaves the case out of the numerator.
         return validCategories.Contains(caseOverview.CaseEQClinicalCategoryAfter3Years);
@@ -86,7 +81,7 @@ public class EQKn02_FollowupRateAfter3Years : KeyIndicatorBase, IKnIsEQIndicator
     {
         var isCorrectCategory = new List<BrustCaseCategory>
         {
-            BrustCaseCategory.Prim, BrustCaseCategory.Rezidiv, BrustCaseCategory.M1Neu, BrustCaseCategory.M1Know, BrustCaseCategory.M1NoKnow
+            BrustCaseCategory.NO, BrustCaseCategory.ONV, BrustCaseCategory.ONN, BrustCaseCategory.R, BrustCaseCategory.F
         }.Contains(caseOverview.CaseCategory);
 
         var indicatorYear = MainApp.Instance.DataService.IndicatorYear;

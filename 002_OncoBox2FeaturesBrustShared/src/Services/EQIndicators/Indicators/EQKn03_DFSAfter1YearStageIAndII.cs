@@ -72,7 +72,7 @@ public class EQKn03_DFSAfter1YearStageIAndII : KeyIndicatorBase, IKnIsEQIndicato
     {
         // TumorfreiJ1 is also in the denominator list, so the numerator is always a subset of the
         // denominator.
-        return caseOverview.CaseEQClinicalCategoryAfter1Year == BrustCaseEQClinicalCategory.TumorfreiJ1;
+        return caseOverview.CaseEQClinicalCategoryAfter1Year == BrustCaseEQClinicalCategory.PT_L_OE_1;
     }
 
     private bool IsValidForDenominator(CaseOverview caseOverview)
@@ -83,12 +83,8 @@ public class EQKn03_DFSAfter1YearStageIAndII : KeyIndicatorBase, IKnIsEQIndicato
         // follow-up can enter.
         var validCategories = new List<BrustCaseEQClinicalCategory>
         {
-            BrustCaseEQClinicalCategory.LokalReZiezielJ1Gemesrjurt,
-            BrustCaseEQClinicalCategory.LokalReZiezielJ1Ungemessen,
-            BrustCaseEQClinicalCategory.LokalReOhneZielJ1Gemessen,
-            BrustCaseEQClinicalCategory.BrustAST3BildgebungLokalReZiel,
-            BrustCaseEQClinicalCategory.BrustAST3BildgebungLokalReOhneZiel,
-            BrustCaseEQClinicalCategory.TumorfreiJ1,
+            BrustCaseEQClinicalCategory.PT_L_ME_1,
+            BrustCaseEQClinicalCategory.PT_L_OE_1,
         };
 
         // The category is checked before the date, and failing either check excludes the case.
@@ -104,8 +100,8 @@ public class EQKn03_DFSAfter1YearStageIAndII : KeyIndicatorBase, IKnIsEQIndicato
         bool result = false;
         // Prim and Rezidiv are staged by UICCPraeth and M1Neu by UICCPostop. M1Know, M1NoKnow and
         // any other category always stay false.
-        if (caseOverview.CaseCategory == BrustCaseCategory.Prim
-            || caseOverview.CaseCategory == BrustCaseCategory.Rezidiv)
+        if (caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV or BrustCaseCategory.ONN
+            || caseOverview.CaseCategory == BrustCaseCategory.R)
         {
             // Only IA, IB, IIA and IIB qualify, and any other stage value excludes the case.
             var isCorrectStage = new List<UICCStadium>
@@ -115,7 +111,7 @@ public class EQKn03_DFSAfter1YearStageIAndII : KeyIndicatorBase, IKnIsEQIndicato
 
             result = dateIsLeft1Year && isCorrectStage;
         }
-        else if (caseOverview.CaseCategory == BrustCaseCategory.M1Neu)
+        else if (caseOverview.CaseCategory == BrustCaseCategory.F)
         {
             var isCorrectStage = new List<UICCStadium>
             {

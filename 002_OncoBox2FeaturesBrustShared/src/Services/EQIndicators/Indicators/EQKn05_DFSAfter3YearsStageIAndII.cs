@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using OncoBox2.Xml.Brust;
 using OncoBox2.Features.Brust._Shared.Models;
-using OncoBox2.Features.Brust._Shared.ReportTables;
 using OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.UICCEvaluators;
 using OncoBox2.Features.Brust._Shared.Services.KeyIndicators;
 using CaseOverview = OncoBox2.Features.Brust._Shared.Models.CaseOverview;
@@ -66,7 +65,7 @@ public class EQKn05_DFSAfter3YearsStageIAndII(IReadOnlyList<CaseOverview> cases)
     {
         // Only tumour-free counts; recurrence, metastases and both death categories stay in the
         // denominator but not the numerator.
-        return caseOverview.CaseEQClinicalCategoryAfter3Years == BrustCaseEQClinicalCategory.Tumorfrei;
+        return caseOverview.CaseEQClinicalCategoryAfter3Years == BrustCaseEQClinicalCategory.PT_L_OE_3;
     }
 
     private bool IsValidForDenominator(CaseOverview caseOverview)
@@ -75,12 +74,11 @@ public class EQKn05_DFSAfter3YearsStageIAndII(IReadOnlyList<CaseOverview> cases)
 
         // Any three-year status outside these six values excludes the case before its date or
         // stage is looked at.
-        if (caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.Leer 
-            && caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.VerstorbenOnko
-            && caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.VerstorbenAnderAutofremd
-            && caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.Tumorfrei
-            && caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.LokoregionaererRezidiv
-            && caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.Metastasen)
+        if (caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.None 
+            && caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.PT_V_ME_3
+            && caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.PT_V_OE_3
+            && caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.PT_L_OE_3
+            && caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.PT_L_ME_3)
         {
             return false;
         }
@@ -98,7 +96,7 @@ public class EQKn05_DFSAfter3YearsStageIAndII(IReadOnlyList<CaseOverview> cases)
         var after3Years = caseOverview.CaseDate.Value.Year <= currentYear - 3;
         
         // Primary and external primary cases are staged by the pre-therapeutic UICC stage.
-        if (caseOverview.CaseCategory is BrustCaseCategory.Primärfall or BrustCaseCategory.ExternerPrimärfall)
+        if (caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV or BrustCaseCategory.ONN)
         {
             var validStagesForDenominator = new List<UICCStadium>
             {
@@ -107,7 +105,7 @@ public class EQKn05_DFSAfter3YearsStageIAndII(IReadOnlyList<CaseOverview> cases)
 
             validDenominator = after3Years && validStagesForDenominator;
         }
-        else if (caseOverview.CaseCategory == BrustCaseCategory.NichtSpezifiziert)
+        else if (caseOverview.CaseCategory == BrustCaseCategory.NONE)
         {
             // Unspecified cases are staged by the post-operative UICC stage instead; any other
             // case category leaves the denominator false.

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using OncoBox2.Xml.Brust;
 using OncoBox2.Features.Brust._Shared.Models;
-using OncoBox2.Features.Brust._Shared.ReportTables;
 using OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.UICCEvaluators;
 using OncoBox2.Features.Brust._Shared.Services.KeyIndicators;
 using CaseOverview = OncoBox2.Features.Brust._Shared.Models.CaseOverview;
@@ -68,7 +67,7 @@ public class EQKn06_OASAfter3YearsStageIIIAndIV(IReadOnlyList<CaseOverview> case
     {
         // Living means tumour-free, locoregional recurrence or metastases; both death categories
         // are left out of the numerator.
-        return caseOverview.CaseEQClinicalCategoryAfter3Years is BrustCaseEQClinicalCategory.Tumorfrei or BrustCaseEQClinicalCategory.LokoregionaererRezidiv or BrustCaseEQClinicalCategory.Metastasen;
+        return caseOverview.CaseEQClinicalCategoryAfter3Years is BrustCaseEQClinicalCategory.PT_L_OE_3 or BrustCaseEQClinicalCategory.PT_L_ME_3;
     }
 
     private bool IsValidForDenominator(CaseOverview caseOverview)
@@ -77,12 +76,11 @@ public class EQKn06_OASAfter3YearsStageIIIAndIV(IReadOnlyList<CaseOverview> case
 
         // Any three-year status outside these six values excludes the case, so a blank follow-up
         // never enters the denominator.
-        if (caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.Leer
-            && caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.VerstorbenOnko
-            && caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.VerstorbenAnderAutofremd
-            && caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.Tumorfrei
-            && caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.LokoregionaererRezidiv
-            && caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.Metastasen)
+        if (caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.None
+            && caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.PT_V_ME_3
+            && caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.PT_V_OE_3
+            && caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.PT_L_OE_3
+            && caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.PT_L_ME_3)
         {
             return false;
         }
@@ -98,7 +96,7 @@ public class EQKn06_OASAfter3YearsStageIIIAndIV(IReadOnlyList<CaseOverview> case
 
         // Primary cases use the pre-therapeutic stage and unspecified cases the post-operative
         // stage; any other category is never counted.
-        if (caseOverview.CaseCategory is BrustCaseCategory.Primärfall or BrustCaseCategory.ExternerPrimärfall)
+        if (caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV or BrustCaseCategory.ONN)
         {
             var validStagesForDenominator = new List<UICCStadium>
             {
@@ -107,7 +105,7 @@ public class EQKn06_OASAfter3YearsStageIIIAndIV(IReadOnlyList<CaseOverview> case
 
             validDenominator = after3Years && validStagesForDenominator;
         }
-        else if (caseOverview.CaseCategory == BrustCaseCategory.NichtSpezifiziert)
+        else if (caseOverview.CaseCategory == BrustCaseCategory.NONE)
         {
             var validStagesForDenominator = new List<UICCStadium>
             {

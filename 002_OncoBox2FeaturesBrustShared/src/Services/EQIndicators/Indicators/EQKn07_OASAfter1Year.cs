@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using OncoBox2.Xml.Brust;
 using OncoBox2.Features.Brust._Shared.Models;
-using OncoBox2.Features.Brust._Shared.ReportTables;
 using OncoBox2.Features.Brust._Shared.Services.KeyIndicators;
 using CaseOverview = OncoBox2.Features.Brust._Shared.Models.CaseOverview;
 
@@ -67,7 +66,7 @@ public class EQKn07_OASAfter1Year(IReadOnlyList<CaseOverview> cases) : KeyIndica
     {
         // The one-year check uses its own category values (local recurrence with epithelial
         // defect, other metastases), not the ones used for three years.
-        return caseOverview.CaseEQClinicalCategoryAfter1Year is BrustCaseEQClinicalCategory.Tumorfrei or BrustCaseEQClinicalCategory.LokalrezidivEpitheldefekt or BrustCaseEQClinicalCategory.SonstigeMetastasen;
+        return caseOverview.CaseEQClinicalCategoryAfter1Year is BrustCaseEQClinicalCategory.PT_L_OE_1 or BrustCaseEQClinicalCategory.PT_L_ME_1;
     }
 
     private bool IsValidForDenominator(CaseOverview caseOverview)
@@ -75,19 +74,18 @@ public class EQKn07_OASAfter1Year(IReadOnlyList<CaseOverview> cases) : KeyIndica
         var validDenominator = false;
 
         // A one-year status outside these six values excludes the case whatever its category.
-        if (caseOverview.CaseEQClinicalCategoryAfter1Year != BrustCaseEQClinicalCategory.Leer
-            && caseOverview.CaseEQClinicalCategoryAfter1Year != BrustCaseEQClinicalCategory.VerstorbenOnko
-            && caseOverview.CaseEQClinicalCategoryAfter1Year != BrustCaseEQClinicalCategory.VerstorbenAnderAutofremd
-            && caseOverview.CaseEQClinicalCategoryAfter1Year != BrustCaseEQClinicalCategory.Tumorfrei
-            && caseOverview.CaseEQClinicalCategoryAfter1Year != BrustCaseEQClinicalCategory.LokalrezidivEpitheldefekt
-            && caseOverview.CaseEQClinicalCategoryAfter1Year != BrustCaseEQClinicalCategory.SonstigeMetastasen)
+        if (caseOverview.CaseEQClinicalCategoryAfter1Year != BrustCaseEQClinicalCategory.None
+            && caseOverview.CaseEQClinicalCategoryAfter1Year != BrustCaseEQClinicalCategory.PT_V_ME_1
+            && caseOverview.CaseEQClinicalCategoryAfter1Year != BrustCaseEQClinicalCategory.PT_V_OE_1
+            && caseOverview.CaseEQClinicalCategoryAfter1Year != BrustCaseEQClinicalCategory.PT_L_OE_1
+            && caseOverview.CaseEQClinicalCategoryAfter1Year != BrustCaseEQClinicalCategory.PT_L_ME_1)
         {
             return false;
         }
 
         // Only the two local recurrence categories can enter the denominator; primary and
         // unspecified cases always stay out.
-        if (caseOverview.CaseCategory is BrustCaseCategory.LokorezidivMitPrimaerDiagnoseImZentrum or BrustCaseCategory.LokorezidivOhnePrimaerDiagnoseImZentrum)
+        if (caseOverview.CaseCategory is BrustCaseCategory.R)
         {
             var currentYear = MainApp.Instance.DataService.IndicatorYear;
         

@@ -1,4 +1,3 @@
-using OncoBox2.Features.Brust._Shared.Services.StatisticsServices.Support;
 
 namespace OncoBox2.Features.Brust.MatrixEQ.EQClinical.Models;
 

@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using OncoBox2.Features.Brust._Shared.Services.StatisticsServices.Support;
 
 namespace OncoBox2.Features.Brust.MatrixEQ.EQClinical.Models;
 

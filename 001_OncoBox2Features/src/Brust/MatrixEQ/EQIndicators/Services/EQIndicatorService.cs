@@ -7,7 +7,6 @@ using OncoBox2.Features.Brust._Shared.Services;
 using OncoBox2.Features.Brust._Shared.Services.EQIndicators;
 using OncoBox2.Features.Brust._Shared.Services.KeyIndicators;
 using OncoBox2.Features.Brust._Shared.Services.Util;
-using OncoBox2.Features.Brust.Indicators.Models;
 using OncoBox2.Features.Brust.MatrixEQ.EQIndicators.Models;
 
 namespace OncoBox2.Features.Brust.MatrixEQ.EQIndicators.Services;

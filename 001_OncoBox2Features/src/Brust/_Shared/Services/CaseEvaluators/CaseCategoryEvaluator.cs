@@ -1,8 +1,5 @@
-using OncoBox2.Core.Models;
 using OncoBox2.Features.Brust._Shared.Models;
 using OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.CategoryEvaluators;
-using OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.Interfaces;
-using OncoBox2.Features.Brust._Shared.Services.XmlAnalysis;
 using OncoBox2.Xml.Brust;
 
 namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators

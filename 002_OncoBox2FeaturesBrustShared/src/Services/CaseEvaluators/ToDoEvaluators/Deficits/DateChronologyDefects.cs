@@ -10,6 +10,8 @@ namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.ToDoEvaluators
 /// </summary>
 public class DateChronologyDefects : ICaseEvaluator
 {
+    public int Priority => 0;
+
     public void Evaluate(CaseOverview caseOverview, OncoBoxBrustPatientFall xmlCase)
     {
         CheckRadiotherapies(caseOverview, xmlCase);

@@ -9,6 +9,8 @@ namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.ToDoEvaluators
 /// </summary>
 public class DateOfDeathDefects : ICaseEvaluator
 {
+    public int Priority => 0;
+
     public void Evaluate(CaseOverview caseOverview, Xml.Brust.OncoBoxBrustPatientFall xmlCase)
     {
         PatientOverview patientOverview = caseOverview.Patient;

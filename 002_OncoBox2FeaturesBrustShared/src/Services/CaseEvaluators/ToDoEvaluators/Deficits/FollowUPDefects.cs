@@ -8,6 +8,8 @@ namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.ToDoEvaluators
 /// </summary>
 public class FollowUPDefects : ICaseEvaluator
 {
+    public int Priority => 0;
+
     public void Evaluate(CaseOverview caseOverview, Xml.Brust.OncoBoxBrustPatientFall xmlCase)
     {
         // Only follow-ups with a reporting date count, and a blank active/passive type raises one

@@ -11,6 +11,8 @@ namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.ToDoEvaluators
 /// </summary>
 public class OperationDefects : ICaseEvaluator
 {
+    public int Priority => 0;
+
     public void Evaluate(CaseOverview caseOverview, Xml.Brust.OncoBoxBrustPatientFall xmlCase)
     {
         var operations = xmlCase.Operation;

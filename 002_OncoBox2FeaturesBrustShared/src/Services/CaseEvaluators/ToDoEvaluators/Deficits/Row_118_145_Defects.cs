@@ -186,15 +186,13 @@ public class Row_118_145_Defects : ICaseEvaluator
     {
         // The case itself must be primary, follow-up or recurrence before the patient's other
         // cases are compared.
-        if (caseOverview.CaseCategory == Xml.Brust.BrustCaseCategory.Primary ||
-            caseOverview.CaseCategory == Xml.Brust.BrustCaseCategory.FollowUp ||
-            caseOverview.CaseCategory == Xml.Brust.BrustCaseCategory.Recurrence)
+        if (caseOverview.CaseCategory is Xml.Brust.BrustCaseCategory.NO or Xml.Brust.BrustCaseCategory.ONV or Xml.Brust.BrustCaseCategory.ONN ||
+            caseOverview.CaseCategory == Xml.Brust.BrustCaseCategory.R)
         {
             // The patient's cases are sorted by diagnosis date, so first and second follow that
             // order.
             var results = caseOverview.Patient.Cases
-                .Where(c => c.CaseCategory == Xml.Brust.BrustCaseCategory.Primary || c.CaseCategory == Xml.Brust.BrustCaseCategory.FollowUp ||
-                    c.CaseCategory == Xml.Brust.BrustCaseCategory.Recurrence)
+                .Where(c => c.CaseCategory is Xml.Brust.BrustCaseCategory.NO or Xml.Brust.BrustCaseCategory.ONV or Xml.Brust.BrustCaseCategory.ONN || c.CaseCategory == Xml.Brust.BrustCaseCategory.R)
                 .OrderBy(d => d.DateDiagnosis).ToList();
 
             // Exactly two cases are required; with three or more, CheckSeite3Primaerfaelle reports
@@ -233,13 +231,11 @@ public class Row_118_145_Defects : ICaseEvaluator
 
     private void CheckSeite3Primaerfaelle(CaseOverview caseOverview, Xml.Brust.OncoBoxBrustPatientFall xmlCase)
     {
-        if (caseOverview.CaseCategory == Xml.Brust.BrustCaseCategory.Primary ||
-            caseOverview.CaseCategory == Xml.Brust.BrustCaseCategory.FollowUp ||
-            caseOverview.CaseCategory == Xml.Brust.BrustCaseCategory.Recurrence)
+        if (caseOverview.CaseCategory is Xml.Brust.BrustCaseCategory.NO or Xml.Brust.BrustCaseCategory.ONV or Xml.Brust.BrustCaseCategory.ONN ||
+            caseOverview.CaseCategory == Xml.Brust.BrustCaseCategory.R)
         {
             var results = caseOverview.Patient.Cases
-                .Where(c => c.CaseCategory == Xml.Brust.BrustCaseCategory.Primary || c.CaseCategory == Xml.Brust.BrustCaseCategory.FollowUp ||
-                    c.CaseCategory == Xml.Brust.BrustCaseCategory.Recurrence)
+                .Where(c => c.CaseCategory is Xml.Brust.BrustCaseCategory.NO or Xml.Brust.BrustCaseCategory.ONV or Xml.Brust.BrustCaseCategory.ONN || c.CaseCategory == Xml.Brust.BrustCaseCategory.R)
                 .OrderBy(d => d.DateDiagnosis).ToList();
 
             // The threshold is 3 because at most one left and one right primary case are allowed.

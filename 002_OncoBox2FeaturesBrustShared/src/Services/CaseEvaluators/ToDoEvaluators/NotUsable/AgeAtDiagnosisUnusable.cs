@@ -9,6 +9,8 @@ namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.ToDoEvaluators
     /// </summary>
     public class AgeAtDiagnosisUnusable : ICaseEvaluator
     {
+        public int Priority => 0;
+
         public void Evaluate(CaseOverview caseOverview, OncoBoxBrustPatientFall xmlCase)
         {
             if (string.IsNullOrWhiteSpace(xmlCase.Diagnose.Alter))

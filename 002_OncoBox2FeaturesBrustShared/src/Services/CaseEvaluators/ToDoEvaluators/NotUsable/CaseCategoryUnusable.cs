@@ -14,7 +14,7 @@ namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.ToDoEvaluators
         {
             // An equality test, not a flag test, so only a category of exactly Kein_Zentrumsfall
             // triggers the error.
-            if (caseOverview.CaseCategory == BrustCaseCategory.Kein_Zentrumsfall)
+            if (caseOverview.CaseCategory == BrustCaseCategory.NONE)
             {
                 caseOverview.IsNotUsable = true;
                 caseOverview.Problems.Add(new CaseProblem

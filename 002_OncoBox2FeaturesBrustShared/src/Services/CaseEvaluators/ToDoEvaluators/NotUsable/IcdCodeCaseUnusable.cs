@@ -9,6 +9,8 @@ namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.ToDoEvaluators
     /// </summary>
     public class IcdCodeCaseUnusable : ICaseEvaluator
     {
+        public int Priority => 0;
+
         public void Evaluate(CaseOverview caseOverview, OncoBoxBrustPatientFall xmlCase)
         {
             // Version is trimmed before comparing, so " 10 " counts as "10". Any other version

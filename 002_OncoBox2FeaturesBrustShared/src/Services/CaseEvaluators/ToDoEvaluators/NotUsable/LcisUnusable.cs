@@ -17,9 +17,9 @@ namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.ToDoEvaluators
 
             // HasFlag treats the category as a flag set, so a combined category matches either
             // part.
-            var isPrimaryCase = caseOverview.CaseCategory.HasFlag(BrustCaseCategory.Brustkrebs_Primaerfall) || 
-                                caseOverview.CaseCategory.HasFlag(BrustCaseCategory.Lokalrezidiv);
-            var isPostopCase = caseOverview.CaseCategory.HasFlag(BrustCaseCategory.Fernmetastasierung);
+            var isPrimaryCase = (caseOverview.CaseCategory & (BrustCaseCategory.NO | BrustCaseCategory.ONV | BrustCaseCategory.ONN)) != 0 || 
+                                caseOverview.CaseCategory.HasFlag(BrustCaseCategory.R);
+            var isPostopCase = caseOverview.CaseCategory.HasFlag(BrustCaseCategory.F);
 
             // This is an exact, case-sensitive match on "LCIS". Both checks can fire on one case,
             // adding two problems.

@@ -44,10 +44,9 @@ public class TumourManifestationUnusable : ICaseEvaluator
     private static void CheckICDCodeMissing(CaseOverview caseOverview, OncoBoxBrustPatientFall xmlCase,
         OncoBoxBrustPatientFallDiagnose diagnose)
     {
-        // Item0 and Item1 of the manifestation enum are treated as primary tumour or local
-        // recurrence, matching the "PL" in the reported value.
+        // PL is the primary tumour or local recurrence, as in the reported value.
         var isPrimaryOrLocalRecurrence = diagnose.Tumormanifestation.Any(x =>
-            x == tumormanifestation_mehrfachtypWert.Item0 || x == tumormanifestation_mehrfachtypWert.Item1);
+            x == tumormanifestation_mehrfachtypWert.PL);
 
         // Whitespace-only values are treated as missing, like null or empty.
         bool IsICDEmpty(string? val) => string.IsNullOrWhiteSpace(val);
@@ -75,7 +74,7 @@ public class TumourManifestationUnusable : ICaseEvaluator
     private static void CheckFromSpecRow18(CaseOverview caseOverview, OncoBoxBrustPatientFallDiagnose diagnose)
     {
         if (diagnose.Tumormanifestation
-            .Any(x => x == tumormanifestation_mehrfachtypWert.Item0))
+            .Any(x => x == tumormanifestation_mehrfachtypWert.PL))
         {
             // FromXmlDate yields no value for a missing date; the case is flagged only then.
             var diagnosedatum = diagnose.Diagnosedatum.FromXmlDate();
@@ -99,7 +98,7 @@ public class TumourManifestationUnusable : ICaseEvaluator
     {
         // Specification 2020-09-28 row 22
         if (diagnose.Tumormanifestation
-            .Any(x => x == tumormanifestation_mehrfachtypWert.Item2))
+            .Any(x => x == tumormanifestation_mehrfachtypWert.FM))
         {
             // All() is true for an empty Fernmetastase array, so a distant-metastasis case with no
             // metastasis entries at all is flagged here too.
@@ -126,7 +125,7 @@ public class TumourManifestationUnusable : ICaseEvaluator
         OncoBoxBrustPatientFallDiagnose diagnose)
     {
         if (diagnose.Tumormanifestation
-            .Any(x => x == tumormanifestation_mehrfachtypWert.Item2))
+            .Any(x => x == tumormanifestation_mehrfachtypWert.FM))
         {
             // Like the check above, an empty Fernmetastase array satisfies All(), so this and the
             // other metastasis checks can all fire for the same case and add separate problems.
@@ -151,7 +150,7 @@ public class TumourManifestationUnusable : ICaseEvaluator
         OncoBoxBrustPatientFallDiagnose diagnose)
     {
         if (diagnose.Tumormanifestation
-            .Any(x => x == tumormanifestation_mehrfachtypWert.Item2))
+            .Any(x => x == tumormanifestation_mehrfachtypWert.FM))
         {
             // Fires only when every entry has a date but no localisation; entries missing both are
             // left to the earlier check, though mixed lists trigger neither.
@@ -176,10 +175,10 @@ public class TumourManifestationUnusable : ICaseEvaluator
     {
         // Item0 of Zertifizierung is tested here; the name and the "zertifiziert" comment below
         // disagree, so check the enum before changing it.
-        var isNoCertificationTumour = diagnose.Zertifizierung == OncoBoxBrustPatientFallDiagnoseZertifizierung.Item0;
+        var isNoCertificationTumour = diagnose.Zertifizierung == OncoBoxBrustPatientFallDiagnoseZertifizierung.Item1;
 
         var isPrimaryTumour = diagnose.Tumormanifestation
-            .Any(x => x == tumormanifestation_mehrfachtypWert.Item0);
+            .Any(x => x == tumormanifestation_mehrfachtypWert.PL);
 
         // An operation counts only if it has a date and at least one OPS code from the XListAll
         // list.
@@ -226,10 +225,10 @@ public class TumourManifestationUnusable : ICaseEvaluator
     private void CheckFromSpecRow62Brust(CaseOverview caseOverview, OncoBoxBrustPatientFall xmlCase,
         OncoBoxBrustPatientFallDiagnose diagnose)
     {
-        var isNoCertificationTumour = diagnose.Zertifizierung == OncoBoxBrustPatientFallDiagnoseZertifizierung.Item0;
+        var isNoCertificationTumour = diagnose.Zertifizierung == OncoBoxBrustPatientFallDiagnoseZertifizierung.Item1;
 
         var isPrimaryTumour = diagnose.Tumormanifestation
-            .Any(x => x == tumormanifestation_mehrfachtypWert.Item0);
+            .Any(x => x == tumormanifestation_mehrfachtypWert.PL);
 
         var hasOperation = xmlCase.Operation.Any(op =>
             !string.IsNullOrEmpty(op.OP_Datum)

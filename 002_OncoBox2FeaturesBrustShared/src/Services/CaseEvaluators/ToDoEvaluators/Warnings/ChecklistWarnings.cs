@@ -8,6 +8,8 @@ namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.ToDoEvaluators
     /// </summary>
     public class ChecklistWarnings : ICaseEvaluator
     {
+        public int Priority => 0;
+
         public void Evaluate(CaseOverview caseOverview, OncoBoxBrustPatientFall xmlCase)
         {
             var xmlDiagnose = xmlCase.Diagnose;

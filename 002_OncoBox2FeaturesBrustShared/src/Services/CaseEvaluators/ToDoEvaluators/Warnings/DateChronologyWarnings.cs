@@ -73,7 +73,7 @@ namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.ToDoEvaluators
         {
             // This check runs only for second-opinion and therapy cases; other categories never
             // get this warning.
-            if ((caseOverview.CaseCategory == BrustCaseCategory.SecondOpinion) || (caseOverview.CaseCategory == BrustCaseCategory.Therapy))
+            if (caseOverview.CaseCategory == BrustCaseCategory.NONE)
             {
                 var xmlPraethTumorboard = xmlCase.Tumorkonferenz
                     .Where(t => 

@@ -10,6 +10,8 @@ namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.ToDoEvaluators
     /// </summary>
     public class DateOfDeathWarnings : ICaseEvaluator
     {
+        public int Priority => 0;
+
         public void Evaluate(CaseOverview caseOverview, OncoBoxBrustPatientFall xmlCase)
         {
             var patient = caseOverview.Patient;

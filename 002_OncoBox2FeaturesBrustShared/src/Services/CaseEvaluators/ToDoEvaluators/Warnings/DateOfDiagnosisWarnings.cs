@@ -11,6 +11,8 @@ namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.ToDoEvaluators
     /// </summary>
     public class DateOfDiagnosisWarnings : ICaseEvaluator
     {
+        public int Priority => 0;
+
         public void Evaluate(CaseOverview caseOverview, OncoBoxBrustPatientFall xmlCase)
         {
             // The checks run only when the overview holds a diagnosis date. An empty or

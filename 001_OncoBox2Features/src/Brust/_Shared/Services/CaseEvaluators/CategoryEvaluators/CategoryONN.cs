@@ -213,10 +213,10 @@ internal class CategoryONN: ICategoryEvaluator
         var diagnose = xmlCase.Diagnose;
 
         // The whole case is disqualified if it's a certified case
-        if (diagnose.Zertifizierung != Xml.Brust.OncoBoxBrustPatientFallDiagnoseZertifizierung.nein) return false;
+        if (diagnose.Zertifizierung != Xml.Brust.OncoBoxBrustPatientFallDiagnoseZertifizierung.Item1) return false;
 
         // The whole case is disqualified if no tumor manifestation states that there is no evidence of metastases
-        if (!diagnose.Tumormanifestation.Any(v => v == Xml.Brust.tumormanifestation_mehrfachtypWert.ohne_nachweis_von_metastasen)) return false;
+        if (!diagnose.Tumormanifestation.Any(v => v == Xml.Brust.tumormanifestation_mehrfachtypWert.PL)) return false;
         
         // The whole case is disqualified if it has a blank postop_T field
         if (string.IsNullOrEmpty(diagnose.Postop_T)) return false;

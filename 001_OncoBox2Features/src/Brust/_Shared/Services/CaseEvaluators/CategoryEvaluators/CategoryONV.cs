@@ -173,10 +173,10 @@ internal class CategoryONV: ICategoryEvaluator
         var diagnose = xmlCase.Diagnose;
 
         // The whole case is disqualified if it's a certified case
-        if (diagnose.Zertifizierung != Xml.Brust.OncoBoxBrustPatientFallDiagnoseZertifizierung.nein) return false;
+        if (diagnose.Zertifizierung != Xml.Brust.OncoBoxBrustPatientFallDiagnoseZertifizierung.Item1) return false;
 
         // The whole case is disqualified if no tumor manifestation states that there is no evidence of metastases
-        if (!diagnose.Tumormanifestation.Any(v => v == Xml.Brust.tumormanifestation_mehrfachtypWert.ohne_nachweis_von_metastasen)) return false;
+        if (!diagnose.Tumormanifestation.Any(v => v == Xml.Brust.tumormanifestation_mehrfachtypWert.PL)) return false;
         
         // The whole case is disqualified if it has a blank praeth_T field
         if (string.IsNullOrEmpty(diagnose.Praeth_T)) return false;

@@ -84,11 +84,11 @@ internal class CategoryR: ICategoryEvaluator
         var diagnose = xmlCase.Diagnose;
 
         // The whole case is disqualified if zertifizierung is not positive
-        if (diagnose.Zertifizierung != Xml.Brust.OncoBoxBrustPatientFallDiagnoseZertifizierung.ja) return false;
+        if (diagnose.Zertifizierung != Xml.Brust.OncoBoxBrustPatientFallDiagnoseZertifizierung.Item2) return false;
 
         // The whole case is disqualified if no tumor manifestation states no evidence of metastases or is undocumented
-        if (!diagnose.Tumormanifestation.Any(v => v is Xml.Brust.tumormanifestation_mehrfachtypWert.ohne_nachweis_von_metastasen or
-                                              Xml.Brust.tumormanifestation_mehrfachtypWert.nicht_dokumentiert)) return false;
+        if (!diagnose.Tumormanifestation.Any(v => v is Xml.Brust.tumormanifestation_mehrfachtypWert.PL or
+                                              Xml.Brust.tumormanifestation_mehrfachtypWert.LK)) return false;
         
         // The whole case is disqualified if it has a blank or wrong version field
         if (diagnose.Version != "10" && diagnose.Version != "11") return false;

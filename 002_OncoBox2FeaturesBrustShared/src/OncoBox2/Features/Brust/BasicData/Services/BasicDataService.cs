@@ -6,7 +6,7 @@ using OncoBox2.Features.Brust.BasicData.Models;
 using OncoBox2.Xml.Brust;
 using OncoBox2.Extensions;
 using static OncoBox2.Features.Brust._Shared.Models.CaseBasicData;
-using static OncoBox2.Xml.Brust.Fields.Patient.Stammdaten.Geschlecht;
+using OncoBox2.Xml.Brust.Fields.Patient.Stammdaten.Geschlecht;
 
 namespace OncoBox2.Features.Brust.BasicData.Services;
 
@@ -85,7 +85,7 @@ public partial class BasicDataService
 
 
             var zuerstDiagnoseStelle = from c in source
-                where c.CaseCategory is BrustCaseCategory.ErsterBehandlerOP or BrustCaseCategory.ErsterBehandlerOhneOP
+                where c.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV
                 select c;
            
 
@@ -95,7 +95,7 @@ public partial class BasicDataService
 
 
             var behandler = from c in source
-                where c.CaseCategory is BrustCaseCategory.OgkrPartnerSekundaerOP
+                where c.CaseCategory is BrustCaseCategory.ONN
                 select c;
 
             liste.AddRange( from c in behandler
@@ -115,10 +115,10 @@ public partial class BasicDataService
 
             return liste =
                 (from b in source
-                    where b.CaseCategory == BrustCaseCategory.ErsterBehandlerOP
+                    where b.CaseCategory == BrustCaseCategory.ONV
                       && b.BasicData.PreopTumorCategory == tumorCategory
                       && b.BasicData.IsAtLeastOneSystemicTherapieGroup
-                      && b.BasicData.IsAtLeastOneSystemicTherapieGroup
+                      && b.BasicData.IsAtLeastOneTumorboardGroup
                     select b)
                 .ToList();
 
@@ -143,7 +143,7 @@ public partial class BasicDataService
             var cases = new List<CaseOverview>();
 
             var firstTreatmentCases = from c in source
-                where c.CaseCategory is BrustCaseCategory.ErsterBehandlerOhneOP
+                where c.CaseCategory is BrustCaseCategory.ONV
                 select c;
 
             cases.AddRange(from c in firstTreatmentCases
@@ -153,7 +153,7 @@ public partial class BasicDataService
 
 
             var partnerCases = from c in source
-                     where c.CaseCategory is BrustCaseCategory.OgkrPartnerSekundaerOP
+                     where c.CaseCategory is BrustCaseCategory.ONN
                      select c;
 
             cases.AddRange(from c in partnerCases
@@ -167,7 +167,7 @@ public partial class BasicDataService
         {
             var cases = new List<CaseOverview>();
             var firstTreatmentCases = from c in source
-                where c.CaseCategory is BrustCaseCategory.ErsterBehandlerOhneOP
+                where c.CaseCategory is BrustCaseCategory.ONV
                 select c;
 
             cases.AddRange(from c in firstTreatmentCases
@@ -177,7 +177,7 @@ public partial class BasicDataService
 
 
             var partnerCases = from c in source
-                     where c.CaseCategory is BrustCaseCategory.OgkrPartnerSekundaerOP
+                     where c.CaseCategory is BrustCaseCategory.ONN
                      select c;
 
             cases.AddRange(from c in partnerCases
@@ -187,14 +187,13 @@ public partial class BasicDataService
             return cases;
         }
 
-        // Draws only on first-treatment cases without surgery, unlike the neoadjuvant primary row
-        // above, which uses first-treatment cases with surgery.
+        // Draws on the operated primary cases after neoadjuvant therapy (ONV), staged preoperatively.
         List<CaseOverview> GetDavonOperiertePrimaerfaelleMitNeoadjuvanter(List<CaseOverview> source, CaseBasicData.TumorCategory tumorCategory)
         {
             var cases = new List<CaseOverview>();
             
             var firstTreatmentCases = from c in source
-                    where c.CaseCategory is BrustCaseCategory.ErsterBehandlerOhneOP
+                    where c.CaseCategory is BrustCaseCategory.ONV
                     select c;
 
             cases.AddRange(from c in firstTreatmentCases
@@ -279,14 +278,14 @@ public partial class BasicDataService
         List<CaseOverview> GetSynchron(List<CaseOverview> sourceCases, List<string> genders)
         {
             return sourceCases
-                .Where(c => my(c) && genders.Contains(c.Patient.OriginalXmlData.Stammdaten.Geschlecht))
+                .Where(c => IsSynchronPrimaryCase(c) && genders.Contains(c.Patient.OriginalXmlData.Stammdaten.Geschlecht))
                 .ToList();
         }
         
         List<CaseOverview> GetTotal(List<CaseOverview> sourceCases, List<string> genders)
         {
             return sourceCases
-                .Where(c => (IsOneSidedPrimaryCase(c) || my(c)) && genders.Contains(c.Patient.OriginalXmlData.Stammdaten.Geschlecht))
+                .Where(c => (IsOneSidedPrimaryCase(c) || IsSynchronPrimaryCase(c)) && genders.Contains(c.Patient.OriginalXmlData.Stammdaten.Geschlecht))
                 .ToList();
         }
         
@@ -361,9 +360,21 @@ public partial class BasicDataService
 
         var category = primaryCasesInPeriod[0].CaseCategory;
 
-        return category is BrustCaseCategory.ErsterBehandlerOP
-            or BrustCaseCategory.ErsterBehandlerOhneOP
-            or BrustCaseCategory.OgkrPartnerSekundaerOP;
+        return category is BrustCaseCategory.NO
+            or BrustCaseCategory.ONV
+            or BrustCaseCategory.ONN;
+    }
+
+    /// <summary>
+    /// Two-sided (synchronous) means the patient has two or more primary cases dated inside the
+    /// current period; the case itself is one of them.
+    /// </summary>
+    internal static bool IsSynchronPrimaryCase(CaseOverview caseOverview)
+    {
+        return caseOverview.IsPrimaryCase
+            && IsCaseInPeriod(caseOverview, _startDate, _endDate)
+            && caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV or BrustCaseCategory.ONN
+            && caseOverview.Patient.Cases.Count(c => c.IsPrimaryCase && IsCaseInPeriod(c, _startDate, _endDate)) > 1;
     }
     
     /// <summary>

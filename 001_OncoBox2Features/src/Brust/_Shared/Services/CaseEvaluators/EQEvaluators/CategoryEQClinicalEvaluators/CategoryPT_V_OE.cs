@@ -1,10 +1,8 @@
 using OncoBox2.Features.Brust._Shared.Constants;
-using OncoBox2.Features.Brust._Shared.Evaluators;
 using OncoBox2.Features.Brust._Shared.Models;
 using OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.EQEvaluators.CategoryEQEvaluators;
 using OncoBox2.Xml.Brust;
 using OncoBox2.Extensions;
-using Q = OncoBox2.Xml.Brust.Fields.OncoBoxCategories.OncoBoxCategory;
 
 namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.EQEvaluators.CategoryEQClinicalEvaluators;
 
