@@ -138,7 +138,6 @@ public class Kn11_PatientsEnrolledInAStudy : KeyIndicatorBase
             return;
         }
 
-        inEditMode = true;
         // The snapshot is taken before the base edit starts, so that CancelEdit can restore the
         // rows as they were.
         oldStudies = CloneStudies(Studies);
@@ -165,7 +164,6 @@ public class Kn11_PatientsEnrolledInAStudy : KeyIndicatorBase
             return;
         }
 
-        inEditMode = false;
         // Restores a copy rather than the snapshot itself, so a later edit cannot alter the saved
         // state.
         Studies = CloneStudies(oldStudies);

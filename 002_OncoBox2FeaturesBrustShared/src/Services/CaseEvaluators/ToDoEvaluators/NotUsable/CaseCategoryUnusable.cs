@@ -12,8 +12,8 @@ namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.ToDoEvaluators
 
         public void Evaluate(CaseOverview caseOverview, OncoBoxBrustPatientFall xmlCase)
         {
-            // An equality test, not a flag test, so only a category of exactly Kein_Zentrumsfall
-            // triggers the error.
+            // An equality test, not a flag test, so only a case no category evaluator matched
+            // (NONE) triggers the error.
             if (caseOverview.CaseCategory == BrustCaseCategory.NONE)
             {
                 caseOverview.IsNotUsable = true;

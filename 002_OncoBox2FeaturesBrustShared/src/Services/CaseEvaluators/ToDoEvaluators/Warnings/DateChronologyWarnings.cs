@@ -136,9 +136,9 @@ namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.ToDoEvaluators
             {
                 return;
             }
-            // Operations with unreadable dates sort first, since null orders before any date, and
-            // then the null check below skips the warning.
-            var xmlOperationsdatum = xmlCase.Operation.OrderBy(o => o.OP_Datum.FromXmlDate()).First().OP_Datum.FromXmlDate();
+            // Operations with unreadable dates sort last; only when no operation has a date does
+            // the null check below skip the warning.
+            var xmlOperationsdatum = xmlCase.Operation.OrderBy(o => o.OP_Datum.FromXmlDate() ?? DateTime.MaxValue).First().OP_Datum.FromXmlDate();
             var xmlDatum_FMH = "Datum Operation der ersten chronologischen OP; Datum Tumorkonferenz";
             var xmlComment = "Das Datum der postop. Tumorkonferenz liegt vor dem Datum der Operation.";
             if (xmlOperationsdatum != null && xmlPostopTumorkonferenzDatum is not null)

@@ -1,0 +1,167 @@
+using OncoBox2.Core;
+using OncoBox2.Features.Brust;
+using OncoBox2.Features.Brust._Shared.Models;
+using OncoBox2.Features.Brust._Shared.Services.KeyIndicators;
+using OncoBox2.Features.Brust._Shared.Services.XmlLoading;
+using OncoBox2.Xml.Brust;
+using Xunit;
+
+namespace OncoBox2.Tests.Brust;
+
+/// <summary>
+/// Runs what FrmLogin.ActivateBrust runs (loader, storage, evaluators, indicators, stored
+/// values) on the hand-made TDS file of audit year 2026, then the services MainApp builds.
+/// </summary>
+public class BrustActivationTests : IDisposable
+{
+	private const int AuditYear = 2026;
+	private const int IndicatorYear = AuditYear - 1;
+	private readonly CenterInfo _center = new() { Organ = OrganSystem.Brust, RegistrationNumber = "BZ" + Guid.NewGuid().ToString("N") };
+
+	private static string DataFile(string name) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Brust", name);
+
+	private async Task<MainApp> Activate(string file = "tds_brust.xml")
+	{
+		var app = MainApp.Instance;
+		app.Module = ModuleInfo.ALVARELZert;
+		app.DataService.AuditYear = AuditYear;
+		app.DataService.CenterInfo = _center;
+		app.DataService.NewFile();
+		var loader = new TdsXmlLoader();
+		Assert.True(loader.ValidateAndLoadFile(DataFile(file)), string.Join("\n", loader.ValidationProblems));
+		app.StorageService.Init(_center.Key);
+		await app.DataService.RunEvaluators();
+		await app.DataService.CalculateIndicators();
+		app.StorageService.LoadIndicatorData(app.DataService.GetAllIndicators());
+		return app;
+	}
+
+	public void Dispose()
+	{
+		var db = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "OncoBox2", _center.Key + ".db");
+		if (File.Exists(db)) File.Delete(db);
+	}
+
+	[Fact]
+	public async Task LoadsCasesAndGivesCategoriesAndProblems()
+	{
+		var app = await Activate();
+		var data = app.DataService;
+
+		Assert.Equal("TestDoku", data.ImportInfoXml!.NameTudokusys);
+		Assert.Equal(8, data.Cases.Count);
+		var categories = data.Cases.ToDictionary(c => c.Id, c => c.CaseCategory);
+		Assert.Equal(BrustCaseCategory.ONN, categories["F1"]);
+		Assert.Equal(BrustCaseCategory.ONV, categories["F2"]);
+		Assert.Equal(BrustCaseCategory.NO, categories["F3"]);
+		Assert.Equal(BrustCaseCategory.R, categories["F4"]);
+		Assert.Equal(BrustCaseCategory.F, categories["F5"]);
+		Assert.Equal(BrustCaseCategory.NONE, categories["F6"]);
+
+		// No category: not usable; the histology dated before the diagnosis: a warning.
+		var f6 = data.Cases.Single(c => c.Id == "F6");
+		Assert.True(f6.IsNotUsable);
+		Assert.Contains(f6.Problems, p => p.ProblemType == ProblemType.NotUsable && p.FieldNames == "Fallkategorie");
+		var f1 = data.Cases.Single(c => c.Id == "F1");
+		Assert.Equal(1, f1.TotalWarnings);
+		Assert.False(f1.IsNotUsable);
+
+		// The to-do list shows every problem of every case.
+		var todo = new Features.Brust.TodoList.Models.ViewModel();
+		app.TodoService.UpdateViewModel(todo);
+		Assert.Equal(data.Cases.Sum(c => c.Problems.Count), todo.TodoItems.Count);
+		Assert.Contains(todo.TodoItems, t => t.FallId == "F6" && t.Category == "Nicht-verwertbar");
+	}
+
+	[Fact]
+	public void InvalidFileIsRefusedWithItsLine()
+	{
+		MainApp.Instance.DataService.NewFile();
+		var loader = new TdsXmlLoader();
+		Assert.False(loader.ValidateAndLoadFile(DataFile("tds_brust_invalid.xml")));
+		Assert.Contains(loader.ValidationProblems, p => p.LineNumber == 9 && p.Message.Contains("Zertifizierung"));
+	}
+
+	[Fact]
+	public async Task IndicatorsCountTheirCases()
+	{
+		var app = await Activate();
+		var model = new Features.Brust.Indicators.Models.ViewModel(IndicatorYear);
+		model.Indicators = new(app.IndicatorService.GetIndicators());
+		app.IndicatorService.UpdateViewModel(model);
+		var byType = model.Indicators.ToDictionary(m => m.Indicator.GetType(), m => m.Indicator);
+
+		// Operated primary cases (ONN, ONV); only F1 has a dated postoperative board.
+		var kn01 = byType[typeof(Kn01_PostoperativeTumourBoard)];
+		Assert.Equal((1, 2), (kn01.Numerator, kn01.Denominator));
+		// Primary, recurrence and metastasis cases of 2025; distress screening "J" in F1 and F4.
+		var kn09 = byType[typeof(Kn09_PsychooncologicalDistressScreening)];
+		Assert.Equal((2, 5), (kn09.Numerator, kn09.Denominator));
+		// Cases of 2022 and the case without category stay out of the indicator year.
+		Assert.Equal(5, model.MatchingCases);
+		Assert.Equal("13a", model.Indicators.Single(m => m.Indicator is Kn13a_PrimaryCasesBreastCancer).Key);
+	}
+
+	[Fact]
+	public async Task BasicDataCountsPrimaryCasesByStageAndGender()
+	{
+		var app = await Activate();
+		var model = new Features.Brust.BasicData.Models.ViewModel(IndicatorYear: IndicatorYear);
+		app.BasicDataService.UpdateViewModel(model);
+
+		Assert.Equal(5, model.MatchingCases);
+		Assert.Equal(4, model.MatchingPatients);
+		// Primary cases: F1 (ONN, postop pT1c), F2 (ONV, cN1) and F3 (NO, cN1).
+		var primary = model.BasicData.BasicUpperDataBindingList[0];
+		Assert.Equal(("1", "2", "3"), (primary.T1, primary.NPlus, primary.Gesamt));
+		// ONV with a neoadjuvant systemic therapy: only F2.
+		Assert.Equal("1", model.BasicData.BasicUpperDataBindingList[1].Gesamt);
+		var total = model.BasicData.BasicMiddleDataBindingList.Last();
+		Assert.Equal(("2", "1", "3"), (total.PatientsWomen, total.PatientsMen, total.PrimaryCasesTotal));
+		Assert.Single(model.BasicData.PatientsWithNewRezidiv);
+	}
+
+	[Fact]
+	public async Task EQPerformanceGivesTheFollowUpRate()
+	{
+		var app = await Activate();
+		var model = new Features.Brust.MatrixEQ.EQPerformance.Models.ViewModel(IndicatorYear);
+		app.EQPerformanceService.UpdateViewModel(model);
+
+		// 2022: two primary cases, one with an active follow-up report.
+		var row2022 = model.MatrixBindingList!.Single(r => r.FalldatumIn == "2022");
+		Assert.Equal(("2", "1", "1"), (row2022.GrundgesamtheitFollowUp, row2022.FollowUpKlinischesRegisterAktiv, row2022.KeineRueckmeldung));
+		Assert.Equal(50m, row2022.FollowUpQuote);
+		// The average covers 2021 to 2023.
+		Assert.Equal(Features.Brust.MatrixEQ.EQPerformance.Services.EQPerformanceService.FormatFollowUpQuote(50m / 3),
+			model.MatrixBindingList!.Last().FollowUpQuoteProzent);
+	}
+
+	[Fact]
+	public async Task EnteredStudiesAreKeptAndCancelRestoresThem()
+	{
+		var app = await Activate();
+		var kn11 = (Kn11_PatientsEnrolledInAStudy)app.DataService.GetIndicator(typeof(Kn11_PatientsEnrolledInAStudy))!;
+
+		kn11.BeginEdit();
+		kn11.Studies[0].NameOfStudy = "GAIN";
+		kn11.Studies[0].PatientsEnrolledAtOwnCenter = 2;
+		kn11.Studies[1].PatientsEnrolledAfterReferral = 1;
+		kn11.EndEdit();
+		Assert.Equal(3, kn11.Numerator);
+
+		kn11.BeginEdit();
+		kn11.Studies[0].PatientsEnrolledAtOwnCenter = 9;
+		kn11.Explanation = "draft";
+		kn11.CancelEdit();
+		Assert.Equal((2, ""), (kn11.Studies[0].PatientsEnrolledAtOwnCenter, kn11.Explanation));
+
+		app.StorageService.SaveIndicatorData(app.DataService.GetAllIndicators().ToArray());
+
+		app = await Activate();
+		var loaded = (Kn11_PatientsEnrolledInAStudy)app.DataService.GetIndicator(typeof(Kn11_PatientsEnrolledInAStudy))!;
+		Assert.NotSame(kn11, loaded);
+		Assert.Equal(("GAIN", 2, 1), (loaded.Studies[0].NameOfStudy, loaded.Studies[0].PatientsEnrolledAtOwnCenter, loaded.Studies[1].PatientsEnrolledAfterReferral));
+		Assert.Equal(3, loaded.Numerator);
+	}
+}
