@@ -122,6 +122,21 @@ public class BrustActivationTests : IDisposable
 	}
 
 	[Fact]
+	public async Task OverviewCountsCasesPerCaseAge()
+	{
+		var app = await Activate();
+		var model = new Features.Brust.Overview.Models.ViewModel(IndicatorYear);
+		app.OverviewService.UpdateViewModel(model);
+
+		// Audit year 2026: the cases of 2025 are one year old, those of 2022 four; F6 has no case date.
+		var total = model.Overview.Rows[0];
+		Assert.Equal((5, 2, 1, 8), ((int)total["Year1"], (int)total["Year4"], (int)total["NoYear"], (int)total["Gesamt"]));
+		Assert.Equal(1, (int)model.Overview.Rows[3]["NoYear"]);
+		Assert.Equal(8, model.OverviewCases[0, model.Overview.Columns.Count - 1].Count);
+		Assert.Equal(3, (int)model.Tumors.Rows[0]["Gesamt"]);
+	}
+
+	[Fact]
 	public async Task EQPerformanceGivesTheFollowUpRate()
 	{
 		var app = await Activate();
