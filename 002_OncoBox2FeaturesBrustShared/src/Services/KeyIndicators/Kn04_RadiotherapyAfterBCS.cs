@@ -78,7 +78,7 @@ public class Kn04_RadiotherapyAfterBCS : KeyIndicatorBase
             { TumorCategory.T1, TumorCategory.T2, TumorCategory.T3, TumorCategory.T4, TumorCategory.NPlus };
         
         // Cases operated after a primary diagnosis are judged by the preoperative tumour category.
-        if (caseOverview.CaseCategory == BrustCaseCategory.ONN &&
+        if (caseOverview.CaseCategory == BrustCaseCategory.ONV &&
             validTnmCategories.Contains(caseOverview.BasicData.PreopTumorCategory) && 
             caseOverview.BasicData.IsWithOPBET)
         {
@@ -87,7 +87,7 @@ public class Kn04_RadiotherapyAfterBCS : KeyIndicatorBase
 
         // Primary cases with follow-up are judged by the postoperative category instead, so the
         // two branches read different fields on purpose.
-        if (caseOverview.CaseCategory == BrustCaseCategory.ONV &&
+        if (caseOverview.CaseCategory == BrustCaseCategory.ONN &&
             validTnmCategories.Contains(caseOverview.BasicData.PostopTumorCategory) && 
             caseOverview.BasicData.IsWithOPBET)
         {

@@ -75,7 +75,7 @@ public class Kn05_RadiotherapyAfterBCSInTheCaseOfDCIS : KeyIndicatorBase
     {
          // In this category the pretherapeutic T must be an in-situ value, while a blank
          // postoperative T is still accepted.
-         if (caseOverview.CaseCategory == BrustCaseCategory.ONN)
+         if (caseOverview.CaseCategory == BrustCaseCategory.ONV)
          {
              var diagnose = caseOverview.OriginalXmlData.Diagnose;
              if (diagnose.Praeth_T != "Tis" &&
@@ -111,7 +111,7 @@ public class Kn05_RadiotherapyAfterBCSInTheCaseOfDCIS : KeyIndicatorBase
          
          // Here the rule is mirrored: a blank pretherapeutic T is accepted, but the postoperative
          // T must be an in-situ value.
-         if (caseOverview.CaseCategory == BrustCaseCategory.ONV)
+         if (caseOverview.CaseCategory == BrustCaseCategory.ONN)
          {
              var diagnose = caseOverview.OriginalXmlData.Diagnose;
              if (diagnose.Praeth_T != "Tis" &&

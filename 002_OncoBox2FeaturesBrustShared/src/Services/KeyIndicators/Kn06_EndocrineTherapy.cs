@@ -76,7 +76,7 @@ public class Kn06_EndocrineTherapy : KeyIndicatorBase
     {
         // For these categories the pretherapeutic T and M must be valid, while an empty
         // postoperative M is accepted because the operation data may be absent.
-        if (caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV or BrustCaseCategory.ONN)
+        if (caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV)
         {
             var diagnose = caseOverview.OriginalXmlData.Diagnose;
 
@@ -115,7 +115,7 @@ public class Kn06_EndocrineTherapy : KeyIndicatorBase
         
         // Here the T check uses the postoperative value and the empty-string allowance moves to
         // the pretherapeutic M, mirroring the branch above.
-        if (caseOverview.CaseCategory == BrustCaseCategory.ONV)
+        if (caseOverview.CaseCategory == BrustCaseCategory.ONN)
         {
             var diagnose = caseOverview.OriginalXmlData.Diagnose;
 

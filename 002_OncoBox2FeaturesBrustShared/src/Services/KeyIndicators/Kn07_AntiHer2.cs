@@ -75,7 +75,7 @@ namespace OncoBox2.Features.Brust._Shared.Services.KeyIndicators
 
         private bool IsValidForDenominator(CaseOverview caseOverview)
         {
-            if (caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV or BrustCaseCategory.ONN)
+            if (caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV)
             {
                 var d = caseOverview.OriginalXmlData.Diagnose;
                 // Sizes below T1c (T1, T1mi, T1a, T1b) are deliberately absent, giving the ≥ T1c
@@ -103,7 +103,7 @@ namespace OncoBox2.Features.Brust._Shared.Services.KeyIndicators
                     isMPostOpValid &&
                     hisTologieIsValid;
             }
-            else if (caseOverview.CaseCategory == BrustCaseCategory.R)
+            else if (caseOverview.CaseCategory == BrustCaseCategory.ONN)
             {
                 var d = caseOverview.OriginalXmlData.Diagnose;
                 // Post-operative cases must carry a pathological ("p") T prefix; here the empty

@@ -121,7 +121,7 @@ namespace OncoBox2.Features.Brust._Shared.Services.KeyIndicators
             var casesWithSmallerDiagnosedatumThanFirstDistantMetastasisDateFromAllCases = caseOverview.Patient.Cases
                 .Where(c => (c.DateDiagnosis.HasValue && c.DateDiagnosis < firstDistantMetastasisDateFromAllCases)).ToList();
 
-            if (caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV or BrustCaseCategory.ONN)
+            if (caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV)
             {
                 var d = caseOverview.OriginalXmlData.Diagnose;
                 // Any T size counts here, unlike the T1c threshold of the HER2 indicator.
@@ -137,7 +137,7 @@ namespace OncoBox2.Features.Brust._Shared.Services.KeyIndicators
                     isTPraethValid &&
                     isMPraethValid && hisTologieIsValid;
             }
-            else if (caseOverview.CaseCategory == BrustCaseCategory.R)
+            else if (caseOverview.CaseCategory == BrustCaseCategory.ONN)
             {
                 var d = caseOverview.OriginalXmlData.Diagnose;
                 var postop_T = new List<string> { "T1", "T1mi", "T1a", "T1b", "T1c", "T2", "T3", "T4", "T4a", "T4b", "T4c", "T4d" };
@@ -167,7 +167,7 @@ namespace OncoBox2.Features.Brust._Shared.Services.KeyIndicators
 
                 return is_Primary_breast_Cancer && hisTologieIsValid;
 
-            }else if (caseOverview.CaseCategory == BrustCaseCategory.F)
+            }else if (caseOverview.CaseCategory == BrustCaseCategory.R)
             {
                 // M1 category cases need no staging or ICD check, only matching histology, which
                 // may fall back to earlier cases.

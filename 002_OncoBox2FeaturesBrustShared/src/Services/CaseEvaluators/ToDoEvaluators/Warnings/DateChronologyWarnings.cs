@@ -71,9 +71,9 @@ namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.ToDoEvaluators
 
         private static void CheckDateOperationAndTumourkonfPrae(CaseOverview caseOverview, OncoBoxBrustPatientFall xmlCase)
         {
-            // This check runs only for second-opinion and therapy cases; other categories never
+            // This check runs only for the operated (treated) primary cases; other categories never
             // get this warning.
-            if (caseOverview.CaseCategory == BrustCaseCategory.NONE)
+            if (caseOverview.CaseCategory is BrustCaseCategory.ONN or BrustCaseCategory.ONV)
             {
                 var xmlPraethTumorboard = xmlCase.Tumorkonferenz
                     .Where(t => 
