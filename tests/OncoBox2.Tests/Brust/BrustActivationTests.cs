@@ -133,7 +133,7 @@ public class BrustActivationTests : IDisposable
 		Assert.Equal((5, 2, 1, 8), ((int)total["Year1"], (int)total["Year4"], (int)total["NoYear"], (int)total["Gesamt"]));
 		Assert.Equal(1, (int)model.Overview.Rows[3]["NoYear"]);
 		Assert.Equal(8, model.OverviewCases[0, model.Overview.Columns.Count - 1].Count);
-		Assert.Equal(3, (int)model.Tumors.Rows[0]["Gesamt"]);
+		Assert.Equal((2, 2), ((int)model.Tumors.Rows[0]["Gesamt"], (int)model.Tumors.Rows[2]["Gesamt"]));
 	}
 
 	[Fact]
@@ -150,6 +150,17 @@ public class BrustActivationTests : IDisposable
 		// The average covers 2021 to 2023.
 		Assert.Equal(Features.Brust.MatrixEQ.EQPerformance.Services.EQPerformanceService.FormatFollowUpQuote(50m / 3),
 			model.MatrixBindingList!.Last().FollowUpQuoteProzent);
+
+		// F7 (ONN, R0) has a follow-up report one year after the diagnosis: tumour-free and alive,
+		// without event; none three years after.
+		var f7 = app.DataService.Cases.Single(c => c.Id == "F7");
+		Assert.Equal((BrustCaseEQClinicalCategory.PT_L_OE_1, BrustCaseEQClinicalCategory.None),
+			(f7.CaseEQClinicalCategoryAfter1Year, f7.CaseEQClinicalCategoryAfter3Years));
+		var eqModel = new Features.Brust.MatrixEQ.EQIndicators.Models.ViewModel(IndicatorYear);
+		eqModel.Indicators = new(app.EQIndicatorService.GetEQIndicators());
+		app.EQIndicatorService.UpdateViewModel(eqModel);
+		var followUpRate = eqModel.Indicators.Single(m => m.Key == "1").Indicator;
+		Assert.Equal((1, 2), (followUpRate.Numerator, followUpRate.Denominator));
 	}
 
 	[Fact]

@@ -9,9 +9,9 @@ namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.EQEvaluators;
 /// </summary>
 public class CaseCategoryEQClinicalEvaluator : ICaseEvaluator
 {
-    private readonly ICategoryEQClinicalEvaluator[] _evaluatorsAfter1Year = [new CategoryPT_V_OE_1(), new CategoryPT_V_ME_1()];
-    private readonly ICategoryEQClinicalEvaluator[] _evaluatorsAfter3Years = [new CategoryPT_V_OE_3(), new CategoryPT_V_ME_3()];
-    private readonly ICategoryEQClinicalEvaluator[] _evaluatorsAfter5Years = [new CategoryPT_V_OE_5(), new CategoryPT_V_ME_5()];
+    private readonly ICategoryEQClinicalEvaluator[] _evaluatorsAfter1Year = [new CategoryPT_V_OE_1(), new CategoryPT_V_ME_1(), new CategoryPT_L_OE_1(), new CategoryPT_L_ME_1()];
+    private readonly ICategoryEQClinicalEvaluator[] _evaluatorsAfter3Years = [new CategoryPT_V_OE_3(), new CategoryPT_V_ME_3(), new CategoryPT_L_OE_3(), new CategoryPT_L_ME_3()];
+    private readonly ICategoryEQClinicalEvaluator[] _evaluatorsAfter5Years = [new CategoryPT_V_OE_5(), new CategoryPT_V_ME_5(), new CategoryPT_L_OE_5(), new CategoryPT_L_ME_5()];
 
     public int Priority => 20;
 

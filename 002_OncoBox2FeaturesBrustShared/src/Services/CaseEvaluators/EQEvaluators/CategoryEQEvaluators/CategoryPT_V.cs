@@ -6,7 +6,7 @@ namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.EQEvaluators.C
 
 /// <summary>
 /// Postth. tumour-free (operated primary case, R0), deceased by the compare date, with an event
-/// (a distant metastasis diagnosed after the diagnosis date, up to the compare date).
+/// (see CategoryPT_V.HasEvent).
 /// </summary>
 internal static class CategoryPT_V_ME
 {
@@ -38,9 +38,16 @@ internal static class CategoryPT_V
         return xmlCase.Histologie.Any(h => h.Lokale_Beurteilung_Residualstatus.Trim() == "R0");
     }
 
+    /// <summary>
+    /// An event is a distant metastasis diagnosed after the diagnosis date, or a later recurrence
+    /// case (R) of the patient, up to the compare date.
+    /// </summary>
     public static bool HasEvent(CaseOverview caseOverview, OncoBoxBrustPatientFall xmlCase, DateTime compareDate)
     {
+        var dateDiagnosis = caseOverview.DateDiagnosis;
         return xmlCase.Fernmetastase.Any(f => f.Fernmetastase_Diagnosedatum.FromXmlDate() is { } d
-                                              && d > caseOverview.DateDiagnosis && d <= compareDate);
+                                              && d > dateDiagnosis && d <= compareDate)
+               || caseOverview.Patient.Cases.Any(c => !ReferenceEquals(c, caseOverview) && c.CaseCategory == BrustCaseCategory.R
+                                                       && c.DateDiagnosis > dateDiagnosis && c.DateDiagnosis <= compareDate);
     }
 }
