@@ -1,4 +1,3 @@
-
 namespace OncoBox2.Features.Brust._Shared.Models
 {
 
