@@ -83,7 +83,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private GridColumn? _sortColumn;
         private bool _sortDescending;
         private int _updateCount;
-        private bool _columnsDirty, _rowsDirty;
+        private bool _columnsDirty, _rowsDirty, _visibleDirty;
         private bool _pushing, _filling;
         private int _focusedHandle = GridControl.InvalidRowHandle;
         private GridColumn? _focusedColumn;
@@ -139,6 +139,17 @@ namespace DevExpress.XtraGrid.Views.Base
         public void EndUpdate()
         {
             if (_updateCount > 0 && --_updateCount > 0) return;
+            if (_visibleDirty)
+            {
+                _visibleDirty = false;
+                var order = Columns.Where(c => c.VisibleIndex >= 0)
+                    .Select((c, i) => (c, i, was: _visible.IndexOf(c)))
+                    .OrderBy(x => x.c.VisibleIndex).ThenBy(x => x.was < 0 ? int.MaxValue : x.was).ThenBy(x => x.i)
+                    .Select(x => x.c).ToList();
+                _visible.Clear();
+                _visible.AddRange(order);
+                for (var i = 0; i < _visible.Count; i++) _visible[i].SetVisibleState(i);
+            }
             if (_columnsDirty) SyncColumns();
             else if (_rowsDirty) RefreshData();
         }
@@ -328,8 +339,18 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal virtual List<GridColumn> DisplayColumns() => _visible.Where(c => c.View == this).ToList();
 
+        /// <summary>
+        /// Moves a column among the visible ones. Inside Begin/EndUpdate (the designer's init) the
+        /// wanted indexes are only noted and sorted out at EndUpdate, whatever order they came in.
+        /// </summary>
         internal void MoveVisible(GridColumn column, int index)
         {
+            if (_updateCount > 0)
+            {
+                column.SetVisibleState(index >= 0 && Columns.IndexOf(column) >= 0 ? index : -1);
+                _visibleDirty = _columnsDirty = true;
+                return;
+            }
             _visible.Remove(column);
             if (index >= 0 && Columns.IndexOf(column) >= 0) _visible.Insert(Math.Min(index, _visible.Count), column);
             else column.SetVisibleState(-1);

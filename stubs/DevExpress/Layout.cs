@@ -518,6 +518,9 @@ namespace DevExpress.XtraLayout
 
         private void Place(BaseLayoutItem item, Rectangle rect, HashSet<Label> used)
         {
+            // An item never grows past its MaxSize (0 = no limit); the rest of its cell stays empty.
+            if (item.MaxSize.Width > 0 && rect.Width > item.MaxSize.Width) rect.Width = item.MaxSize.Width;
+            if (item.MaxSize.Height > 0 && rect.Height > item.MaxSize.Height) rect.Height = item.MaxSize.Height;
             var hidden = rect.IsEmpty || Hidden(item);
             var showCaption = !hidden && item is not EmptySpaceItem && item is not SimpleSeparator
                 && (item is SimpleLabelItem || item.TextVisible) && item.Text.Length > 0;
