@@ -52,7 +52,6 @@ namespace DevExpress.XtraBars
         public DefaultBoolean AllowHtmlText { get; set; }
         public BarItemImageOptions ImageOptions { get; } = new();
         public BarItemAppearances ItemAppearance { get; } = new();
-        public object? Tag { get; set; }
         public event ItemClickEventHandler? ItemClick;
 
         public string Caption { get => _caption; set { _caption = value ?? string.Empty; Update(); } }

@@ -36,6 +36,14 @@ namespace DevExpress.XtraEditors
         }
     }
 
+    /// <summary>The tooltips of editors that have no ToolTip of their own.</summary>
+    internal static class EditorToolTips
+    {
+        private static readonly ToolTip Shared = new();
+        public static string Get(Control control) => Shared.GetToolTip(control);
+        public static void Set(Control control, string? text) => Shared.SetToolTip(control, text ?? string.Empty);
+    }
+
     public class FormIconOptions
     {
         public Icon? Icon { get; set; }
@@ -77,7 +85,7 @@ namespace DevExpress.XtraEditors
 
     public class PanelControl : Panel, ISupportInitialize
     {
-        public BorderStyles BorderStyle { get; set; }
+        public new BorderStyles BorderStyle { get; set; }
         public AppearanceObject Appearance { get; } = new();
         public void BeginInit() { }
         public void EndInit() { }
@@ -156,7 +164,7 @@ namespace DevExpress.XtraEditors
             set { _allowHtml = value; base.Text = Shown; }
         }
 
-        public new LabelAutoSizeMode AutoSizeMode
+        public LabelAutoSizeMode AutoSizeMode
         {
             get => _autoSizeMode;
             set
@@ -206,8 +214,6 @@ namespace DevExpress.XtraEditors
 
     public class SimpleButton : Button
     {
-        private readonly ToolTip _toolTip = new();
-        private string _toolTipText = string.Empty;
 
         public SimpleButton()
         {
@@ -217,13 +223,8 @@ namespace DevExpress.XtraEditors
         public AppearanceObject Appearance { get; } = new();
         public SimpleButtonImageOptions ImageOptions { get; } = new();
         public IStyleController? StyleController { get; set; }
-        public bool AllowFocus { get; set; } = true;
 
-        public string ToolTip
-        {
-            get => _toolTipText;
-            set { _toolTipText = value ?? string.Empty; _toolTip.SetToolTip(this, _toolTipText); }
-        }
+        public string ToolTip { get => EditorToolTips.Get(this); set => EditorToolTips.Set(this, value); }
 
         protected override void OnPaint(PaintEventArgs pevent)
         {
@@ -237,11 +238,6 @@ namespace DevExpress.XtraEditors
             base.OnPaint(pevent);
         }
 
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing) _toolTip.Dispose();
-            base.Dispose(disposing);
-        }
     }
 
     /// <summary>A toggle button; buttons that share a GroupIndex (>= 0) in one parent check one another out.</summary>
@@ -284,8 +280,6 @@ namespace DevExpress.XtraEditors
     public class TextEdit : TextBox
     {
         private ToolTipController? _toolTipController;
-        private readonly ToolTip _toolTip = new();
-        private string _toolTipText = string.Empty;
 
         public TextEdit()
         {
@@ -313,11 +307,7 @@ namespace DevExpress.XtraEditors
             set => PropertiesCore.BorderStyle = value;
         }
 
-        public string ToolTip
-        {
-            get => _toolTipText;
-            set { _toolTipText = value ?? string.Empty; _toolTip.SetToolTip(this, _toolTipText); }
-        }
+        public string ToolTip { get => EditorToolTips.Get(this); set => EditorToolTips.Set(this, value); }
 
         public ToolTipController? ToolTipController
         {
@@ -354,11 +344,6 @@ namespace DevExpress.XtraEditors
             EditValueChanged?.Invoke(this, EventArgs.Empty);
         }
 
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing) _toolTip.Dispose();
-            base.Dispose(disposing);
-        }
     }
 
     public class MemoEdit : TextEdit
@@ -400,7 +385,7 @@ namespace DevExpress.XtraEditors
         public bool IsModified { get; private set; }
         public bool ReadOnly { get => !Enabled; set => Enabled = !value; }
         public BorderStyles BorderStyle { get; set; }
-        public string ToolTip { get; set; } = string.Empty;
+        public string ToolTip { get => EditorToolTips.Get(this); set => EditorToolTips.Set(this, value); }
 
         public ToolTipController? ToolTipController
         {
@@ -464,7 +449,7 @@ namespace DevExpress.XtraEditors
         public bool IsModified { get; private set; }
         public bool ReadOnly { get => !Enabled; set => Enabled = !value; }
         public BorderStyles BorderStyle { get; set; }
-        public string ToolTip { get; set; } = string.Empty;
+        public string ToolTip { get => EditorToolTips.Get(this); set => EditorToolTips.Set(this, value); }
 
         public DateTime DateTime { get => Value; set => Value = value < MinDate ? MinDate : value; }
 
@@ -506,7 +491,7 @@ namespace DevExpress.XtraEditors
         }
         public bool IsModified { get; private set; }
         public bool ReadOnly { get => !Enabled; set => Enabled = !value; }
-        public string ToolTip { get; set; } = string.Empty;
+        public string ToolTip { get => EditorToolTips.Get(this); set => EditorToolTips.Set(this, value); }
 
         public object? EditValue
         {

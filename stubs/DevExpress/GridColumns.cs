@@ -46,8 +46,6 @@ namespace DevExpress.XtraGrid.Columns
         public AppearanceObject AppearanceCell { get; } = new();
         public AppearanceObject AppearanceHeader { get; } = new();
         public OptionsColumn OptionsColumn { get; } = new();
-        public object? Tag { get; set; }
-        public string ToolTip { get; set; } = string.Empty;
 
         public string FieldName { get => _fieldName; set { _fieldName = value ?? string.Empty; View?.OnColumnsChanged(); } }
         public string Caption { get => _caption; set { _caption = value ?? string.Empty; View?.OnColumnsChanged(); } }
@@ -218,8 +216,6 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
         public OptionsBand OptionsBand { get; } = new();
         public GridBandCollection Children { get; }
         public GridBandColumnCollection Columns { get; }
-        public object? Tag { get; set; }
-        public string ToolTip { get; set; } = string.Empty;
 
         public string Caption { get => _caption; set { _caption = value ?? string.Empty; View?.OnColumnsChanged(); } }
         public bool Visible { get => _visible; set { _visible = value; View?.OnColumnsChanged(); } }

@@ -36,7 +36,6 @@ namespace DevExpress.XtraGrid.Views.Base
         protected BaseView(GridControl ownerGrid) { _grid = ownerGrid; }
 
         public string Name { get; set; } = string.Empty;
-        public object? Tag { get; set; }
         public int DetailHeight { get; set; }
         public BorderStyles BorderStyle { get; set; }
         protected virtual string ViewName => "BaseView";
@@ -120,7 +119,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public event EventHandler<CellValueChangedEventArgs>? CellValueChanged;
         public event EventHandler<PopupMenuShowingEventArgs>? PopupMenuShowing;
         public event EventHandler? ColumnFilterChanged;
-        public event EventHandler? FocusedRowChanged;
 
         internal override void OnGridControlChanged()
         {
@@ -436,6 +434,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (Grid == null) return;
             var surface = Grid.Surface;
+            if (OptionsFind.AllowFindPanel && OptionsFind.AlwaysVisible) Grid.FindBox.Visible = true;
             surface.ColumnHeadersVisible = OptionsView.ShowColumnHeaders;
             surface.RowHeadersVisible = OptionsView.ShowIndicator;
             surface.MultiSelect = OptionsSelection.MultiSelect;
@@ -556,9 +555,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal void SetFocused(int handle)
         {
-            if (_focusedHandle == handle) return;
             _focusedHandle = handle;
-            FocusedRowChanged?.Invoke(this, EventArgs.Empty);
         }
 
         public GridColumn? FocusedColumn

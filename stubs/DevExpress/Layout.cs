@@ -99,7 +99,6 @@ namespace DevExpress.XtraLayout
         public BaseLayoutItemOptionsToolTip OptionsToolTip { get; } = new();
         public OptionsTableLayoutItem OptionsTableLayoutItem { get; } = new();
         public LayoutControlGroup? Parent { get; internal set; }
-        public object? Tag { get; set; }
 
         internal LayoutControl? Owner => Parent?.Owner ?? (this as LayoutControlGroup)?.OwnerControl;
         internal void Changed() => Owner?.RequestLayout();
