@@ -246,7 +246,6 @@ namespace DevExpress.XtraEditors
         private bool _checked;
 
         public int GroupIndex { get; set; } = -1;
-        public bool AllowAllUnchecked { get; set; }
         public event EventHandler? CheckedChanged;
 
         public bool Checked
@@ -272,7 +271,7 @@ namespace DevExpress.XtraEditors
 
         protected override void OnClick(EventArgs e)
         {
-            Checked = GroupIndex >= 0 && !AllowAllUnchecked || !Checked;
+            Checked = GroupIndex >= 0 || !Checked;
             base.OnClick(e);
         }
     }
