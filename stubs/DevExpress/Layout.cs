@@ -99,7 +99,6 @@ namespace DevExpress.XtraLayout
         public BaseLayoutItemOptionsToolTip OptionsToolTip { get; } = new();
         public OptionsTableLayoutItem OptionsTableLayoutItem { get; } = new();
         public LayoutControlGroup? Parent { get; internal set; }
-        public object? Tag { get; set; }
 
         internal LayoutControl? Owner => Parent?.Owner ?? (this as LayoutControlGroup)?.OwnerControl;
         internal void Changed() => Owner?.RequestLayout();
@@ -518,6 +517,9 @@ namespace DevExpress.XtraLayout
 
         private void Place(BaseLayoutItem item, Rectangle rect, HashSet<Label> used)
         {
+            // An item never grows past its MaxSize (0 = no limit); the rest of its cell stays empty.
+            if (item.MaxSize.Width > 0 && rect.Width > item.MaxSize.Width) rect.Width = item.MaxSize.Width;
+            if (item.MaxSize.Height > 0 && rect.Height > item.MaxSize.Height) rect.Height = item.MaxSize.Height;
             var hidden = rect.IsEmpty || Hidden(item);
             var showCaption = !hidden && item is not EmptySpaceItem && item is not SimpleSeparator
                 && (item is SimpleLabelItem || item.TextVisible) && item.Text.Length > 0;
