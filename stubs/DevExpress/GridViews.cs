@@ -36,7 +36,6 @@ namespace DevExpress.XtraGrid.Views.Base
         protected BaseView(GridControl ownerGrid) { _grid = ownerGrid; }
 
         public string Name { get; set; } = string.Empty;
-        public object? Tag { get; set; }
         public int DetailHeight { get; set; }
         public BorderStyles BorderStyle { get; set; }
         protected virtual string ViewName => "BaseView";
@@ -83,7 +82,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private GridColumn? _sortColumn;
         private bool _sortDescending;
         private int _updateCount;
-        private bool _columnsDirty, _rowsDirty;
+        private bool _columnsDirty, _rowsDirty, _visibleDirty;
         private bool _pushing, _filling;
         private int _focusedHandle = GridControl.InvalidRowHandle;
         private GridColumn? _focusedColumn;
@@ -120,7 +119,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public event EventHandler<CellValueChangedEventArgs>? CellValueChanged;
         public event EventHandler<PopupMenuShowingEventArgs>? PopupMenuShowing;
         public event EventHandler? ColumnFilterChanged;
-        public event EventHandler? FocusedRowChanged;
 
         internal override void OnGridControlChanged()
         {
@@ -139,6 +137,17 @@ namespace DevExpress.XtraGrid.Views.Base
         public void EndUpdate()
         {
             if (_updateCount > 0 && --_updateCount > 0) return;
+            if (_visibleDirty)
+            {
+                _visibleDirty = false;
+                var order = Columns.Where(c => c.VisibleIndex >= 0)
+                    .Select((c, i) => (c, i, was: _visible.IndexOf(c)))
+                    .OrderBy(x => x.c.VisibleIndex).ThenBy(x => x.was < 0 ? int.MaxValue : x.was).ThenBy(x => x.i)
+                    .Select(x => x.c).ToList();
+                _visible.Clear();
+                _visible.AddRange(order);
+                for (var i = 0; i < _visible.Count; i++) _visible[i].SetVisibleState(i);
+            }
             if (_columnsDirty) SyncColumns();
             else if (_rowsDirty) RefreshData();
         }
@@ -328,8 +337,18 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal virtual List<GridColumn> DisplayColumns() => _visible.Where(c => c.View == this).ToList();
 
+        /// <summary>
+        /// Moves a column among the visible ones. Inside Begin/EndUpdate (the designer's init) the
+        /// wanted indexes are only noted and sorted out at EndUpdate, whatever order they came in.
+        /// </summary>
         internal void MoveVisible(GridColumn column, int index)
         {
+            if (_updateCount > 0)
+            {
+                column.SetVisibleState(index >= 0 && Columns.IndexOf(column) >= 0 ? index : -1);
+                _visibleDirty = _columnsDirty = true;
+                return;
+            }
             _visible.Remove(column);
             if (index >= 0 && Columns.IndexOf(column) >= 0) _visible.Insert(Math.Min(index, _visible.Count), column);
             else column.SetVisibleState(-1);
@@ -415,6 +434,7 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (Grid == null) return;
             var surface = Grid.Surface;
+            if (OptionsFind.AllowFindPanel && OptionsFind.AlwaysVisible) Grid.FindBox.Visible = true;
             surface.ColumnHeadersVisible = OptionsView.ShowColumnHeaders;
             surface.RowHeadersVisible = OptionsView.ShowIndicator;
             surface.MultiSelect = OptionsSelection.MultiSelect;
@@ -535,9 +555,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal void SetFocused(int handle)
         {
-            if (_focusedHandle == handle) return;
             _focusedHandle = handle;
-            FocusedRowChanged?.Invoke(this, EventArgs.Empty);
         }
 
         public GridColumn? FocusedColumn

@@ -28,10 +28,9 @@ public class BasicDataEvaluator : ICaseEvaluator
         basic.IsWithOPBET = IsOP_BET(caseOverview);
         basic.IsWithOPMastektomie = IsOP_Mastectomy(caseOverview);
         
-        // The centre case set includes both recurrence categories together with primary, external
-        // primary and unspecified cases.
-        basic.IsRezidivCase = caseOverview.CaseCategory is BrustCaseCategory.LokorezidivMitPrimaerDiagnoseImZentrum or BrustCaseCategory.LokorezidivOhnePrimaerDiagnoseImZentrum;
-        basic.IsCenterCase = caseOverview.CaseCategory is BrustCaseCategory.Primärfall or BrustCaseCategory.ExternerPrimärfall or BrustCaseCategory.NichtSpezifiziert or BrustCaseCategory.LokorezidivMitPrimaerDiagnoseImZentrum or BrustCaseCategory.LokorezidivOhnePrimaerDiagnoseImZentrum;
+        // The centre case set holds the primary cases (NO, ONV, ONN) and the recurrences (R).
+        basic.IsRezidivCase = caseOverview.CaseCategory is BrustCaseCategory.R;
+        basic.IsCenterCase = caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV or BrustCaseCategory.ONN or BrustCaseCategory.R;
     }
 
     /// <summary>
@@ -72,7 +71,7 @@ public class BasicDataEvaluator : ICaseEvaluator
     
     private static bool IsTumorboardTrue(OncoBoxBrustPatientFallTumorkonferenz t)
     {
-        return t.Empfehlung_Therapie.Contains(empfehlung_therapie_mehrfachtypWert.Keine_Angabe);
+        return t.Empfehlung_Therapie.Contains(empfehlung_therapie_mehrfachtypWert.OP);
     }
 
     private static bool IsSystemTherapieTrue(OncoBoxBrustPatientFallSystemtherapie s)
