@@ -818,6 +818,23 @@ namespace DevExpress.XtraEditors.Controls
         public void EndUpdate() { }
         public IEnumerator GetEnumerator() => _items.GetEnumerator();
     }
+
+    public class RadioGroupItem
+    {
+        public RadioGroupItem() { }
+        public RadioGroupItem(object? value, string description) { Value = value; Description = description; }
+        public object? Value { get; set; }
+        public string Description { get; set; } = string.Empty;
+        public bool Enabled { get; set; } = true;
+    }
+
+    public class RadioGroupItemCollection : List<RadioGroupItem>
+    {
+        internal event EventHandler? Changed;
+        public new void Add(RadioGroupItem item) { base.Add(item); Changed?.Invoke(this, EventArgs.Empty); }
+        public void AddRange(RadioGroupItem[] items) { base.AddRange(items); Changed?.Invoke(this, EventArgs.Empty); }
+        public new void Clear() { base.Clear(); Changed?.Invoke(this, EventArgs.Empty); }
+    }
 }
 
 namespace DevExpress.XtraEditors.Mask
@@ -908,23 +925,6 @@ namespace DevExpress.XtraEditors.Repository
         private bool _allowGrayed;
         public string Caption { get => _caption; set => SetValue(ref _caption, value ?? string.Empty); }
         public bool AllowGrayed { get => _allowGrayed; set => SetValue(ref _allowGrayed, value); }
-    }
-
-    public class RadioGroupItem
-    {
-        public RadioGroupItem() { }
-        public RadioGroupItem(object? value, string description) { Value = value; Description = description; }
-        public object? Value { get; set; }
-        public string Description { get; set; } = string.Empty;
-        public bool Enabled { get; set; } = true;
-    }
-
-    public class RadioGroupItemCollection : List<RadioGroupItem>
-    {
-        internal event EventHandler? Changed;
-        public new void Add(RadioGroupItem item) { base.Add(item); Changed?.Invoke(this, EventArgs.Empty); }
-        public void AddRange(RadioGroupItem[] items) { base.AddRange(items); Changed?.Invoke(this, EventArgs.Empty); }
-        public new void Clear() { base.Clear(); Changed?.Invoke(this, EventArgs.Empty); }
     }
 
     public class RepositoryItemRadioGroup : RepositoryItem
