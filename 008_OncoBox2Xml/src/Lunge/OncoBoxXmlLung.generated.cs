@@ -67,7 +67,7 @@ namespace OncoBox2.Xml.Lunge {
         [System.Xml.Serialization.XmlArrayItemAttribute("Wert", IsNullable=false)]
         public string[] KomorbiditaetenVorDiagnose {
             get {
-                return this.komorbiditaetenVorDiagnoseField;
+                return this.komorbiditaetenVorDiagnoseField ?? System.Array.Empty<string>();
             }
             set {
                 this.komorbiditaetenVorDiagnoseField = value;
@@ -169,7 +169,7 @@ namespace OncoBox2.Xml.Lunge {
         [System.Xml.Serialization.XmlArrayItemAttribute("Wert", IsNullable=false)]
         public tumormanifestation_mehrfachtypWert[] Tumormanifestation {
             get {
-                return this.tumormanifestationField;
+                return this.tumormanifestationField ?? System.Array.Empty<tumormanifestation_mehrfachtypWert>();
             }
             set {
                 this.tumormanifestationField = value;
@@ -215,7 +215,7 @@ namespace OncoBox2.Xml.Lunge {
         [System.Xml.Serialization.XmlArrayItemAttribute("Wert", IsNullable=false)]
         public string[] ICD_11 {
             get {
-                return this.iCD_11Field;
+                return this.iCD_11Field ?? System.Array.Empty<string>();
             }
             set {
                 this.iCD_11Field = value;
@@ -1223,7 +1223,7 @@ namespace OncoBox2.Xml.Lunge {
         [System.Xml.Serialization.XmlArrayItemAttribute("Wert", IsNullable=false)]
         public string[] OPS {
             get {
-                return this.oPSField;
+                return this.oPSField ?? System.Array.Empty<string>();
             }
             set {
                 this.oPSField = value;
@@ -1242,7 +1242,7 @@ namespace OncoBox2.Xml.Lunge {
         [System.Xml.Serialization.XmlArrayItemAttribute("Wert", IsNullable=false)]
         public op_komplikationen_art_mehrfachtypWert[] OP_Komplikationen_Art {
             get {
-                return this.oP_Komplikationen_ArtField;
+                return this.oP_Komplikationen_ArtField ?? System.Array.Empty<op_komplikationen_art_mehrfachtypWert>();
             }
             set {
                 this.oP_Komplikationen_ArtField = value;
@@ -1362,7 +1362,7 @@ namespace OncoBox2.Xml.Lunge {
         [System.Xml.Serialization.XmlArrayItemAttribute("Wert", IsNullable=false)]
         public strahlentherapie_zielgebiet_mehrfachtypWert[] Strahlentherapie_Zielgebiet {
             get {
-                return this.strahlentherapie_ZielgebietField;
+                return this.strahlentherapie_ZielgebietField ?? System.Array.Empty<strahlentherapie_zielgebiet_mehrfachtypWert>();
             }
             set {
                 this.strahlentherapie_ZielgebietField = value;

@@ -1,0 +1,63 @@
+namespace OncoBox2.Xml.Lunge.Fields.Patient.Fall.Strahlentherapie.Strahlentherapie_Stellung_OP
+{
+    /// <summary>
+    /// Code list of the field Strahlentherapie/Strahlentherapie_Stellung_OP.
+    /// </summary>
+    public class Strahlentherapie_Stellung_OP_values : IFieldValueNames
+    {
+        /// <summary>
+        /// returns the German text for a given value.
+        /// </summary>
+        public System.Collections.Generic.Dictionary<string, string> DE
+        {
+            get
+            {
+                return DE_val;
+            }
+        }
+
+        /// <summary>
+        /// returns the English text for a given value.
+        /// </summary>
+        public System.Collections.Generic.Dictionary<string, string> EN
+        {
+            get
+            {
+                return EN_val;
+            }
+        }
+
+        private static readonly System.Collections.Generic.Dictionary<string, string> DE_val = new System.Collections.Generic.Dictionary<string, string>
+        {
+              {"O","Ohne Bezug zu einer operativen Therapie"}
+            , {"N","Neoadjuvant"}
+            , {"A","Adjuvant"}
+            , {"I","Intraoperativ"}
+            , {"Z","Additiv"}
+            , {"S","Sonstiges"}
+        };
+
+        private static readonly System.Collections.Generic.Dictionary<string, string> EN_val = new System.Collections.Generic.Dictionary<string, string>
+        {
+              {"O","Not related to surgery"}
+            , {"N","Neoadjuvant"}
+            , {"A","Adjuvant"}
+            , {"I","Intraoperative"}
+            , {"Z","Additive"}
+            , {"S","Other"}
+        };
+
+        /// <summary>
+        /// Get all possible values.
+        /// </summary>
+        public static readonly string[] All = new[]
+        {
+            "O",
+            "N",
+            "A",
+            "I",
+            "Z",
+            "S",
+        };
+    };
+}

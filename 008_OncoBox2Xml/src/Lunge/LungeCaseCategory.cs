@@ -1,0 +1,74 @@
+namespace OncoBox2.Xml.Lunge
+{
+    /// <summary>
+    /// Case category of a Lunge case, as the category evaluators set it. A case matching several
+    /// evaluators holds several flags.
+    /// </summary>
+    [System.Flags]
+    public enum LungeCaseCategory
+    {
+        Unknown = 0,
+        /// <summary>Nicht operierter Primärfall</summary>
+        NO = 1,
+        /// <summary>Operierter Primärfall, neoadjuvant vorbehandelt</summary>
+        CategoryONV = 2,
+        /// <summary>Operierter Primärfall, nicht neoadjuvant vorbehandelt</summary>
+        CategoryONN = 4,
+        /// <summary>Operierter Primärfall ohne pathologische Diagnosesicherung vor der OP</summary>
+        CategoryONPatientKeinGewebe = 8,
+        /// <summary>Rezidiv</summary>
+        R = 16,
+        /// <summary>Ausschließlich Fernmetastasierung</summary>
+        F = 32,
+
+        /// <summary>All primary cases.</summary>
+        Primaerfall = NO | CategoryONV | CategoryONN | CategoryONPatientKeinGewebe,
+        /// <summary>Operated primary cases.</summary>
+        PrimaryOp = CategoryONV | CategoryONN | CategoryONPatientKeinGewebe,
+    }
+
+    /// <summary>
+    /// Wertebeschreibung für "Falldefinition / Lungenkrebszentrum"; the keys are the member names
+    /// of LungeCaseCategory.
+    /// </summary>
+    public class LungeCaseCategory_values : IFieldValueNames
+    {
+        public System.Collections.Generic.Dictionary<string, string> DE
+        {
+            get
+            {
+                return DE_val;
+            }
+        }
+
+        public System.Collections.Generic.Dictionary<string, string> EN
+        {
+            get
+            {
+                return EN_val;
+            }
+        }
+
+        private static readonly System.Collections.Generic.Dictionary<string, string> DE_val = new System.Collections.Generic.Dictionary<string, string>
+        {
+              {"Unknown","Unbekannt"}
+            , {"NO","Nicht operierter Primärfall"}
+            , {"CategoryONV","Operierter Primärfall, neoadj. vorbehandelt"}
+            , {"CategoryONN","Operierter Primärfall, nicht neoadj. vorbehandelt"}
+            , {"CategoryONPatientKeinGewebe","Operierter Primärfall ohne präop. Gewebesicherung"}
+            , {"R","Rezidiv"}
+            , {"F","Ausschließlich Fernmetastasierung"}
+        };
+
+        private static readonly System.Collections.Generic.Dictionary<string, string> EN_val = new System.Collections.Generic.Dictionary<string, string>
+        {
+              {"Unknown","Unknown"}
+            , {"NO","Non-operated primary case"}
+            , {"CategoryONV","Operated primary case with neoadjuvant therapy"}
+            , {"CategoryONN","Operated primary case without neoadjuvant therapy"}
+            , {"CategoryONPatientKeinGewebe","Operated primary case without preoperative tissue diagnosis"}
+            , {"R","Recurrence"}
+            , {"F","Exclusively distant metastasis / metastases"}
+        };
+    }
+}
