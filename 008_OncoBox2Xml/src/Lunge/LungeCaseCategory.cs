@@ -14,7 +14,7 @@ namespace OncoBox2.Xml.Lunge
         CategoryONV = 2,
         /// <summary>Operierter Primärfall, nicht neoadjuvant vorbehandelt</summary>
         CategoryONN = 4,
-        /// <summary>Operierter Primärfall ohne pathologische Diagnosesicherung vor der OP</summary>
+        /// <summary>Primärfall ohne pathologische Diagnosesicherung (Tumorkonferenz)</summary>
         CategoryONPatientKeinGewebe = 8,
         /// <summary>Rezidiv</summary>
         R = 16,
@@ -24,7 +24,23 @@ namespace OncoBox2.Xml.Lunge
         /// <summary>All primary cases.</summary>
         Primaerfall = NO | CategoryONV | CategoryONN | CategoryONPatientKeinGewebe,
         /// <summary>Operated primary cases.</summary>
-        PrimaryOp = CategoryONV | CategoryONN | CategoryONPatientKeinGewebe,
+        PrimaryOp = CategoryONV | CategoryONN,
+    }
+
+    public static class LungeCaseCategoryExtensions
+    {
+        /// <summary>
+        /// True if the category holds a flag of one of the given categories or groups.
+        /// </summary>
+        public static bool In(this LungeCaseCategory category, params LungeCaseCategory[] groups)
+        {
+            foreach (var group in groups)
+            {
+                if ((category & group) != 0)
+                    return true;
+            }
+            return false;
+        }
     }
 
     /// <summary>
@@ -55,7 +71,7 @@ namespace OncoBox2.Xml.Lunge
             , {"NO","Nicht operierter Primärfall"}
             , {"CategoryONV","Operierter Primärfall, neoadj. vorbehandelt"}
             , {"CategoryONN","Operierter Primärfall, nicht neoadj. vorbehandelt"}
-            , {"CategoryONPatientKeinGewebe","Operierter Primärfall ohne präop. Gewebesicherung"}
+            , {"CategoryONPatientKeinGewebe","Primärfall ohne pathologische Diagnosesicherung"}
             , {"R","Rezidiv"}
             , {"F","Ausschließlich Fernmetastasierung"}
         };
@@ -66,7 +82,7 @@ namespace OncoBox2.Xml.Lunge
             , {"NO","Non-operated primary case"}
             , {"CategoryONV","Operated primary case with neoadjuvant therapy"}
             , {"CategoryONN","Operated primary case without neoadjuvant therapy"}
-            , {"CategoryONPatientKeinGewebe","Operated primary case without preoperative tissue diagnosis"}
+            , {"CategoryONPatientKeinGewebe","Primary case without pathological confirmation"}
             , {"R","Recurrence"}
             , {"F","Exclusively distant metastasis / metastases"}
         };

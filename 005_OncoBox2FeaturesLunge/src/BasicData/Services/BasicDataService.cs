@@ -80,18 +80,18 @@ public class BasicDataService
     {
         List<CaseOverview> operativeCenterCases = matchedCases
             .Where(c => c.CaseCategory is
-                           LungeCaseCategory.OperativeIntraOperative
-                           or LungeCaseCategory.OperativePathological)
+                           LungeCaseCategory.CategoryONV
+                           or LungeCaseCategory.CategoryONN)
             .ToList();
         List<CaseOverview> nonOperativeCenterCases = matchedCases
             .Where(c => c.CaseCategory is
-                        LungeCaseCategory.Incidence
-                        or LungeCaseCategory.FirstOpinion)
+                        LungeCaseCategory.NO
+                        or LungeCaseCategory.CategoryONPatientKeinGewebe)
             .ToList();
         List<CaseOverview> nonPrimaryCases = matchedCases
             .Where(c => c.CaseCategory is
-                        LungeCaseCategory.MDConsile
-                        or LungeCaseCategory.FollowUp)
+                        LungeCaseCategory.R
+                        or LungeCaseCategory.F)
             .ToList();
         List<CaseOverview> nonPrimaryOperativeCenterCases = nonPrimaryCases
             .Where(c => c.BasicData.IsNonPrimaryOperative)
@@ -216,7 +216,7 @@ public class BasicDataService
     /// </summary>
     private static CaseBasicData.TumorCategory GetTumorCategory(CaseOverview caseOverview)
     {
-        return caseOverview.CaseCategory == LungeCaseCategory.OperativePathological
+        return caseOverview.CaseCategory == LungeCaseCategory.CategoryONN
             ? caseOverview.BasicData.PostopTumorCategory
             : caseOverview.BasicData.PreopTumorCategory;
     }

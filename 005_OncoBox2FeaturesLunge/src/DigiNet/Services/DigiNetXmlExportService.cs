@@ -49,8 +49,8 @@ public class DigiNetXmlExportService
 			var enc_b64 = Convert.ToBase64String(enc);
             var entry = zip.CreateEntry($"_{id}.xml", CompressionLevel.Fastest);
 
-            await using var fs = entry.Open();
-            await using var sw = new StreamWriter(fs, Encoding.UTF8);
+            using var fs = entry.Open();
+            using var sw = new StreamWriter(fs, Encoding.UTF8);
             await sw.WriteAsync("<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<tns:data xmlns:tns=\"http://nngm.medicalsyn.com\">");
 
             await sw.WriteAsync("<identifying-data>\r\n    <encrypted-patient>");

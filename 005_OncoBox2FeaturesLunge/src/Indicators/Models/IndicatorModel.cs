@@ -112,16 +112,16 @@ public class IndicatorModel
     {
         switch (quality)
         {
-            case DataQualityEnum.IO:
+            case DataQualityEnum.OK:
                 return "I.O.";
 
-            case DataQualityEnum.NOTCOMPLETE:
+            case DataQualityEnum.Incomplete:
                 return "Unvollständig";
 
-            case DataQualityEnum.IO_WITH_NOT_VALUATED_COMMENTS:
+            case DataQualityEnum.OKButUnplausible:
                 return "I.O. (Plausibilität unklar)";
 
-            case DataQualityEnum.NOT_IO:
+            case DataQualityEnum.TargetNotReached:
                 return "Sollvorgabe nicht erfüllt";
         }
 
@@ -132,16 +132,16 @@ public class IndicatorModel
     {
         switch (quality)
         {
-            case DataQualityEnum.IO:
+            case DataQualityEnum.OK:
                 return Color.FromArgb(0xA9, 0xD0, 0x8E);
 
-            case DataQualityEnum.NOTCOMPLETE:
+            case DataQualityEnum.Incomplete:
                 return Color.FromArgb(0xFF, 0x33, 0x00);
 
-            case DataQualityEnum.IO_WITH_NOT_VALUATED_COMMENTS:
+            case DataQualityEnum.OKButUnplausible:
                 return Color.FromArgb(0xC6, 0xE0, 0xB4);
 
-            case DataQualityEnum.NOT_IO:
+            case DataQualityEnum.TargetNotReached:
                 return Color.FromArgb(0xFF, 0xE6, 0x99);
         }
 

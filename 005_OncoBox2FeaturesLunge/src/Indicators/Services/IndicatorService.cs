@@ -43,7 +43,7 @@ public class IndicatorService
     /// <summary>
     /// Update the view model with new collections etc.
     /// </summary>
-    public void UpdateViewModel(ViewModel model)
+    public void UpdateViewModel(Indicators.Models.ViewModel model)
     {
         if (_caseMatches == null)
             _caseMatches = new bool[_dataService.Cases.Count];

@@ -1,13 +1,8 @@
 using OncoBox2.Features.Lunge._Shared.Models;
 using OncoBox2.Xml.Lunge;
 using OncoBox2.Xml.Lunge.Fields.Patient.Fall.Diagnose;
-using OncoBox2.Xml.Lunge.Masterdata.FollowUp;
-using OncoBox2.Xml.Lunge.Masterdata.Tumorconference;
-using OncoBox2.Xml.Lunge.Masterdata.Artificial;
-using static OncoBox2.Xml.Lunge.CodelistDataLunge;
 using static OncoBox2.Xml.Lunge.OncoBoxLungePatientFallDiagnose;
 
-using OncoBox2.Core.Util;
 using Microsoft.VisualBasic;
 
 namespace OncoBox2.Features.Lunge._Shared.Models

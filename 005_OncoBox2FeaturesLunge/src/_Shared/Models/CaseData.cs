@@ -1,11 +1,6 @@
-using OncoBox2.Core.Util;
 using OncoBox2.Xml.Lunge;
 using OncoBox2.Xml.Lunge.Fields.Patient.Fall.Diagnose;
-using OncoBox2.Xml.Lunge.Masterdata.Artificial;
-using OncoBox2.Xml.Lunge.Masterdata.FollowUp;
-using OncoBox2.Xml.Lunge.Masterdata.Tumorconference;
 using System;
-using static OncoBox2.Xml.Lunge.CodelistDataLunge;
 using static OncoBox2.Xml.Lunge.OncoBoxLungePatientFallDiagnose;
 
 namespace OncoBox2.Features.Lunge._Shared.Models

@@ -92,7 +92,7 @@ public class DataService
     /// Supplementary patients are keyed by id. A repeated id aborts the load instead of silently
     /// replacing the earlier record.
     /// </summary>
-    public void ProcessDigiNetPatient(OncoBoxLungePatient patientInfo)
+    public void ProcessDigiNetPatient(OncoBox2.Xml.Lunge.DigiNet.OncoBoxLungePatient patientInfo)
     {
         var p = new DigiNetPatient(patientInfo.Stammdaten);
         if (DigiNetData.ContainsKey(p.Id))
@@ -191,7 +191,7 @@ public class DataService
             await channel.Writer.WriteAsync(i);
         }
 
-        // Without Complete the readers would never leave ReadAllAsync, and WhenAll would hang.
+        // Without Complete the readers would never leave their read loop, and WhenAll would hang.
         channel.Writer.Complete();
 
         await Task.WhenAll(tasks);
@@ -213,10 +213,13 @@ public class DataService
 
     private async Task RunIndicatorLogic(ChannelReader<int> channel)
     {
-        await foreach (var idx in channel.ReadAllAsync())
+        while (await channel.WaitToReadAsync())
         {
-            foreach (var indicator in _indicators.Where(i => i.DoesCalculations))
-                indicator.ProcessCase(idx);
+            while (channel.TryRead(out var idx))
+            {
+                foreach (var indicator in _indicators.Where(i => i.DoesCalculations))
+                    indicator.ProcessCase(idx);
+            }
         }
     }
 

@@ -25,12 +25,12 @@ internal sealed class LungeAddOnCaseSource : IAddOnCaseSource
             .Where(c => c.IsUsableAndRelevant)
             .OrderBy(c => c.Id)
             .Select(c => new AddOnEssentialCaseInfo(
-                Id: c.Id,
+                CaseId: c.Id,
                 PatientId: c.PatientId,
                 BirthYear: c.BirthYear,
                 Gender: c.Gender,
-                DateDiagnosis: c.DateDiagnosis?.ToString("dd.MM.yyyy") ?? "",
-                CaseCategory: c.CaseCategoryName))
+                DiagnosisDate: c.DateDiagnosis?.ToString("dd.MM.yyyy") ?? "",
+                CaseCategoryName: c.CaseCategoryName))
             .ToList();
     }
 }

@@ -1,7 +1,6 @@
 using OncoBox2.Features.Lunge._Shared.Models;
 using OncoBox2.Features.Lunge._Shared.Services.KeyIndicators;
 using OncoBox2.Features.Lunge.Export.Models;
-using OncoBox2.Features.Lunge.Export.Services;
 using OncoBox2.Features._Shared.Services.Storage;
 using System.Collections.Generic;
 

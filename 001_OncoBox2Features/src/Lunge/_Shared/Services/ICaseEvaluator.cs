@@ -9,8 +9,5 @@ namespace OncoBox2.Features.Lunge._Shared.Services;
 public interface ICaseEvaluator
 {
     void Evaluate(CaseOverview caseOverview, OncoBoxLungePatientFall xmlCase);
-    /// <summary>
-    /// Defaults to 0 for implementations that do not override it.
-    /// </summary>
-    int Priority => 0;
+    int Priority { get; }
 }

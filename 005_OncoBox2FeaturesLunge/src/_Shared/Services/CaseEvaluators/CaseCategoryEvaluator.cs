@@ -25,7 +25,7 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators
         {
             // Reset first because matches are OR-ed into the flag value; a leftover category would
             // otherwise merge in.
-            caseOverview.CaseCategory = LungeCaseCategory.undefined;
+            caseOverview.CaseCategory = LungeCaseCategory.Unknown;
 
             var noMatchesCount = 0;
             foreach (var ev in _evaluators)

@@ -717,9 +717,9 @@ public class CaseDataEvaluator : ICaseEvaluator
         // The pre-therapeutic status date is the diagnosis date itself. Zweittumor and death are
         // fixed at "---" for that point.
         data.D38_Praeth_Datum = diagnoseDatum.AsFormattedDate();
-        data.D40_Primaertumor_Lokalrezidiv = GetTumourmanifestation(xmlDiagnose, tumormanifestation_mehrfachtypWert.Primaertumor_Lokalrezidiv);
-        data.D41_Reg_Lymphknoten = GetTumourmanifestation(xmlDiagnose, tumormanifestation_mehrfachtypWert.Regionaere_Lymphknoten);
-        data.D42_Fernmetastasen = GetTumourmanifestation(xmlDiagnose, tumormanifestation_mehrfachtypWert.Fernmetastasen);
+        data.D40_Primaertumor_Lokalrezidiv = GetTumourmanifestation(xmlDiagnose, tumormanifestation_mehrfachtypWert.PL);
+        data.D41_Reg_Lymphknoten = GetTumourmanifestation(xmlDiagnose, tumormanifestation_mehrfachtypWert.R);
+        data.D42_Fernmetastasen = GetTumourmanifestation(xmlDiagnose, tumormanifestation_mehrfachtypWert.FM);
         data.D43_Praeth_Zweittumor = "---";
         data.D44_Praeth_Tod = "---";
         data.E38_DatumPostth_Status = GetE38_DatumPostth_Status(xmlFollowUp, diagnoseDatum).AsFormattedDate();

@@ -80,10 +80,10 @@ public class Kn01a_PrimaryCases : KeyIndicatorBase
     {
         return caseData.CaseCategory switch
         {
-            LungeCaseCategory.Primary_NSCLC
-            or LungeCaseCategory.Primary_SCLC
-            or LungeCaseCategory.Primary_SCLC_Suspicion
-            or LungeCaseCategory.Primary_NSCLC_Suspicion => true,
+            LungeCaseCategory.NO
+            or LungeCaseCategory.CategoryONV
+            or LungeCaseCategory.CategoryONN
+            or LungeCaseCategory.CategoryONPatientKeinGewebe => true,
             _ => false
         };
     }

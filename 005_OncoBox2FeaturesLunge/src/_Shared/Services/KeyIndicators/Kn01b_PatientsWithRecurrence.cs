@@ -71,8 +71,8 @@ public class Kn01b_PatientsWithRecurrence : KeyIndicatorBase
         var lungeCaseCategory = caseOverview.CaseCategory;
         var patientFall = caseOverview.OriginalXmlData;
 
-        if (lungeCaseCategory == LungeCaseCategory.Recurrence ||
-            lungeCaseCategory == LungeCaseCategory.Metastasis)
+        if (lungeCaseCategory == LungeCaseCategory.R ||
+            lungeCaseCategory == LungeCaseCategory.F)
         {
             return true;
         }

@@ -97,8 +97,8 @@ public class Kn02b_PresentationOfNewRecurrences : KeyIndicatorBase
     {
         var lungeCaseCategory = caseOverview.CaseCategory;
 
-        if (lungeCaseCategory == LungeCaseCategory.Recurrence ||
-            lungeCaseCategory == LungeCaseCategory.Metastasis)
+        if (lungeCaseCategory == LungeCaseCategory.R ||
+            lungeCaseCategory == LungeCaseCategory.F)
         {
             return true;
         }

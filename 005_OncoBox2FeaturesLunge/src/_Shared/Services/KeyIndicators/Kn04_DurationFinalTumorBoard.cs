@@ -241,8 +241,8 @@ Kn04_DurationFinalTumorBoard : KeyIndicatorBase
             return false;
         }
 
-        if (case_category == LungeCaseCategory.Primärfall_operabel ||
-            case_category == LungeCaseCategory.Primärfall_nur_interdisziplinär_inoperabel)
+        if (case_category.In(LungeCaseCategory.PrimaryOp) ||
+            case_category == LungeCaseCategory.NO)
         {
             // The operable and inoperable primary cases are judged by the pre-therapeutic stage.
             List<string> stadien_with_tk = ["IA", "IA1", "IA2", "IA3", "IB", "IIA", "IIB", "IIIA", "IIIA3", "IIIA4", "IIIB", "IIIC"];
@@ -250,7 +250,7 @@ Kn04_DurationFinalTumorBoard : KeyIndicatorBase
         }
         // This category is judged by the postoperative stage instead. Its list also accepts IIIA1
         // and IIIA2.
-        if (case_category == LungeCaseCategory.per_Definition_Nur_auswählen_wenn_Tumorkonferenz_nach_Operation)
+        if (case_category == LungeCaseCategory.CategoryONPatientKeinGewebe)
         {
             List<string> stadien_with_tk = ["IA", "IA1", "IA2", "IA3", "IB", "IIA", "IIB", "IIIA", "IIIA1", "IIIA2", "IIIA3", "IIIA4", "IIIB", "IIIC"];
             return stadien_with_tk.Contains(record.Diagnose.Postop_Stadium);

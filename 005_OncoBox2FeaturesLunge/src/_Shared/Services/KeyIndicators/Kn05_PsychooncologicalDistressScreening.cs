@@ -68,12 +68,12 @@ Kn05_PsychooncologicalDistressScreening : KeyIndicatorBase
     {
         var case_category = caseOverview.CaseCategory;
 
-        return case_category == LungeCaseCategory.Primärfall_operabel
-            || case_category == LungeCaseCategory.Primärfall_nur_interdisziplinär_inoperabel
-            || case_category == LungeCaseCategory.per_Definition_Nur_auswählen_wenn_Tumorkonferenz_nach_Operation
-            || case_category == LungeCaseCategory.Postop_Rezidiv
-            || case_category == LungeCaseCategory.Postop_Fernmetastasen
-            || case_category == LungeCaseCategory.Unklar;
+        return case_category.In(LungeCaseCategory.PrimaryOp)
+            || case_category == LungeCaseCategory.NO
+            || case_category == LungeCaseCategory.CategoryONPatientKeinGewebe
+            || case_category == LungeCaseCategory.R
+            || case_category == LungeCaseCategory.F
+            || case_category == LungeCaseCategory.Unknown;
     }
 
     public Kn05_PsychooncologicalDistressScreening(IReadOnlyList<CaseOverview> cases) : base(cases)

@@ -70,10 +70,10 @@ Kn07_ShareOfStudyPatients : KeyIndicatorBase
     {
         var case_category = caseOverview.CaseCategory;
 
-        return case_category == LungeCaseCategory.Primärfall_operabel
-            || case_category == LungeCaseCategory.Primärfall_nur_interdisziplinär_inoperabel
-            || case_category == LungeCaseCategory.per_Definition_Nur_auswählen_wenn_Tumorkonferenz_nach_Operation
-            || case_category == LungeCaseCategory.Postop_Rezidiv;
+        return case_category.In(LungeCaseCategory.PrimaryOp)
+            || case_category == LungeCaseCategory.NO
+            || case_category == LungeCaseCategory.CategoryONPatientKeinGewebe
+            || case_category == LungeCaseCategory.R;
     }
 
     /// <summary>

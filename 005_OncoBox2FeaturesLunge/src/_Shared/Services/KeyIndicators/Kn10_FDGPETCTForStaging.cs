@@ -99,9 +99,9 @@ public class Kn10_FDGPETCTForStaging : KeyIndicatorBase
         OncoBoxLungePatientFall fall = caseOverview.OriginalXmlData;
         // Only primary conservative, primary surgical and surgical recurrence cases can qualify;
         // every other category returns false.
-        if (category is LungeCaseCategory.PrimaryConservative or
-            LungeCaseCategory.PrimarySurgical or
-            LungeCaseCategory.RecurrenceSurgical)
+        if (category is LungeCaseCategory.NO or
+            LungeCaseCategory.CategoryONV or LungeCaseCategory.CategoryONN or
+            LungeCaseCategory.R)
         {
             // Prüfen, ob alle Histologien der Nenner-Fälle einen ICD-O-3 der Liste haben oder leer sind …
             string[] icd03LargeTumorCodes =

@@ -92,7 +92,7 @@ public class Kn11a_LungResections : KeyExpertiseIndicator
     /// ICD check is made here.
     /// </summary>
     private bool IsValidForNumerator(CaseOverview caseOverview) => 
-            caseOverview.CaseCategory == LungeCaseCategory.PrimarySurgical || caseOverview.CaseCategory == LungeCaseCategory.RecurrenceSurgical;
+            caseOverview.CaseCategory.In(LungeCaseCategory.PrimaryOp) || caseOverview.CaseCategory == LungeCaseCategory.R;
 
     public Kn11a_LungResections(IReadOnlyList<CaseOverview> cases) : base(cases)
     {

@@ -98,7 +98,7 @@ public class Kn12_RatioOfBroncho : KeyExpertiseIndicator
 		_subIndicators = new GenericSubIndicator[3];
 		for (int i = 1; i <= 3; i++)
 		{
-			_subIndicators[i - 1] = new GenericSubIndicator(this, inTarget: true, checkTarget: true, new Dictionary<string, string>
+			_subIndicators[i - 1] = new GenericSubIndicator(this, true, true, new Dictionary<string, string>
 			{
 				{ "DE", $"Thoraxchirurgie {i}" },
 				{ "EN", $"Thoracic surgery {i}" }
@@ -130,7 +130,7 @@ public class Kn12_RatioOfBroncho : KeyExpertiseIndicator
 	private bool IsValidForDenominator(CaseOverview caseOverview)
 	{
 		// Palliative operations count in the denominator next to primary cases.
-		if (caseOverview.CaseCategory == LungeCaseCategory.Primärfälle || caseOverview.CaseCategory == LungeCaseCategory.PalliativeOperationen)
+		if (caseOverview.CaseCategory.In(LungeCaseCategory.Primaerfall) || caseOverview.CaseCategory == LungeCaseCategory.F)
 		{
 			OncoBoxLungePatientFallOperation[] operation = caseOverview.OriginalXmlData.Operation;
 			// Same codes as the numerator plus 5-327 and 5-328, which mark the pneumonectomy side

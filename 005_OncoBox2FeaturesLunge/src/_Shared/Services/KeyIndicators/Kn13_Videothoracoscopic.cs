@@ -79,7 +79,7 @@ public class Kn13_Videothoracoscopic : KeyExpertiseIndicator
 		_subIndicators = new GenericSubIndicator[3];
 		for (int i = 1; i <= 3; i++)
 		{
-			_subIndicators[i - 1] = new GenericSubIndicator(this, inTarget: true, checkTarget: true, new Dictionary<string, string>
+			_subIndicators[i - 1] = new GenericSubIndicator(this, true, true, new Dictionary<string, string>
 			{
 				{ "DE", $"Thoraxchirurgie {i}" },
 				{ "EN", $"Thoracic surgery {i}" }
@@ -104,9 +104,9 @@ public class Kn13_Videothoracoscopic : KeyExpertiseIndicator
 	/// </summary>
 	private bool IsValidForDenominator(CaseOverview caseOverview)
 	{
-		if (caseOverview.CaseCategory != LungeCaseCategory.Primärfälle)
+		if (!caseOverview.CaseCategory.In(LungeCaseCategory.Primaerfall))
 		{
-			return caseOverview.CaseCategory == LungeCaseCategory.PalliativeOperationen;
+			return caseOverview.CaseCategory == LungeCaseCategory.F;
 		}
 		return true;
 	}

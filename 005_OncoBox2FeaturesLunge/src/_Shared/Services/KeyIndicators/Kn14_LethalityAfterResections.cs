@@ -113,7 +113,7 @@ public class Kn14_LethalityAfterResections : KeyExpertiseIndicator
 		_subIndicators = new GenericSubIndicator[3];
 		for (int i = 1; i <= 3; i++)
 		{
-			_subIndicators[i - 1] = new GenericSubIndicator(this, inTarget: true, checkTarget: true, new Dictionary<string, string>
+			_subIndicators[i - 1] = new GenericSubIndicator(this, true, true, new Dictionary<string, string>
 			{
 				{ "DE", $"Thoraxchirurgie {i}" },
 				{ "EN", $"Thoracic surgery {i}" }
@@ -160,9 +160,9 @@ public class Kn14_LethalityAfterResections : KeyExpertiseIndicator
 
 	private bool IsValidForDenominator(CaseOverview caseOverview)
 	{
-		if (caseOverview.CaseCategory != LungeCaseCategory.Primärfälle)
+		if (!caseOverview.CaseCategory.In(LungeCaseCategory.Primaerfall))
 		{
-			return caseOverview.CaseCategory == LungeCaseCategory.PalliativeOperationen;
+			return caseOverview.CaseCategory == LungeCaseCategory.F;
 		}
 		return true;
 	}

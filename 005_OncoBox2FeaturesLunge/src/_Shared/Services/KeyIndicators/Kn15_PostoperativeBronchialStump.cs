@@ -108,7 +108,7 @@ public class Kn15_PostoperativeBronchialStump : KeyExpertiseIndicator
 		_subIndicators = new GenericSubIndicator[3];
 		for (int i = 1; i <= 3; i++)
 		{
-			_subIndicators[i - 1] = new GenericSubIndicator(this, inTarget: true, checkTarget: true, new Dictionary<string, string>
+			_subIndicators[i - 1] = new GenericSubIndicator(this, true, true, new Dictionary<string, string>
 			{
 				{ "DE", $"Thoraxchirurgie {i}" },
 				{ "EN", $"Thoracic surgery {i}" }
@@ -131,9 +131,9 @@ public class Kn15_PostoperativeBronchialStump : KeyExpertiseIndicator
 
 	private bool IsValidForDenominator(CaseOverview caseOverview)
 	{
-		if (caseOverview.CaseCategory != LungeCaseCategory.Primärfälle)
+		if (!caseOverview.CaseCategory.In(LungeCaseCategory.Primaerfall))
 		{
-			return caseOverview.CaseCategory == LungeCaseCategory.PalliativeOperationen;
+			return caseOverview.CaseCategory == LungeCaseCategory.F;
 		}
 		return true;
 	}

@@ -140,13 +140,13 @@ namespace OncoBox2.Features.Lunge._Shared.Services.KeyIndicators
             var caseCategory = caseOverview.CaseCategory;
             var originalData = caseOverview.OriginalXmlData;
 
-            if (caseCategory == LungeCaseCategory.OperationIAB)
+            if (caseCategory == LungeCaseCategory.CategoryONV)
             {
                 // The match is an exact, case-sensitive string comparison. A null or unlisted
                 // stage excludes the case.
                 return new[] { "IA", "IA1", "IA2", "IA3", "IB", "IIA", "IIB" }.Contains(originalData.Diagnose.Praeth_Stadium);
             }
-            else if (caseCategory == LungeCaseCategory.NachsorgePrimaerIAB)
+            else if (caseCategory == LungeCaseCategory.CategoryONN)
             {
                 return new[] { "IA", "IA1", "IA2", "IA3", "IB", "IIA", "IIB" }.Contains(originalData.Diagnose.Postop_Stadium);
             }

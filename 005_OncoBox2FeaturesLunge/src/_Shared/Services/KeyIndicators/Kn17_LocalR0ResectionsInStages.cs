@@ -137,7 +137,7 @@ namespace OncoBox2.Features.Lunge._Shared.Services.KeyIndicators
             var caseCategory = caseOverview.CaseCategory;
             var originalData = caseOverview.OriginalXmlData;
 
-            if (caseCategory == LungeCaseCategory.OperationIAB)
+            if (caseCategory == LungeCaseCategory.CategoryONV)
             {
                 // This list for the pre-therapeutic stage is shorter than the post-operative list
                 // below. Extending one does not change the other.
@@ -148,7 +148,7 @@ namespace OncoBox2.Features.Lunge._Shared.Services.KeyIndicators
                     "IIIB"
                 }.Contains(originalData.Diagnose.Praeth_Stadium);
             }
-            else if (caseCategory == LungeCaseCategory.NachsorgePrimaerIAB)
+            else if (caseCategory == LungeCaseCategory.CategoryONN)
             {
                 // The post-operative stage is compared by exact string match against these values.
                 return new[] {

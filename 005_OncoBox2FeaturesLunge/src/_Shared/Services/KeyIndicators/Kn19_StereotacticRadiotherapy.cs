@@ -200,14 +200,14 @@ namespace OncoBox2.Features.Lunge._Shared.Services.KeyIndicators
 
             // Unlike Kn16 and Kn17, first-consultation cases are also admitted here. They use the
             // pre-therapeutic stage, as operation cases do.
-            if (caseCategory == LungeCaseCategory.OperationIAB || 
-                caseCategory == LungeCaseCategory.ErstkonsultationIAB)
+            if (caseCategory == LungeCaseCategory.CategoryONV || 
+                caseCategory == LungeCaseCategory.NO)
             {
                 // Exact match against stages up to IIA. IIB is excluded here, unlike in Kn16.
                 var stagingValid = new[] { "IA", "IA1", "IA2", "IA3", "IB", "IIA" }.Contains(originalData.Diagnose.Praeth_Stadium);
                 return histologyValid && stagingValid && tumorkonferenzRecommendationValid;
             }
-            else if (caseCategory == LungeCaseCategory.NachsorgePrimaerIAB)
+            else if (caseCategory == LungeCaseCategory.CategoryONN)
             {
                 // Follow-up primary cases are staged by the post-operative stage, with the same
                 // value list.

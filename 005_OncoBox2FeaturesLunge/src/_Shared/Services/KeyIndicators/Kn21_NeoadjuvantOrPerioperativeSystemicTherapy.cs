@@ -1,7 +1,5 @@
 using OncoBox2.Features._Shared.Util;
 using OncoBox2.Features.Lunge._Shared.Models;
-using OncoBox2.Features.Lunge._Shared.Resources;
-using OncoBox2.Shared.Localization;
 using OncoBox2.Xml.Lunge;
 
 namespace OncoBox2.Features.Lunge._Shared.Services.KeyIndicators;
@@ -96,7 +94,7 @@ public class Kn21_NeoadjuvantOrPerioperativeSystemicTherapy : KeyIndicatorBase
         var m = caseOverview.CaseCategory;
         // Only NSCLC initial and follow-up categories qualify here, unlike the primary-only
         // indicators.
-        if (m is not LungeCaseCategory.CategoryNsclcInitial && m is not LungeCaseCategory.CategoryNsclcFollowUp)
+        if (!m.In(LungeCaseCategory.Primaerfall, LungeCaseCategory.R) || !caseOverview.BasicData.IsNonSmallCellTumor)
             return false;
 
         var l = caseOverview.OriginalXmlData;

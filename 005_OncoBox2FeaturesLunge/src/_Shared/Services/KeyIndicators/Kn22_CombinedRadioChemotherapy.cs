@@ -1,8 +1,6 @@
 using OncoBox2.Extensions;
 using OncoBox2.Features._Shared.Util;
 using OncoBox2.Features.Lunge._Shared.Models;
-using OncoBox2.Features.Lunge._Shared.Resources;
-using OncoBox2.Shared.Localization;
 using OncoBox2.Xml.Lunge;
 
 namespace OncoBox2.Features.Lunge._Shared.Services.KeyIndicators;
@@ -95,7 +93,7 @@ public class Kn22_CombinedRadioChemotherapy : KeyIndicatorBase
         // 1. condition: correct case category
         LungeCaseCategory m = caseOverview.CaseCategory;
         // Only the NSCLC primary category qualifies. Initial and follow-up cases are excluded.
-        if (m is not LungeCaseCategory.CategoryNsclcPrimary)
+        if (!m.In(LungeCaseCategory.Primaerfall) || !caseOverview.BasicData.IsNonSmallCellTumor)
             return false;
 
         OncoBoxLungePatientFall l = caseOverview.OriginalXmlData;

@@ -1,8 +1,6 @@
 using OncoBox2.Features._Shared.Util;
 using OncoBox2.Features.Lunge;
 using OncoBox2.Features.Lunge._Shared.Models;
-using OncoBox2.Features.Lunge._Shared.Resources;
-using OncoBox2.Shared.Localization;
 using OncoBox2.Xml.Lunge;
 
 namespace OncoBox2.Features.Lunge._Shared.Services.KeyIndicators;
@@ -187,7 +185,7 @@ public class Kn24_MolecularExaminationNSCLC : KeyIndicatorBase
         OncoBoxLungePatientFall l = caseOverview.OriginalXmlData;
         // The non-short-circuit & evaluates both sides, which gives the same result here because
         // both are plain booleans. Categories other than the three NSCLC ones return false.
-        if (m is LungeCaseCategory.CategoryNsclcPrimary or LungeCaseCategory.CategoryNsclcInitial)
+        if (m.In(LungeCaseCategory.Primaerfall) && caseOverview.BasicData.IsNonSmallCellTumor)
         {
             // process target group
             return new List<string>
@@ -198,7 +196,7 @@ public class Kn24_MolecularExaminationNSCLC : KeyIndicatorBase
             }.Contains(l.Diagnose.Praeth_Stadium) &
                 condition;
         } 
-        else if (m is LungeCaseCategory.CategoryNsclcFollowUp)
+        else if (m == LungeCaseCategory.R && caseOverview.BasicData.IsNonSmallCellTumor)
         {
             // process target group
             return new List<string>

@@ -188,7 +188,7 @@ namespace OncoBox2.Features.Lunge._Shared.Services.KeyIndicators
             if (!hasValidOps) return false;
             // The stage source depends on the category: pre-therapeutic stage without prior
             // systemic therapy, postoperative stage with it.
-            if (caseCategory == LungeCaseCategory.NoSystematicTherapyBeforeSurgery)
+            if (caseCategory == LungeCaseCategory.CategoryONN)
             {
                 // IIIA1 and IIIA2 are accepted only in the postoperative list below.
                 var validPraethStadiumDiagnoses = new List<string> { "IB", "IIA", "IIB", "IIIA", "IIIA3", "IIIA4" };
@@ -200,7 +200,7 @@ namespace OncoBox2.Features.Lunge._Shared.Services.KeyIndicators
                        hasValidHistologyTumorTyp && hasValidResidualstatus &&
                        hasValidOps;
             }
-            else if (caseCategory == LungeCaseCategory.SystematicTherapyBeforeSurgery)
+            else if (caseCategory == LungeCaseCategory.CategoryONV)
             {
                 var validPostopStadiumDiagnoses = new List<string> { "IB", "IIA", "IIB", "IIIA", "IIIA1", "IIIA2", "IIIA3", "IIIA4" };
                 var hasValidPostopStadiumDiagnoses = validPostopStadiumDiagnoses.Contains(data.Diagnose.Postop_Stadium);

@@ -80,7 +80,7 @@ namespace OncoBox2.Features.Lunge._Shared.Services.KeyIndicators
             var caseCategory = caseOverview.CaseCategory;
             var data = caseOverview.OriginalXmlData;
 
-            if (caseCategory == LungeCaseCategory.NoSurgery)
+            if (caseCategory == LungeCaseCategory.NO)
             {
                 // T3 is accepted alone only with N0; T3 with N1 to N3 comes in through the third
                 // group.

@@ -77,7 +77,7 @@ namespace OncoBox2.Features.Lunge._Shared.Services.KeyIndicators
             var caseCategory = caseOverview.CaseCategory;
             var data = caseOverview.OriginalXmlData;
 
-            if (caseCategory == LungeCaseCategory.NoSurgery)
+            if (caseCategory == LungeCaseCategory.NO)
             {
                 // T3/T4 with N0 or N1; the next group covers any listed T with N2 or N3.
                 var hasValidPraethDiagnoses1 = (data.Diagnose.Praeth_T == "T3" || data.Diagnose.Praeth_T == "T4") && (data.Diagnose.Praeth_N == "N0" || data.Diagnose.Praeth_N == "N1");

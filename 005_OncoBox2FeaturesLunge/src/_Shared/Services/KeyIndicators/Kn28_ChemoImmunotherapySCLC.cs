@@ -78,7 +78,7 @@ namespace OncoBox2.Features.Lunge._Shared.Services.KeyIndicators
             var caseCategory = caseOverview.CaseCategory;
             var data = caseOverview.OriginalXmlData;
 
-            if (caseCategory == LungeCaseCategory.NoSurgery)
+            if (caseCategory == LungeCaseCategory.NO)
             {
                 // Only the stage strings "IV", "IVA" and "IVB" are accepted, with exact case.
                 var hasValidPraethDiagnoses = new List<string> { "IV", "IVA", "IVB" }.Contains(data.Diagnose.Praeth_Stadium);

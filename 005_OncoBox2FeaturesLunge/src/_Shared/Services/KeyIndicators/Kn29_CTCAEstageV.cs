@@ -97,12 +97,12 @@ public class Kn29_CTCAEstageV : KeyIndicatorBase
 
         // Primary and central-record cases use the pre-therapeutic stage, surgical cases use the
         // postoperative stage; any other category is excluded.
-        if (fall.In(LungeCaseCategory.Primaerfall, LungeCaseCategory.PrimaerfallAsIndex, LungeCaseCategory.Zentraldatensatz))
+        if (fall.In(LungeCaseCategory.NO, LungeCaseCategory.CategoryONPatientKeinGewebe))
         {
             return new List<string> { "IIIA", "IIIA3", "IIIA4", "IIIB", "IIIC", "IV", "IVA", "IVB" }.Contains(orig.Diagnose.Praeth_Stadium) & hasSt;
         }
 
-        if (fall.In(LungeCaseCategory.OP))
+        if (fall.In(LungeCaseCategory.PrimaryOp))
         {
             // The postoperative list also accepts the IIIA1 and IIIA2 substages, which the
             // pre-therapeutic list does not.

@@ -62,7 +62,7 @@ public class Kn30_RecordingOfSymptoms : KeyIndicatorBase
     /// </summary>
     public override bool IsUnplausible => PercentAchieved.HasValue && (PercentAchieved.Value) < 60;
 
-    public override bool IndicatorNeedsPatients { get; } = false;
+    public override bool IndicatorNeedsPatients => false;
 
     public override void ProcessCase(int idx)
     {
@@ -85,18 +85,18 @@ public class Kn30_RecordingOfSymptoms : KeyIndicatorBase
         var orig = caseOverview.OriginalXmlData;
 
         // A null or unlisted stage yields false, since the membership test simply finds no match.
-        if (fall.In(LungeCaseCategory.Primaerfall, LungeCaseCategory.PrimaerfallAsIndex, LungeCaseCategory.Zentraldatensatz))
+        if (fall.In(LungeCaseCategory.NO, LungeCaseCategory.CategoryONPatientKeinGewebe))
         {
             return new List<string> { "IV", "IVA", "IVB" }.Contains(orig.Diagnose.Praeth_Stadium);
         }
 
-        if (fall.In(LungeCaseCategory.OP))
+        if (fall.In(LungeCaseCategory.PrimaryOp))
         {
             return new List<string> { "IV", "IVA", "IVB" }.Contains(orig.Diagnose.Postop_Stadium);
         }
 
         // Follow-up cases and deleted reports enter the denominator regardless of stage.
-        if (fall.In(LungeCaseCategory.Folgefall, LungeCaseCategory.GeloeschteMeldung))
+        if (fall.In(LungeCaseCategory.R, LungeCaseCategory.F))
         {
             return true;
         }

@@ -221,12 +221,12 @@ public class Kn31_PDL1TestingStageIII : KeyIndicatorBase
         }
 
         // Unlike the other indicators, central-record cases are excluded here.
-        if (fall.In(LungeCaseCategory.Primaerfall, LungeCaseCategory.PrimaerfallAsIndex))
+        if (fall.In(LungeCaseCategory.NO, LungeCaseCategory.CategoryONPatientKeinGewebe))
         {
             return new List<string> { "IIIA", "IIIA3", "IIIA4", "IIIB", "IIIC" }.Contains(orig.Diagnose.Praeth_Stadium);
         }
 
-        if (fall.In(LungeCaseCategory.OP))
+        if (fall.In(LungeCaseCategory.PrimaryOp))
         {
             return new List<string> { "IIIA", "IIIA1", "IIIA2", "IIIA3", "IIIA4", "IIIB", "IIIC" }.Contains(orig.Diagnose.Postop_Stadium);
         }

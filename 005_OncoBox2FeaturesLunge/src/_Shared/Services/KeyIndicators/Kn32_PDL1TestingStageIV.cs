@@ -82,7 +82,7 @@ public class Kn32_PDL1TestingStageIV : KeyIndicatorBase
 
         // Only plain primary cases count; index-primary, central-record and surgical cases are
         // always excluded.
-        if (fall.In(LungeCaseCategory.Primaerfall))
+        if (fall.In(LungeCaseCategory.NO, LungeCaseCategory.CategoryONPatientKeinGewebe))
         {
             var isStadiumIv = new List<string> { "IV", "IVA", "IVB" }.Contains(orig.Diagnose.Praeth_Stadium);
 

@@ -16,17 +16,18 @@ public static class CaseDateUtil
         // Suspicion categories and any other category not listed fall through and yield null.
         switch (c.CaseCategory)
         {
-            case LungeCaseCategory.Primary_NSCLC:
-            case LungeCaseCategory.Primary_SCLC:
+            case LungeCaseCategory.NO:
+            case LungeCaseCategory.CategoryONV:
+            case LungeCaseCategory.CategoryONN:
                 caseDate = c.DateDiagnosis;
                 break;
 
-            case LungeCaseCategory.Recurrence:
-            case LungeCaseCategory.Metastasis:
+            case LungeCaseCategory.R:
+            case LungeCaseCategory.F:
                 caseDate = c.DateDiagnosis;
                 break;
 
-            case LungeCaseCategory.Tumorkonferenz:
+            case LungeCaseCategory.CategoryONPatientKeinGewebe:
                 // The order is ascending by parsed date and entries without a date are filtered
                 // out, so this picks the earliest dated tumour board; with none dated the result
                 // is null.

@@ -16,14 +16,14 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.CategoryEvalua
             OncoBoxLungePatientFallDiagnose diagnose = xmlCase.Diagnose;
 
             // 1.   Zertifizierung muss Ja (1 entspricht JA)
-            if (diagnose.Zertifizierung != OncoBoxLungePatientFallDiagnoseZertifizierung.ItemAllgemein)
+            if (diagnose.Zertifizierung != OncoBoxLungePatientFallDiagnoseZertifizierung.Item1)
             {
                 return false;
             }
 
             // Every tumour manifestation entry must be Item2; an empty list passes this step,
             // because Any on an empty list is false.
-            if (diagnose.Tumormanifestation.Any(v => v != tumormanifestation_mehrfachtypWert.Item2) == true) { return false; }
+            if (diagnose.Tumormanifestation.Any(v => v != tumormanifestation_mehrfachtypWert.FM) == true) { return false; }
 
             // 3.   Mindestens eine Fernmetastase muss vorhanden sein, UND
             //      für jede Gruppe:

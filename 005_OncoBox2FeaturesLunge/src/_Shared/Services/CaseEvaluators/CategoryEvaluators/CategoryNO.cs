@@ -34,7 +34,7 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.CategoryEvalua
         {
             OncoBoxLungePatientFallDiagnose diagnose = xmlCase.Diagnose;
 
-            if (diagnose.Zertifizierung != OncoBoxLungePatientFallDiagnoseZertifizierung.Item) { return false; }
+            if (diagnose.Zertifizierung != OncoBoxLungePatientFallDiagnoseZertifizierung.Item0) { return false; }
 
             // A blank or "N" value means the diagnosis was confirmed by pathology; any other value
             // excludes the case.

@@ -223,11 +223,11 @@ internal class CategoryONN : ICategoryEvaluator
         // must
         var dg = xmlCase.Diagnose;
         // Only cases flagged N for certification are considered.
-        if(dg.Zertifizierung!= OncoBoxLungePatientFallDiagnoseZertifizierung.N)
+        if(dg.Zertifizierung!= OncoBoxLungePatientFallDiagnoseZertifizierung.Item0)
             return false;
         // At least one manifestation must be O. Other manifestation values may be present
         // alongside it.
-        if(!dg.Tumormanifestation.Any(v => v == tumormanifestation_mehrfachtypWert.O))
+        if(!dg.Tumormanifestation.Any(v => v == tumormanifestation_mehrfachtypWert.PL))
             return false;
         // Only "N" or a blank value passes. Any other value, such as "J", excludes the case,
         // because this category requires pathological confirmation.

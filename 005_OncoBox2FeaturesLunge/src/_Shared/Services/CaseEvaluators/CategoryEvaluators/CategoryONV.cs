@@ -164,9 +164,9 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.CategoryEvalua
             var dg = xmlCase.Diagnose;
             // Mirrors CategoryONN except that it uses pre-therapeutic staging and requires a
             // non-surgical therapy instead of restricting therapy timing.
-            if (dg.Zertifizierung != OncoBoxLungePatientFallDiagnoseZertifizierung.N)
+            if (dg.Zertifizierung != OncoBoxLungePatientFallDiagnoseZertifizierung.Item0)
                 return false;
-            if (!dg.Tumormanifestation.Any(v => v == tumormanifestation_mehrfachtypWert.O))
+            if (!dg.Tumormanifestation.Any(v => v == tumormanifestation_mehrfachtypWert.PL))
                 return false;
             // Only "N" or a blank value passes, so pathological confirmation is required.
             if (dg.PF_ohne_pathologische_Diagnosesicherung != "N" && !string.IsNullOrWhiteSpace(dg.PF_ohne_pathologische_Diagnosesicherung))

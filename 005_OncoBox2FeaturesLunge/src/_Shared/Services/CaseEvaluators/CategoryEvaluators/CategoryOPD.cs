@@ -54,9 +54,9 @@ internal class CategoryOPD : ICategoryEvaluator
     {
         // must
         var dg = xmlCase.Diagnose;
-        if (dg.Zertifizierung != OncoBoxLungePatientFallDiagnoseZertifizierung.N)
+        if (dg.Zertifizierung != OncoBoxLungePatientFallDiagnoseZertifizierung.Item0)
             return false;
-        if (!dg.Tumormanifestation.Any(v => v == tumormanifestation_mehrfachtypWert.O))
+        if (!dg.Tumormanifestation.Any(v => v == tumormanifestation_mehrfachtypWert.PL))
             return false;
         // Requires exactly "J". A blank or null value fails, unlike the ONN and ONV rule where
         // blank counts as N.

@@ -38,7 +38,7 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.CategoryEvalua
 											Lunge, mehrere Teilbereiche überlappend (C34.8)
 											Lunge o.n.A (C34.9)
 											Intrathorakaler Lymphknoten (C77.1)";
-		private const string F83_ICD_10 = nameof(ICD_10);		// F83
+		private const string F83_ICD_10 = nameof(OncoBoxLungePatientFallDiagnose.ICD_10);		// F83
 		#endregion
 
 		#region ICD_11
@@ -48,7 +48,7 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.CategoryEvalua
 											Lungenmittellappen (XA1N36)
 											Lungenunterlappen (XA7L34)
 											Intrathorakaler Lymphknoten (2D60.1)";
-		private const string F85_ICD_11 = nameof(ICD_11);		// F85
+		private const string F85_ICD_11 = nameof(OncoBoxLungePatientFallDiagnose.ICD_11);		// F85
 		#endregion
 
 		public LungeCaseCategory Category => LungeCaseCategory.R;
@@ -58,7 +58,7 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.CategoryEvalua
 			var diagnose = xmlCase.Diagnose;
 
 			if (
-					diagnose.Zertifizierung != OncoBoxLungePatientFallDiagnoseZertifizierung._1
+					diagnose.Zertifizierung != OncoBoxLungePatientFallDiagnoseZertifizierung.Item1
 			)
 			{
 				return false;
@@ -67,8 +67,8 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.CategoryEvalua
 			// At least one manifestation must be _0 or _1; an empty list fails.
 			if (
 				!diagnose.Tumormanifestation.Any(v =>
-					v == tumormanifestation_mehrfachtypWert._0 ||
-					v == tumormanifestation_mehrfachtypWert._1
+					v == tumormanifestation_mehrfachtypWert.PL ||
+					v == tumormanifestation_mehrfachtypWert.R
 				)
 			)
 			{

@@ -24,5 +24,5 @@ public class GenericSubIndicator : KeySubindicatorBase
         WithDenominator = withDenominator;
     }
 
-    public override IDictionary<string, string> Partner { get => _partner; }
+    public override Dictionary<string, string> Partner { get => _partner; }
 }

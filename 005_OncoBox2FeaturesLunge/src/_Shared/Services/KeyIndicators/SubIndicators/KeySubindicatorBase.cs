@@ -9,26 +9,26 @@ namespace OncoBox2.Features.Lunge._Shared.Services.KeyIndicators.SubIndicators;
 public abstract class KeySubindicatorBase : KeyIndicatorBase
 {
     public KeyExpertiseIndicator Parent { get; set; }
-    public abstract IDictionary<string, string> Partner { get; }
+    public abstract Dictionary<string, string> Partner { get; }
     /// <summary>
     /// Throws if Partner has no "DE" entry.
     /// </summary>
     public string UniqueKey => Partner["DE"];
 
-    public override IDictionary<string, string> Name => Partner;
+    public override Dictionary<string, string> Name => Partner;
     public bool WithDenominator { get; set; }
 
     public override bool DoesCalculations => false;
-    public override IDictionary<string, string> TargetValueDescription => Parent.TargetValueDescription;
-    public override IDictionary<string, string> PlausabilityDescription => Parent.PlausabilityDescription;
+    public override Dictionary<string, string> TargetValueDescription => Parent.TargetValueDescription;
+    public override Dictionary<string, string> PlausabilityDescription => Parent.PlausabilityDescription;
 
     public override bool HasCustomNumerator => WithNumerator;
     public override bool HasNumerator => WithNumerator;
-    public override IDictionary<string, string> NumeratorDescription => Parent.NumeratorDescription;
+    public override Dictionary<string, string> NumeratorDescription => Parent.NumeratorDescription;
 
     public override bool HasCustomDenominator => WithDenominator;
     public override bool HasDenominator => WithDenominator;
-    public override IDictionary<string, string> DenominatorDescription => Parent.DenominatorDescription;
+    public override Dictionary<string, string> DenominatorDescription => Parent.DenominatorDescription;
 
     public bool IsOptional { get; set; }
 
@@ -65,12 +65,12 @@ public abstract class KeySubindicatorBase : KeyIndicatorBase
 
 
     /// <summary>
-    /// Quality starts at Green100pc; the base check runs only when all four address fields are
+    /// Quality starts at OK; the base check runs only when all four address fields are
     /// filled, and otherwise the green value stays.
     /// </summary>
     protected override void EvaluateDataQuality()
     {
-        Quality = Features._Shared.Indicators.DataQualityEnum.Green100pc;
+        Quality = Features._Shared.Indicators.DataQualityEnum.OK;
         if (string.IsNullOrEmpty(Clinic)
             || string.IsNullOrEmpty(StreetAndNo)
             || string.IsNullOrEmpty(ZipCode)

@@ -10,6 +10,8 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.ToDoEvaluators
 /// </summary>
 public class FollowUPDefects : ICaseEvaluator
 {
+    public int Priority => 0;
+
     public void Evaluate(CaseOverview caseOverview, OncoBoxLungePatientFall xmlCase)
     {
       

@@ -12,6 +12,8 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.ToDoEvaluators
 /// </summary>
 public class OperationDefects : ICaseEvaluator 
 {
+    public int Priority => 0;
+
     /// <summary>
     /// Codes are listed separated by " | " for OpsValueChecker.ValidOperationGroup.
     /// </summary>

@@ -8,6 +8,8 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.ToDoEvaluators
 	/// </summary>
 	public class AgeAtDiagnosisUnusable : ICaseEvaluator
 	{
+	    public int Priority => 0;
+
 		public void Evaluate(CaseOverview caseOverview, OncoBoxLungePatientFall xmlCase)
 		{
 			if(string.IsNullOrWhiteSpace(xmlCase.Diagnose.Alter))

@@ -8,6 +8,8 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.ToDoEvaluators
 	/// </summary>
 	public class IcdCodeCaseUnusable : ICaseEvaluator
 	{
+	    public int Priority => 0;
+
 		public void Evaluate(CaseOverview caseOverview, OncoBoxLungePatientFall xmlCase)
 		{
 			// ICD Code - "Fehler"-Meldung

@@ -16,7 +16,7 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.ToDoEvaluators
 			var diagnose = xmlCase.Diagnose;
 			var caseCategory = caseOverview.CaseCategory;
 
-			if((caseCategory is LungeCaseCategory.Nichtzentrumsfall or LungeCaseCategory.Verstorben) &&
+			if((caseCategory is LungeCaseCategory.NO or LungeCaseCategory.CategoryONPatientKeinGewebe) &&
 				IsTisWithMxOrM0(diagnose.Praeth_T, diagnose.Praeth_M, "Tis", "MX", "M0"))
 			{
 				// Fehler: Ein Nicht_Zentrumsfall bzw. Ein Verstorben_Fall mit ausschließlich einem Tis ist nicht zählbar.
@@ -25,7 +25,7 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.ToDoEvaluators
 
 			// A transfer case fails only when both the pretherapeutic and the postoperative
 			// staging show Tis without metastasis; either one alone does not.
-			if(caseOverview.CaseCategory == LungeCaseCategory.Transferfall &&
+			if(caseOverview.CaseCategory == LungeCaseCategory.CategoryONV &&
 				IsTisWithMxOrM0(diagnose.Praeth_T, diagnose.Praeth_M, "Tis", "MX", "M0") &&
 				IsTisWithMxOrM0(diagnose.Postop_T, diagnose.Postop_M, "Tis", "MX", "M0"))
 			{
@@ -34,7 +34,7 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.ToDoEvaluators
 						   $"{diagnose.Praeth_T}; {diagnose.Praeth_M}; {diagnose.Postop_T}; {diagnose.Postop_M}");
 			}
 
-			if(caseOverview.CaseCategory == LungeCaseCategory.PostOpKrankheitsstadium &&
+			if(caseOverview.CaseCategory == LungeCaseCategory.CategoryONN &&
 				IsTisWithMxOrM0(diagnose.Postop_T, diagnose.Postop_M, "Tis", "MX", "M0"))
 			{
 				// Fehler: Ein PostOpBehandlung_Fall mit ausschließlich einem Tis ist nicht zählbar.

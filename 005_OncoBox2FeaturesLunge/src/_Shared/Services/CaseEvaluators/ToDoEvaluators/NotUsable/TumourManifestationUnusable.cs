@@ -150,7 +150,7 @@ public class TumourManifestationUnusable : ICaseEvaluator
 
     private static void CheckFromSpecRow32(CaseOverview caseOverview, OncoBoxLungePatientFall xmlCase, OncoBoxLungePatientFallDiagnose diagnose)
     {
-        var isPrimaryFall = diagnose.Zertifizierung == OncoBoxLungePatientFallDiagnoseZertifizierung.PF;
+        var isPrimaryFall = diagnose.Zertifizierung == OncoBoxLungePatientFallDiagnoseZertifizierung.Item0;
         // A blank value is treated the same as "N".
         var isPatNotHavingPathConfirmation =
             diagnose.PF_ohne_pathologische_Diagnosesicherung == "N" ||
@@ -268,7 +268,7 @@ public class TumourManifestationUnusable : ICaseEvaluator
     private static void CheckFromSpecRow43(CaseOverview caseOverview, OncoBoxLungePatientFall xmlCase,
         OncoBoxLungePatientFallDiagnose diagnose)
     {
-        var isPrimaryFall = diagnose.Zertifizierung == OncoBoxLungePatientFallDiagnoseZertifizierung.PF;
+        var isPrimaryFall = diagnose.Zertifizierung == OncoBoxLungePatientFallDiagnoseZertifizierung.Item0;
         var isPrimaryTumor = diagnose.Tumormanifestation.Any(x => x == tumormanifestation_mehrfachtypWert.PL);
         var isPatNotHavingPathConfirmation =
             diagnose.PF_ohne_pathologische_Diagnosesicherung == "N" ||
@@ -311,7 +311,7 @@ public class TumourManifestationUnusable : ICaseEvaluator
     private void CheckFromSpecRow57(CaseOverview caseOverview, OncoBoxLungePatientFall xmlCase,
         OncoBoxLungePatientFallDiagnose diagnose)
     {
-        var isPrimaryFall = diagnose.Zertifizierung == OncoBoxLungePatientFallDiagnoseZertifizierung.PF;
+        var isPrimaryFall = diagnose.Zertifizierung == OncoBoxLungePatientFallDiagnoseZertifizierung.Item0;
         var isPrimaryTumor = diagnose.Tumormanifestation.Any(x => x == tumormanifestation_mehrfachtypWert.PL);
         var isPatNotHavingPathConfirmation =
             diagnose.PF_ohne_pathologische_Diagnosesicherung == "N" ||
@@ -352,7 +352,7 @@ public class TumourManifestationUnusable : ICaseEvaluator
     private void CheckFromSpecRow68(CaseOverview caseOverview, OncoBoxLungePatientFall xmlCase,
         OncoBoxLungePatientFallDiagnose diagnose)
     {
-        var isPrimaryFall = diagnose.Zertifizierung == OncoBoxLungePatientFallDiagnoseZertifizierung.PF;
+        var isPrimaryFall = diagnose.Zertifizierung == OncoBoxLungePatientFallDiagnoseZertifizierung.Item0;
         var isPrimaryTumor = diagnose.Tumormanifestation.Any(x => x == tumormanifestation_mehrfachtypWert.PL);
         // Only an exact "J" counts here, unlike the checks above. There, blank counted as "N".
         var isPatHavingPathConfirmation = diagnose.PF_ohne_pathologische_Diagnosesicherung == "J";
@@ -376,7 +376,7 @@ public class TumourManifestationUnusable : ICaseEvaluator
     private void CheckFromSpecRow72(CaseOverview caseOverview, OncoBoxLungePatientFall xmlCase,
         OncoBoxLungePatientFallDiagnose diagnose)
     {
-        var isPrimaryFall = diagnose.Zertifizierung == OncoBoxLungePatientFallDiagnoseZertifizierung.PF;
+        var isPrimaryFall = diagnose.Zertifizierung == OncoBoxLungePatientFallDiagnoseZertifizierung.Item0;
         var isPrimaryTumor = diagnose.Tumormanifestation.Any(x => x == tumormanifestation_mehrfachtypWert.PL);
         var isPatHavingPathConfirmation = diagnose.PF_ohne_pathologische_Diagnosesicherung == "J";
         var isPatTumorBoard =
@@ -400,7 +400,7 @@ public class TumourManifestationUnusable : ICaseEvaluator
     private void CheckForARecurrenceCaseCurativeR0Resection(CaseOverview caseOverview, OncoBoxLungePatientFall xmlCase,
         OncoBoxLungePatientFallDiagnose diagnose)
     {
-        var isRecurrenceFall = diagnose.Zertifizierung == OncoBoxLungePatientFallDiagnoseZertifizierung.RF;
+        var isRecurrenceFall = diagnose.Zertifizierung == OncoBoxLungePatientFallDiagnoseZertifizierung.Item1;
         // The manifestations accepted are PL and R, whatever the variable name says.
         var isPatHavingRecurrenceLesionOrDistantMetastases = diagnose.Tumormanifestation.Any(x =>
             x is tumormanifestation_mehrfachtypWert.PL or tumormanifestation_mehrfachtypWert.R);

@@ -12,6 +12,8 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.ToDoEvaluators
 	/// </summary>
 	public class SubstancesWarnings : ICaseEvaluator
 	{
+	    public int Priority => 0;
+
 		public void Evaluate(CaseOverview caseOverview, OncoBoxLungePatientFall xmlCase)
 		{
 			CheckSubstancesatSystemtherapie(caseOverview, xmlCase);

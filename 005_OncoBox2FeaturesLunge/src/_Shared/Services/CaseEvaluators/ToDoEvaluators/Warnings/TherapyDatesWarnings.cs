@@ -9,6 +9,8 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.ToDoEvaluators
 	/// </summary>
 	public class TherapyDatesWarnings : ICaseEvaluator
 	{
+	    public int Priority => 0;
+
 		private const int RadioTherapyMaxDays = 180;
 
 		public void Evaluate(CaseOverview caseOverview, OncoBoxLungePatientFall xmlCase)

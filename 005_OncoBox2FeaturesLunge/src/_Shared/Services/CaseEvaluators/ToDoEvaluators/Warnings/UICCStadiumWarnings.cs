@@ -22,7 +22,7 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.ToDoEvaluators
 
 			// These categories are judged by the pretherapeutic stage, while
 			// PostOpKrankheitsstadium below uses the postoperative one.
-			if(caseOverview.CaseCategory is LungeCaseCategory.Nichtzentrumsfall or LungeCaseCategory.Transferfall)
+			if(caseOverview.CaseCategory is LungeCaseCategory.NO or LungeCaseCategory.CategoryONV or LungeCaseCategory.CategoryONPatientKeinGewebe)
 			{
 				string praethStadium = xmlCase.Diagnose.Praeth_Stadium.Trim();
 				// The comparison is exact and case-sensitive after trimming, so "IVA", "IVB" and
@@ -48,7 +48,7 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.ToDoEvaluators
 
 			#region Postop_Stadium
 
-			if(caseOverview.CaseCategory == LungeCaseCategory.PostOpKrankheitsstadium)
+			if(caseOverview.CaseCategory == LungeCaseCategory.CategoryONN)
 			{
 				string postopStadium = xmlCase.Diagnose.Postop_Stadium.Trim();
 				if(postopStadium == "IV")

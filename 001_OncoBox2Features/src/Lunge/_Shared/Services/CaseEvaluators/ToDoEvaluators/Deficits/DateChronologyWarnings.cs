@@ -11,6 +11,8 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.ToDoEvaluators
 /// </summary>
 public class DateChronologyWarnings : ICaseEvaluator
 {
+    public int Priority => 0;
+
     public void Evaluate(CaseOverview caseOverview, OncoBoxLungePatientFall xmlCase)
     {
         CheckDateSystemicherapyAndTumourkonfPrae(caseOverview, xmlCase);

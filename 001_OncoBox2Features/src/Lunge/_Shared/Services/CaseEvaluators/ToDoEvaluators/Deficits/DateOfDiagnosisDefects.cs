@@ -9,6 +9,8 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.ToDoEvaluators
 /// </summary>
 public class DateOfDiagnosisDefects : ICaseEvaluator
 {
+    public int Priority => 0;
+
     public void Evaluate(CaseOverview caseOverview, OncoBoxLungePatientFall xmlCase)
     {
         CheckDateOrder(caseOverview, xmlCase);

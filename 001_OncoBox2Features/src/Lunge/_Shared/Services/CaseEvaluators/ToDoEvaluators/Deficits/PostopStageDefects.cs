@@ -6,6 +6,8 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.ToDoEvaluators
 public class PostopStageDefects
     : ICaseEvaluator
 {
+    public int Priority => 0;
+
     /// <summary>
     /// Each row is {stage, T, N, M}. A case passes only if all four match one row exactly,
     /// case-sensitively, after trimming. Stage IV values are not in this table and are handled in

@@ -5,6 +5,8 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.ToDoEvaluators
 
 public class PraethStageDefects : ICaseEvaluator
 {
+    public int Priority => 0;
+
     /// <summary>
     /// Each row is stage, T, N, M; all four must match exactly, case-sensitive, after trimming. A
     /// stage absent from this table can only be made valid by the stage IV rules below.

@@ -29,14 +29,14 @@ namespace OncoBox2.Xml.Lunge.Fields.Patient.Fall.Fallinformation.Falldokumentati
 
         private static readonly System.Collections.Generic.Dictionary<string, string> DE_val = new System.Collections.Generic.Dictionary<string, string>
         {
-              {"V","Vollständig"}
-            , {"U","Unvollständig"}
+              {"A","Abgeschlossen"}
+            , {"O","Offen"}
         };
 
         private static readonly System.Collections.Generic.Dictionary<string, string> EN_val = new System.Collections.Generic.Dictionary<string, string>
         {
-              {"V","Complete"}
-            , {"U","Incomplete"}
+              {"A","Completed"}
+            , {"O","Open"}
         };
 
         /// <summary>
@@ -44,8 +44,8 @@ namespace OncoBox2.Xml.Lunge.Fields.Patient.Fall.Fallinformation.Falldokumentati
         /// </summary>
         public static readonly string[] All = new[]
         {
-            "V",
-            "U",
+            "A",
+            "O",
         };
     };
 }

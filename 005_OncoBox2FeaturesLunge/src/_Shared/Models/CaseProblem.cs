@@ -1,0 +1,12 @@
+namespace OncoBox2.Features.Lunge._Shared.Models;
+
+/// <summary>
+/// One problem found in a case. All text fields start as empty strings, not null.
+/// </summary>
+public class CaseProblem
+{
+    public ProblemType ProblemType { get; set; }
+    public string FieldNames { get; set; } = "";
+    public string XmlValues { get; set; } = "";
+    public string Comments { get; set; } = "";
+}

@@ -1,0 +1,17 @@
+namespace OncoBox2.Features.Lunge._Shared.Models;
+
+/// <summary>
+/// Severity of a finding raised against a case.
+/// </summary>
+public enum ProblemType
+{
+    Deficit,
+
+    Warning,
+
+    NotUsable,
+
+    Info,
+
+    Fine,
+}
