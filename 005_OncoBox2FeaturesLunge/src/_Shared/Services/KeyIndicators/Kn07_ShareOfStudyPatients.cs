@@ -144,8 +144,6 @@ Kn07_ShareOfStudyPatients : KeyIndicatorBase
     {
         if (inEditMode) { return; }
 
-        inEditMode = true;
-
         // Clone Studies
         oldStudies = CloneStudies(Studies);
 
@@ -161,8 +159,6 @@ Kn07_ShareOfStudyPatients : KeyIndicatorBase
     public override void CancelEdit()
     {
         if (!inEditMode) { return; }
-
-        inEditMode = false;
 
         // Restore old Studies
         Studies = CloneStudies(oldStudies);

@@ -1,0 +1,207 @@
+using System.IO.Compression;
+using OncoBox2.Core;
+using OncoBox2.Features.Lunge;
+using OncoBox2.Features.Lunge._Shared.Models;
+using OncoBox2.Features.Lunge._Shared.Services.KeyIndicators;
+using OncoBox2.Features.Lunge._Shared.Services.XmlLoading;
+using OncoBox2.Features.Lunge.DigiNet.Services;
+using OncoBox2.Features.Lunge.Indicators.Models;
+using OncoBox2.Xml.Lunge;
+using IndicatorViewModel = OncoBox2.Features.Lunge.Indicators.Models.ViewModel;
+using Xunit;
+
+namespace OncoBox2.Tests.Lunge;
+
+/// <summary>
+/// The Lunge activation as FrmLogin.ActivateLunge runs it, on the hand-made files in Data/Lunge:
+/// P001 primary not operated (NO), P002 recurrence (R), P003 distant metastasis only (F) and a
+/// case that is no centre case, P004 a primary case without pre-therapeutic staging.
+/// </summary>
+public class LungeActivationTests : IDisposable
+{
+	private static readonly string? ConfigHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+	private static readonly string DataFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Lunge");
+
+	/// <summary>
+	/// The per-centre LiteDB files go to %AppData%, which Mono takes from XDG_CONFIG_HOME.
+	/// </summary>
+	private static readonly string StorageFolder = Path.Combine(Path.GetTempPath(), "obx2-lunge-" + Guid.NewGuid().ToString("N"));
+
+	public void Dispose()
+	{
+		Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", ConfigHome);
+		if (Directory.Exists(StorageFolder))
+			Directory.Delete(StorageFolder, true);
+	}
+
+	private static async Task<MainApp> Activate(string centerKey)
+	{
+		Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", StorageFolder);
+		var app = MainApp.Instance;
+		app.Module = ModuleInfo.DigiNet;
+		app.DataService.AuditYear = 2025;
+		app.DataService.NewFile();
+
+		var tdsLoader = new TdsXmlLoader();
+		Assert.True(tdsLoader.ValidateAndLoadFile(Path.Combine(DataFolder, "tds_valid.xml")), string.Join("\n", tdsLoader.ValidationProblems));
+		var digiNetLoader = new DigiNetXmlLoader();
+		Assert.True(digiNetLoader.ValidateAndLoadFile(Path.Combine(DataFolder, "diginet.xml")), string.Join("\n", digiNetLoader.ValidationProblems));
+
+		app.StorageService.Init(centerKey);
+		await app.DataService.RunEvaluators();
+		await app.DataService.CalculateIndicators();
+		app.StorageService.LoadIndicatorData(app.DataService.GetAllIndicators());
+		return app;
+	}
+
+	private static IndicatorViewModel EvaluateIndicators(MainApp app)
+	{
+		var model = new IndicatorViewModel(app.DataService.IndicatorYear);
+		model.Indicators = new System.ComponentModel.BindingList<IndicatorModel>(app.IndicatorService.GetIndicators());
+		app.IndicatorService.UpdateViewModel(model);
+		return model;
+	}
+
+	private static KeyIndicatorBase Indicator<T>(IndicatorViewModel model) =>
+		model.Indicators.Single(i => i.Indicator is T).Indicator;
+
+	[Fact]
+	public async Task ActivationLoadsEvaluatesAndCountsTheSampleFile()
+	{
+		var app = await Activate("activation");
+		var data = app.DataService;
+
+		Assert.Equal("Testsystem", data.ImportInfoXml?.NameTudokusys);
+		Assert.Equal(["F001", "F002", "F003", "F004", "F005"], data.Cases.Select(c => c.Id));
+		Assert.Equal(4, data.Cases.Select(c => c.PatientId).Distinct().Count());
+		Assert.Single(data.OperativeExpertise);
+		Assert.Equal(["P001", "P002"], data.DigiNetData.Keys.OrderBy(k => k));
+
+		CaseOverview Case(string id) => data.Cases.Single(c => c.Id == id);
+		Assert.Equal(LungeCaseCategory.NO, Case("F001").CaseCategory);
+		Assert.Equal(LungeCaseCategory.R, Case("F002").CaseCategory);
+		Assert.Equal(LungeCaseCategory.F, Case("F003").CaseCategory);
+		Assert.True(Case("F004").IsNotRelevant);
+		Assert.Equal(new DateTime(2024, 3, 10), Case("F001").CaseDate);
+		Assert.Equal(new DateTime(2024, 2, 1), Case("F003").CaseDate);
+
+		// No category for the unstaged primary: not usable, plus its date deficit.
+		var f005 = Case("F005");
+		Assert.Equal(LungeCaseCategory.Unknown, f005.CaseCategory);
+		Assert.True(f005.IsNotUsable);
+		Assert.Null(f005.CaseDate);
+		Assert.Equal(1, f005.TotalDeficits);
+		Assert.Contains(f005.Problems, p => p.ProblemType == ProblemType.NotUsable && p.FieldNames == "Fallkategorie");
+		Assert.Contains(data.TodoItems, t => t.FallId == "F005" && t.Category == "Defizit" && t.FieldNames.StartsWith("Diagnosedatum"));
+		Assert.Empty(Case("F001").Problems);
+
+		var model = EvaluateIndicators(app);
+		Assert.Equal(3, model.MatchingCases);
+		Assert.Equal(1, Indicator<Kn01a_PrimaryCases>(model).Numerator);
+		Assert.Equal(2, Indicator<Kn01b_PatientsWithRecurrence>(model).Numerator);
+		var distress = Indicator<Kn05_PsychooncologicalDistressScreening>(model);
+		Assert.Equal((2, 3), (distress.Numerator, distress.Denominator));
+		var tumourBoard = Indicator<Kn02a_PretherapeuticTumorBoard>(model);
+		Assert.Equal((1, 1), (tumourBoard.Numerator, tumourBoard.Denominator));
+	}
+
+	[Fact]
+	public void SchemaErrorIsReportedWithItsLine()
+	{
+		MainApp.Instance.DataService.NewFile();
+		var loader = new TdsXmlLoader();
+
+		Assert.False(loader.ValidateAndLoadFile(Path.Combine(DataFolder, "tds_schema_error.xml")));
+		var problem = loader.ValidationProblems.First();
+		Assert.Equal(24, problem.LineNumber);
+		Assert.Contains("Zertifizierung", problem.Message);
+	}
+
+	[Fact]
+	public void DigiNetPatientsMustBeInTheTdsFile()
+	{
+		MainApp.Instance.DataService.NewFile();
+		var loader = new DigiNetXmlLoader();
+
+		Assert.False(loader.ValidateAndLoadFile(Path.Combine(DataFolder, "diginet.xml")));
+		Assert.Contains("P001,P002", loader.ValidationProblems.Single().Message);
+	}
+
+	[Fact]
+	public async Task EnteredIndicatorValuesAreSavedAndLoadedBack()
+	{
+		var app = await Activate("storage");
+		var model = EvaluateIndicators(app);
+		// Kn08a's count is the sum of what its partner sites enter.
+		var bronchoscopy = (KeyExpertiseIndicator)Indicator<Kn08a_FlexibleBronchoscopy>(model);
+		var site = bronchoscopy.SubIndicators[0];
+		site.BeginEdit();
+		site.SetNumerator(420);
+		site.Clinic = "Lungenklinik Nord";
+		site.EndEdit();
+		bronchoscopy.BeginEdit();
+		bronchoscopy.Explanation = "Zählung aus dem Endoskopiebuch";
+		bronchoscopy.EndEdit();
+		var studies = (Kn07_ShareOfStudyPatients)Indicator<Kn07_ShareOfStudyPatients>(model);
+		studies.UpdateStudies([new StudyKN07Model(1) { NameOfStudy = "LuStudy", IncludedAtOwnLocation_col3 = 4, IncludedFromOtherCenter_col5 = 2 }]);
+		app.StorageService.SaveIndicatorData(app.DataService.GetAllIndicators().ToArray());
+
+		app = await Activate("storage");
+		model = EvaluateIndicators(app);
+		bronchoscopy = (KeyExpertiseIndicator)Indicator<Kn08a_FlexibleBronchoscopy>(model);
+		Assert.Equal(420, bronchoscopy.SubIndicators[0].Numerator);
+		Assert.Equal("Lungenklinik Nord", bronchoscopy.SubIndicators[0].Clinic);
+		Assert.Equal(420, bronchoscopy.Numerator);
+		Assert.Equal("Zählung aus dem Endoskopiebuch", bronchoscopy.Explanation);
+		studies = (Kn07_ShareOfStudyPatients)Indicator<Kn07_ShareOfStudyPatients>(model);
+		Assert.Equal(6, studies.Numerator);
+		Assert.Equal("LuStudy", studies.Studies.Single().NameOfStudy);
+	}
+
+	[Fact]
+	public async Task StudyEditCancelRestoresTheStudies()
+	{
+		var app = await Activate("kn07");
+		var studies = (Kn07_ShareOfStudyPatients)app.DataService.GetAllIndicators().Single(i => i is Kn07_ShareOfStudyPatients);
+		studies.BeginEdit();
+		studies.Studies = [new StudyKN07Model(1) { NameOfStudy = "A", IncludedAtOwnLocation_col3 = 3 }];
+		studies.Explanation = "first";
+		studies.EndEdit();
+
+		studies.BeginEdit();
+		studies.Studies[0].NameOfStudy = "B";
+		studies.Studies[0].IncludedAtOwnLocation_col3 = 9;
+		studies.Explanation = "second";
+		studies.CancelEdit();
+
+		Assert.Equal("A", studies.Studies.Single().NameOfStudy);
+		Assert.Equal(3, studies.Numerator);
+		Assert.Equal("first", studies.Explanation);
+	}
+
+	[Fact]
+	public async Task DigiNetExportWritesOneSealedEntryPerPatient()
+	{
+		var app = await Activate("diginet");
+		var zipFile = Path.Combine(StorageFolder, "diginet.zip");
+
+		var count = await new DigiNetXmlExportService().ExportDigiNet(zipFile, app.DataService);
+
+		Assert.Equal(2, count);
+		using var zip = ZipFile.OpenRead(zipFile);
+		Assert.Equal(["_P001.xml", "_P002.xml"], zip.Entries.Select(e => e.Name).OrderBy(n => n));
+		string Read(string name)
+		{
+			using var reader = new StreamReader(zip.GetEntry(name)!.Open());
+			return reader.ReadToEnd();
+		}
+		var p001 = Read("_P001.xml");
+		var sealedIdentity = System.Text.RegularExpressions.Regex.Match(p001, "<encrypted-patient>([^<]+)</encrypted-patient>").Groups[1].Value;
+		// A sealed box is 48 bytes longer than its message and never holds the plain name.
+		Assert.True(Convert.FromBase64String(sealedIdentity).Length > 48);
+		Assert.DoesNotContain("Muster", p001);
+		// Only usable cases with the DigiNet study go into the medical part.
+		Assert.Contains("<FallID>F001</FallID>", p001);
+		Assert.DoesNotContain("<FallID>", Read("_P002.xml"));
+	}
+}
