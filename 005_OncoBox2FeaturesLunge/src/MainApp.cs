@@ -3,6 +3,8 @@ using OncoBox2.Features.Lunge._Shared.Services;
 using OncoBox2.Features.Lunge.BasicData.Services;
 using OncoBox2.Features.Lunge.CaseList.Services;
 using OncoBox2.Features.Lunge.Indicators.Services;
+using OncoBox2.Features.Lunge.MatrixEQ.EQIndicators.Services;
+using OncoBox2.Features.Lunge.MatrixEQ.EQPerformance.Services;
 using OncoBox2.Features.Lunge.Overview.Services;
 using OncoBox2.Features.Lunge.TodoList.Services;
 
@@ -26,6 +28,9 @@ namespace OncoBox2.Features.Lunge
 		public BasicDataService BasicDataService;
 		public IndicatorService IndicatorService;
 
+		public EQPerformanceService EQPerformanceService;
+		public EQIndicatorService EQIndicatorService;
+
 		public LungeStorageService StorageService;
 
 		/// <summary>
@@ -41,6 +46,8 @@ namespace OncoBox2.Features.Lunge
 			BasicDataService = new BasicDataService(DataService);
 			CaseListService = new CaseListService(DataService);
 			IndicatorService = new IndicatorService(DataService);
+			EQPerformanceService = new EQPerformanceService(DataService);
+			EQIndicatorService = new EQIndicatorService(DataService);
 		}
 	}
 }

@@ -94,6 +94,11 @@ public class LungeActivationTests : IDisposable
 		Assert.Contains(f005.Problems, p => p.ProblemType == ProblemType.NotUsable && p.FieldNames == "Fallkategorie");
 		Assert.Contains(data.TodoItems, t => t.FallId == "F005" && t.Category == "Defizit" && t.FieldNames.StartsWith("Diagnosedatum"));
 		Assert.Empty(Case("F001").Problems);
+		// Result-quality matrix: pre-therapeutic stage IB of the primary case, the recurrence as
+		// non-primary case.
+		Assert.True(Case("F001").MatrixEQ.IsUICC_I && Case("F001").MatrixEQ.IsPrimaerfaelleGesamt);
+		Assert.True(Case("F002").MatrixEQ.IsNichtPrimaerfaelleGesamt);
+		Assert.Equal(2024, Case("F002").MatrixEQ.Year);
 
 		var model = EvaluateIndicators(app);
 		Assert.Equal(3, model.MatchingCases);

@@ -59,6 +59,10 @@ public record CaseOverview : ICaseOverview
 	public bool IsDocumentationDone { get; private set; }
 
 	public LungeCaseCategory CaseCategory { get; set; } = LungeCaseCategory.Unknown;
+	public LungeCaseEQCategory CaseEQCategory { get; set; } = LungeCaseEQCategory.Default;
+	public LungeCaseEQClinicalCategory CaseEQClinicalCategoryAfter1Year { get; set; } = LungeCaseEQClinicalCategory.NONE;
+	public LungeCaseEQClinicalCategory CaseEQClinicalCategoryAfter3Years { get; set; } = LungeCaseEQClinicalCategory.NONE;
+	public LungeCaseEQClinicalCategory CaseEQClinicalCategoryAfter5Years { get; set; } = LungeCaseEQClinicalCategory.NONE;
 
 	public CaseBasicData BasicData { get; set; } = new();
 	public CaseMatrixEQ MatrixEQ { get; set; } = new();

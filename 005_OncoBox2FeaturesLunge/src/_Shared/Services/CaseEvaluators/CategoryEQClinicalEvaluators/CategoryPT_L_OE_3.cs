@@ -7,16 +7,16 @@ using OncoBox2.Xml.Lunge;
 namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.CategoryEQClinicalEvaluators
 {
     /// <summary>
-    /// Assigns the PTLOE category only in the three-year evaluation. The one-year and five-year
-    /// slots stay NotSet.
+    /// Assigns the PT_L_OE_3 category only in the three-year evaluation. The one-year and five-year
+    /// slots stay NONE.
     /// </summary>
     class CategoryPT_L_OE_3 : ICategoryEQClinicalEvaluator
     {
-        public LungeCaseEQClinicalCategory CategoryEQClinicalAfter1Year => LungeCaseEQClinicalCategory.NotSet;
+        public LungeCaseEQClinicalCategory CategoryEQClinicalAfter1Year => LungeCaseEQClinicalCategory.NONE;
 
-        public LungeCaseEQClinicalCategory CategoryEQClinicalAfter3Years => LungeCaseEQClinicalCategory.PTLOE;
+        public LungeCaseEQClinicalCategory CategoryEQClinicalAfter3Years => LungeCaseEQClinicalCategory.PT_L_OE_3;
 
-        public LungeCaseEQClinicalCategory CategoryEQClinicalAfter5Years => LungeCaseEQClinicalCategory.NotSet;
+        public LungeCaseEQClinicalCategory CategoryEQClinicalAfter5Years => LungeCaseEQClinicalCategory.NONE;
 
         public bool CaseMatches(CaseOverview caseOverview, OncoBoxLungePatientFall xmlCase)
         {

@@ -94,9 +94,9 @@ public class MatrixEQEvaluator : ICaseEvaluator
     {
         bool result = false;
 
-        if (caseOverview.CaseCategory == LungeCaseCategory.PrimaerPt ||
-            caseOverview.CaseCategory == LungeCaseCategory.PrimaerPn ||
-            caseOverview.CaseCategory == LungeCaseCategory.PrimaerPTNT_LöErhoben)
+        if (caseOverview.CaseCategory == LungeCaseCategory.NO ||
+            caseOverview.CaseCategory == LungeCaseCategory.CategoryONV ||
+            caseOverview.CaseCategory == LungeCaseCategory.CategoryONPatientKeinGewebe)
         {
             result = new List<string>
             {
@@ -107,7 +107,7 @@ public class MatrixEQEvaluator : ICaseEvaluator
                 "IB"
             }.Contains(xmlCase.Diagnose.Praeth_Stadium);
         }
-        else if (caseOverview.CaseCategory == LungeCaseCategory.PrimaerPntLoe)
+        else if (caseOverview.CaseCategory == LungeCaseCategory.CategoryONN)
         {
             result = new List<string>
             {
@@ -126,9 +126,9 @@ public class MatrixEQEvaluator : ICaseEvaluator
     {
         bool result = false;
 
-        if (caseOverview.CaseCategory == LungeCaseCategory.PrimaerPt ||
-            caseOverview.CaseCategory == LungeCaseCategory.PrimaerPn ||
-            caseOverview.CaseCategory == LungeCaseCategory.PrimaerPTNT_LöErhoben)
+        if (caseOverview.CaseCategory == LungeCaseCategory.NO ||
+            caseOverview.CaseCategory == LungeCaseCategory.CategoryONV ||
+            caseOverview.CaseCategory == LungeCaseCategory.CategoryONPatientKeinGewebe)
         {
             result = new List<string>
             {
@@ -136,7 +136,7 @@ public class MatrixEQEvaluator : ICaseEvaluator
                 "IIB"
             }.Contains(xmlCase.Diagnose.Praeth_Stadium);
         }
-        else if (caseOverview.CaseCategory == LungeCaseCategory.PrimaerPntLoe)
+        else if (caseOverview.CaseCategory == LungeCaseCategory.CategoryONN)
         {
             result = new List<string>
             {
@@ -152,9 +152,9 @@ public class MatrixEQEvaluator : ICaseEvaluator
     {
         bool result = false;
 
-        if (caseOverview.CaseCategory == LungeCaseCategory.PrimaerPt ||
-            caseOverview.CaseCategory == LungeCaseCategory.PrimaerPn ||
-            caseOverview.CaseCategory == LungeCaseCategory.PrimaerPTNT_LöErhoben)
+        if (caseOverview.CaseCategory == LungeCaseCategory.NO ||
+            caseOverview.CaseCategory == LungeCaseCategory.CategoryONV ||
+            caseOverview.CaseCategory == LungeCaseCategory.CategoryONPatientKeinGewebe)
         {
             // The pre-therapeutic list lacks "IIIA1" and "IIIA2", which the post-operative list
             // accepts, so those two values count as stage III only for PrimaerPntLoe.
@@ -167,7 +167,7 @@ public class MatrixEQEvaluator : ICaseEvaluator
                 "IIIC"
             }.Contains(xmlCase.Diagnose.Praeth_Stadium);
         }
-        else if (caseOverview.CaseCategory == LungeCaseCategory.PrimaerPntLoe)
+        else if (caseOverview.CaseCategory == LungeCaseCategory.CategoryONN)
         {
             result = new List<string>
             {
@@ -188,9 +188,9 @@ public class MatrixEQEvaluator : ICaseEvaluator
     {
         bool result = false;
 
-        if (caseOverview.CaseCategory == LungeCaseCategory.PrimaerPt ||
-            caseOverview.CaseCategory == LungeCaseCategory.PrimaerPn ||
-            caseOverview.CaseCategory == LungeCaseCategory.PrimaerPTNT_LöErhoben)
+        if (caseOverview.CaseCategory == LungeCaseCategory.NO ||
+            caseOverview.CaseCategory == LungeCaseCategory.CategoryONV ||
+            caseOverview.CaseCategory == LungeCaseCategory.CategoryONPatientKeinGewebe)
         {
             result = new List<string>
             {
@@ -199,7 +199,7 @@ public class MatrixEQEvaluator : ICaseEvaluator
                 "IVB"
             }.Contains(xmlCase.Diagnose.Praeth_Stadium);
         }
-        else if (caseOverview.CaseCategory == LungeCaseCategory.PrimaerPntLoe)
+        else if (caseOverview.CaseCategory == LungeCaseCategory.CategoryONN)
         {
             result = new List<string>
             {
@@ -220,9 +220,9 @@ public class MatrixEQEvaluator : ICaseEvaluator
     {
         bool result = false;
 
-        if (caseOverview.CaseCategory == LungeCaseCategory.PrimaerPt ||
-            caseOverview.CaseCategory == LungeCaseCategory.PrimaerPn ||
-            caseOverview.CaseCategory == LungeCaseCategory.PrimaerPTNT_LöErhoben)
+        if (caseOverview.CaseCategory == LungeCaseCategory.NO ||
+            caseOverview.CaseCategory == LungeCaseCategory.CategoryONV ||
+            caseOverview.CaseCategory == LungeCaseCategory.CategoryONPatientKeinGewebe)
         {
             result = new List<string>
             {
@@ -230,7 +230,7 @@ public class MatrixEQEvaluator : ICaseEvaluator
                 "0"
             }.Contains(xmlCase.Diagnose.Praeth_Stadium);
         }
-        else if (caseOverview.CaseCategory == LungeCaseCategory.PrimaerPntLoe)
+        else if (caseOverview.CaseCategory == LungeCaseCategory.CategoryONN)
         {
             result = new List<string>
             {
@@ -247,8 +247,8 @@ public class MatrixEQEvaluator : ICaseEvaluator
     /// </summary>
     public static bool GetNichtPrimaerfaelleGesamt(CaseOverview caseOverview, OncoBoxLungePatientFall xmlCase)
     {
-        return caseOverview.CaseCategory == LungeCaseCategory.TNT ||
-               caseOverview.CaseCategory == LungeCaseCategory.Palliativ;
+        return caseOverview.CaseCategory == LungeCaseCategory.R ||
+               caseOverview.CaseCategory == LungeCaseCategory.F;
     }
 
     /// <summary>

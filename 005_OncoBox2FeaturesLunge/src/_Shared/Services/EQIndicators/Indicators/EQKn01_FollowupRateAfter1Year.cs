@@ -65,12 +65,12 @@ public class EQKn01_FollowupRateAfter1Year : KeyIndicatorBase, IKnIsEQIndicator
 
     private bool IsValidForNumerator(CaseOverview caseOverview)
     {
-        return caseOverview.CaseEQClinicalCategoryAfter1Year == LungeCaseEQClinicalCategory.Value_II
-            || caseOverview.CaseEQClinicalCategoryAfter1Year == LungeCaseEQClinicalCategory.Value_III
-            || caseOverview.CaseEQClinicalCategoryAfter1Year == LungeCaseEQClinicalCategory.Value_IIIe
-            || caseOverview.CaseEQClinicalCategoryAfter1Year == LungeCaseEQClinicalCategory.Value_IIIr
-            || caseOverview.CaseEQClinicalCategoryAfter1Year == LungeCaseEQClinicalCategory.Value_V
-            || caseOverview.CaseEQClinicalCategoryAfter1Year == LungeCaseEQClinicalCategory.Value_M;
+        return caseOverview.CaseEQClinicalCategoryAfter1Year == LungeCaseEQClinicalCategory.PT_V_OE_1
+            || caseOverview.CaseEQClinicalCategoryAfter1Year == LungeCaseEQClinicalCategory.PT_V_MED_1
+            || caseOverview.CaseEQClinicalCategoryAfter1Year == LungeCaseEQClinicalCategory.PNT_V_1
+            || caseOverview.CaseEQClinicalCategoryAfter1Year == LungeCaseEQClinicalCategory.PNT_L_1
+            || caseOverview.CaseEQClinicalCategoryAfter1Year == LungeCaseEQClinicalCategory.PT_L_OE_1
+            || caseOverview.CaseEQClinicalCategoryAfter1Year == LungeCaseEQClinicalCategory.PT_L_MED_1;
     }
 
     /// <summary>
@@ -80,12 +80,12 @@ public class EQKn01_FollowupRateAfter1Year : KeyIndicatorBase, IKnIsEQIndicator
     private bool IsValidForDenominator(CaseOverview caseOverview)
     {
         var category = caseOverview.CaseCategory;
-        var isPrimaryCaseOrNonPrimaryCase = category == LungeCaseCategory.Value_PRIMARY
-                                          || category == LungeCaseCategory.Value_PRIMARY_ON_HOLD
-                                          || category == LungeCaseCategory.Value_NONPRIMARY
-                                          || category == LungeCaseCategory.Value_RECURRENCE
-                                          || category == LungeCaseCategory.Value_METASTASE
-                                          || category == LungeCaseCategory.Value_AFTERCASE;
+        var isPrimaryCaseOrNonPrimaryCase = category == LungeCaseCategory.NO
+                                          || category == LungeCaseCategory.CategoryONPatientKeinGewebe
+                                          || category == LungeCaseCategory.CategoryONN
+                                          || category == LungeCaseCategory.R
+                                          || category == LungeCaseCategory.F
+                                          || category == LungeCaseCategory.CategoryONV;
 
         // Read for each case from the global data service, so this indicator depends on
         // MainApp.Instance being set up.

@@ -61,25 +61,24 @@ public class EQKn02_FollowupRateAfter3Years : KeyIndicatorBase, IKnIsEQIndicator
 
     private bool IsValidForNumerator(CaseOverview caseOverview)
     {
-        // Compares raw enum values, so it depends on the numbering of
-        // CaseEQClinicalCategoryAfter3Years.
-        return (int)caseOverview.CaseEQClinicalCategoryAfter3Years == 128
-            || (int)caseOverview.CaseEQClinicalCategoryAfter3Years == 256
-            || (int)caseOverview.CaseEQClinicalCategoryAfter3Years == 512
-            || (int)caseOverview.CaseEQClinicalCategoryAfter3Years == 1024
-            || (int)caseOverview.CaseEQClinicalCategoryAfter3Years == 2048
-            || (int)caseOverview.CaseEQClinicalCategoryAfter3Years == 4096;
+        // Any of the six three-year categories counts as a follow-up.
+        return caseOverview.CaseEQClinicalCategoryAfter3Years == LungeCaseEQClinicalCategory.PT_V_OE_3
+            || caseOverview.CaseEQClinicalCategoryAfter3Years == LungeCaseEQClinicalCategory.PT_V_MED_3
+            || caseOverview.CaseEQClinicalCategoryAfter3Years == LungeCaseEQClinicalCategory.PNT_V_3
+            || caseOverview.CaseEQClinicalCategoryAfter3Years == LungeCaseEQClinicalCategory.PT_L_OE_3
+            || caseOverview.CaseEQClinicalCategoryAfter3Years == LungeCaseEQClinicalCategory.PT_L_MED_3
+            || caseOverview.CaseEQClinicalCategoryAfter3Years == LungeCaseEQClinicalCategory.PNT_L_3;
     }
 
     private bool IsValidForDenominator(CaseOverview caseOverview)
     {
         var category = caseOverview.CaseCategory;
-        var isPrimaryCaseOrNonPrimaryCase = category == LungeCaseCategory.Value_PRIMARY
-                                          || category == LungeCaseCategory.Value_PRIMARY_ON_HOLD
-                                          || category == LungeCaseCategory.Value_NONPRIMARY
-                                          || category == LungeCaseCategory.Value_RECURRENCE
-                                          || category == LungeCaseCategory.Value_METASTASE
-                                          || category == LungeCaseCategory.Value_AFTERCASE;
+        var isPrimaryCaseOrNonPrimaryCase = category == LungeCaseCategory.NO
+                                          || category == LungeCaseCategory.CategoryONPatientKeinGewebe
+                                          || category == LungeCaseCategory.CategoryONN
+                                          || category == LungeCaseCategory.R
+                                          || category == LungeCaseCategory.F
+                                          || category == LungeCaseCategory.CategoryONV;
 
         var indicatorYear = MainApp.Instance.DataService.IndicatorYear;
 

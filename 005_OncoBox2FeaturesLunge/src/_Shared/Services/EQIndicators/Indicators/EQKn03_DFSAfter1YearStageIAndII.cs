@@ -57,19 +57,19 @@ public class EQKn03_DFSAfter1YearStageIAndII : KeyIndicatorBase, IKnIsEQIndicato
 
     private bool IsValidForNumerator(CaseOverview caseOverview)
     {
-        return caseOverview.CaseEQClinicalCategoryAfter1Year == LungeCaseEQClinicalCategory.Value_V;
+        return caseOverview.CaseEQClinicalCategoryAfter1Year == LungeCaseEQClinicalCategory.PT_L_OE_1;
     }
 
     private bool IsValidForDenominator(CaseOverview caseOverview)
     {
         // Only cases with a one-year follow-up category in this set are counted, which is the same
         // set the one-year follow-up numerator uses.
-        if (caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.Value_II
-         && caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.Value_III
-         && caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.Value_IIIe
-         && caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.Value_V
-         && caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.Value_M
-         && caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.Value_IIIr)
+        if (caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.PT_V_OE_1
+         && caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.PT_V_MED_1
+         && caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.PNT_V_1
+         && caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.PT_L_OE_1
+         && caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.PT_L_MED_1
+         && caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.PNT_L_1)
         {
             return false;
         }
@@ -83,16 +83,16 @@ public class EQKn03_DFSAfter1YearStageIAndII : KeyIndicatorBase, IKnIsEQIndicato
         bool stageIAndIIinPreTherapy = false;
         // Primary, primary-on-hold and metastasis cases are staged by the pre-therapy stage;
         // non-primary cases by the post-operative stage; all other categories are never counted.
-        if (caseOverview.CaseCategory == LungeCaseCategory.Value_PRIMARY
-         || caseOverview.CaseCategory == LungeCaseCategory.Value_PRIMARY_ON_HOLD
-         || caseOverview.CaseCategory == LungeCaseCategory.Value_METASTASE)
+        if (caseOverview.CaseCategory == LungeCaseCategory.NO
+         || caseOverview.CaseCategory == LungeCaseCategory.CategoryONPatientKeinGewebe
+         || caseOverview.CaseCategory == LungeCaseCategory.CategoryONV)
         {
             // Stage codes must match exactly, including case; a null stage never matches.
             var stageIAndIIForPreTherapy = new List<string>() { "IA", "IA1", "IA2", "IA3", "IB", "IIA", "IIB" };
             stageIAndIIinPreTherapy = caseOverview.OriginalXmlData.Diagnose.Praeth_Stadium is not null and var pTherapy
                                    && stageIAndIIForPreTherapy.Contains(pTherapy);
         }
-        else if (caseOverview.CaseCategory == LungeCaseCategory.Value_NONPRIMARY)
+        else if (caseOverview.CaseCategory == LungeCaseCategory.CategoryONN)
         {
             var stageIAndIIForPostTherapy = new List<string>() { "IA", "IA1", "IA2", "IA3", "IB", "IIA", "IIB" };
             stageIAndIIinPreTherapy = caseOverview.OriginalXmlData.Diagnose.Postop_Stadium is not null and var pTherapy

@@ -61,17 +61,17 @@ public class EQKn04_DFSAfter1YearStageIII : KeyIndicatorBase, IKnIsEQIndicator
 
     private bool IsValidForNumerator(CaseOverview caseOverview)
     {
-        return caseOverview.CaseEQClinicalCategoryAfter1Year == LungeCaseEQClinicalCategory.Value_V;
+        return caseOverview.CaseEQClinicalCategoryAfter1Year == LungeCaseEQClinicalCategory.PT_L_OE_1;
     }
 
     private bool IsValidForDenominator(CaseOverview caseOverview)
     {
-        if (caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.Value_II
-         && caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.Value_III
-         && caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.Value_IIIe
-         && caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.Value_V
-         && caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.Value_M
-         && caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.Value_IIIr)
+        if (caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.PT_V_OE_1
+         && caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.PT_V_MED_1
+         && caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.PNT_V_1
+         && caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.PT_L_OE_1
+         && caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.PT_L_MED_1
+         && caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.PNT_L_1)
         {
             return false;
         }
@@ -87,15 +87,15 @@ public class EQKn04_DFSAfter1YearStageIII : KeyIndicatorBase, IKnIsEQIndicator
         // The pre-therapy list for primary, primary-on-hold and metastasis cases has no IIIA1 or
         // IIIA2; those two are accepted only for non-primary cases through the post-operative
         // stage.
-        if (caseOverview.CaseCategory == LungeCaseCategory.Value_PRIMARY
-         || caseOverview.CaseCategory == LungeCaseCategory.Value_PRIMARY_ON_HOLD
-         || caseOverview.CaseCategory == LungeCaseCategory.Value_METASTASE)
+        if (caseOverview.CaseCategory == LungeCaseCategory.NO
+         || caseOverview.CaseCategory == LungeCaseCategory.CategoryONPatientKeinGewebe
+         || caseOverview.CaseCategory == LungeCaseCategory.CategoryONV)
         {
             var stageIIIForPreTherapy = new List<string>() { "IIIA", "IIIA3", "IIIA4", "IIIB", "IIIC" };
             stageIIIinPreTherapy = caseOverview.OriginalXmlData.Diagnose.Praeth_Stadium is not null and var pTherapy
                                    && stageIIIForPreTherapy.Contains(pTherapy);
         }
-        else if (caseOverview.CaseCategory == LungeCaseCategory.Value_NONPRIMARY)
+        else if (caseOverview.CaseCategory == LungeCaseCategory.CategoryONN)
         {
             var stageIIIForPostTherapy = new List<string>() { "IIIA", "IIIA1", "IIIA2", "IIIA3", "IIIA4", "IIIB", "IIIC" };
             stageIIIinPreTherapy = caseOverview.OriginalXmlData.Diagnose.Postop_Stadium is not null and var pTherapy

@@ -66,19 +66,19 @@ namespace OncoBox2.Features.Lunge._Shared.Services.EQIndicators.Indicators
             // Only the tumour-free outcome counts here; cases alive with tumour or with unknown
             // tumour status stay in the denominator but fail the numerator.
             return caseOverview.CaseEQClinicalCategoryAfter3Years == 
-                   LungeCaseEQClinicalCategory.post_postop_followup_tumorfree;
+                   LungeCaseEQClinicalCategory.PT_L_OE_3;
         }
 
         private bool IsValidForDenominator(CaseOverview caseOverview)
         {
             // Only cases with a known three-year follow-up outcome, dead or alive, or alive per
             // GOLFU, enter; any other category excludes the case before dates or stages are read.
-            if (caseOverview.CaseEQClinicalCategoryAfter3Years != LungeCaseEQClinicalCategory.post_postop_followup_tumorfree &&
-                caseOverview.CaseEQClinicalCategoryAfter3Years != LungeCaseEQClinicalCategory.post_postop_followup_alive_with_tumor &&
-                caseOverview.CaseEQClinicalCategoryAfter3Years != LungeCaseEQClinicalCategory.post_postop_followup_alive_but_tumor_status_unknown &&
-                caseOverview.CaseEQClinicalCategoryAfter3Years != LungeCaseEQClinicalCategory.post_postop_followup_dead &&
-                caseOverview.CaseEQClinicalCategoryAfter3Years != LungeCaseEQClinicalCategory.post_postop_followup_dead_but_tumor_status_unknown &&
-                caseOverview.CaseEQClinicalCategoryAfter3Years != LungeCaseEQClinicalCategory.post_postop_golfu_alive) 
+            if (caseOverview.CaseEQClinicalCategoryAfter3Years != LungeCaseEQClinicalCategory.PT_L_OE_3 &&
+                caseOverview.CaseEQClinicalCategoryAfter3Years != LungeCaseEQClinicalCategory.PNT_L_3 &&
+                caseOverview.CaseEQClinicalCategoryAfter3Years != LungeCaseEQClinicalCategory.PT_L_MED_3 &&
+                caseOverview.CaseEQClinicalCategoryAfter3Years != LungeCaseEQClinicalCategory.PT_V_MED_3 &&
+                caseOverview.CaseEQClinicalCategoryAfter3Years != LungeCaseEQClinicalCategory.PT_V_OE_3 &&
+                caseOverview.CaseEQClinicalCategoryAfter3Years != LungeCaseEQClinicalCategory.PNT_V_3) 
                 return false;
 
             var secIndicatorYear = MainApp.Instance.DataService.IndicatorYear;
@@ -90,9 +90,9 @@ namespace OncoBox2.Features.Lunge._Shared.Services.EQIndicators.Indicators
             var secIndicatorYearMinus3 = caseOverview.CaseDate.Value.Year <= secIndicatorYear - 3;
 
             bool isPrimaryStageIorII;
-            if (caseOverview.CaseCategory == LungeCaseCategory.primaryNotOperated ||
-                caseOverview.CaseCategory == LungeCaseCategory.primaryOperated ||
-                caseOverview.CaseCategory == LungeCaseCategory.MDT)
+            if (caseOverview.CaseCategory == LungeCaseCategory.NO ||
+                caseOverview.CaseCategory == LungeCaseCategory.CategoryONV ||
+                caseOverview.CaseCategory == LungeCaseCategory.CategoryONPatientKeinGewebe)
             {
                 // Primary and MDT cases are staged by the pretherapeutic stage; a null or unlisted
                 // stage simply fails Contains.
@@ -101,7 +101,7 @@ namespace OncoBox2.Features.Lunge._Shared.Services.EQIndicators.Indicators
                 return secIndicatorYearMinus3 && isPrimaryStageIorII;
             }
                 
-            if (caseOverview.CaseCategory == LungeCaseCategory.residualDownStaging)
+            if (caseOverview.CaseCategory == LungeCaseCategory.CategoryONN)
             {
                 // Residual or downstaged cases use the postoperative stage instead, so the same
                 // patient can fall into a different stage group.

@@ -66,21 +66,21 @@ namespace OncoBox2.Features.Lunge._Shared.Services.EQIndicators.Indicators
             // Alive covers the tumour-free, alive with tumour and alive with unknown status
             // outcomes; the dead outcomes and GOLFU-alive stay only in the denominator.
             return caseOverview.CaseEQClinicalCategoryAfter3Years == 
-                   LungeCaseEQClinicalCategory.post_postop_followup_tumorfree ||
+                   LungeCaseEQClinicalCategory.PT_L_OE_3 ||
                    caseOverview.CaseEQClinicalCategoryAfter3Years == 
-                   LungeCaseEQClinicalCategory.post_postop_followup_alive_with_tumor ||
+                   LungeCaseEQClinicalCategory.PNT_L_3 ||
                    caseOverview.CaseEQClinicalCategoryAfter3Years == 
-                   LungeCaseEQClinicalCategory.post_postop_followup_alive_but_tumor_status_unknown;
+                   LungeCaseEQClinicalCategory.PT_L_MED_3;
         }
 
         private bool IsValidForDenominator(CaseOverview caseOverview)
         {
-            if (caseOverview.CaseEQClinicalCategoryAfter3Years != LungeCaseEQClinicalCategory.post_postop_followup_tumorfree &&
-                caseOverview.CaseEQClinicalCategoryAfter3Years != LungeCaseEQClinicalCategory.post_postop_followup_alive_with_tumor &&
-                caseOverview.CaseEQClinicalCategoryAfter3Years != LungeCaseEQClinicalCategory.post_postop_followup_alive_but_tumor_status_unknown &&
-                caseOverview.CaseEQClinicalCategoryAfter3Years != LungeCaseEQClinicalCategory.post_postop_followup_dead &&
-                caseOverview.CaseEQClinicalCategoryAfter3Years != LungeCaseEQClinicalCategory.post_postop_followup_dead_but_tumor_status_unknown &&
-                caseOverview.CaseEQClinicalCategoryAfter3Years != LungeCaseEQClinicalCategory.post_postop_golfu_alive) 
+            if (caseOverview.CaseEQClinicalCategoryAfter3Years != LungeCaseEQClinicalCategory.PT_L_OE_3 &&
+                caseOverview.CaseEQClinicalCategoryAfter3Years != LungeCaseEQClinicalCategory.PNT_L_3 &&
+                caseOverview.CaseEQClinicalCategoryAfter3Years != LungeCaseEQClinicalCategory.PT_L_MED_3 &&
+                caseOverview.CaseEQClinicalCategoryAfter3Years != LungeCaseEQClinicalCategory.PT_V_MED_3 &&
+                caseOverview.CaseEQClinicalCategoryAfter3Years != LungeCaseEQClinicalCategory.PT_V_OE_3 &&
+                caseOverview.CaseEQClinicalCategoryAfter3Years != LungeCaseEQClinicalCategory.PNT_V_3) 
                 return false;
             
             var secIndicatorYear = MainApp.Instance.DataService.IndicatorYear;
@@ -91,9 +91,9 @@ namespace OncoBox2.Features.Lunge._Shared.Services.EQIndicators.Indicators
             var secIndicatorYearMinus3 = caseOverview.CaseDate.Value.Year <= secIndicatorYear - 3;
 
             bool isPrimaryStageIIIorIV;
-            if (caseOverview.CaseCategory == LungeCaseCategory.primaryNotOperated ||
-                caseOverview.CaseCategory == LungeCaseCategory.primaryOperated ||
-                caseOverview.CaseCategory == LungeCaseCategory.MDT)
+            if (caseOverview.CaseCategory == LungeCaseCategory.NO ||
+                caseOverview.CaseCategory == LungeCaseCategory.CategoryONV ||
+                caseOverview.CaseCategory == LungeCaseCategory.CategoryONPatientKeinGewebe)
             {
                 // This pretherapeutic list lacks IIIA1 and IIIA2, which the postoperative list
                 // below includes; a pretherapeutic stage of IIIA1 is therefore not counted.
@@ -102,7 +102,7 @@ namespace OncoBox2.Features.Lunge._Shared.Services.EQIndicators.Indicators
                 return secIndicatorYearMinus3 && isPrimaryStageIIIorIV;
             }
                 
-            if (caseOverview.CaseCategory == LungeCaseCategory.residualDownStaging)
+            if (caseOverview.CaseCategory == LungeCaseCategory.CategoryONN)
             {
                 // The postoperative stage list also accepts the IIIA1 and IIIA2 substages.
                 isPrimaryStageIIIorIV= new List<string>

@@ -66,23 +66,23 @@ namespace OncoBox2.Features.Lunge._Shared.Services.EQIndicators.Indicators
             // The numerator uses the post-deadline categories of the one-year evaluation, not the
             // post-op categories of the three-year indicators.
             return caseOverview.CaseEQClinicalCategoryAfter1Year == 
-                   LungeCaseEQClinicalCategory.post_deadline_tumorfree ||
+                   LungeCaseEQClinicalCategory.PT_L_OE_1 ||
                    caseOverview.CaseEQClinicalCategoryAfter1Year == 
-                   LungeCaseEQClinicalCategory.post_deadline_alive_with_tumor ||
+                   LungeCaseEQClinicalCategory.PNT_L_1 ||
                    caseOverview.CaseEQClinicalCategoryAfter1Year == 
-                   LungeCaseEQClinicalCategory.post_deadline_alive_but_tumor_status_unknown;
+                   LungeCaseEQClinicalCategory.PT_L_MED_1;
         }
 
         private bool IsValidForDenominator(CaseOverview caseOverview)
         {
             // Palliative therapy is admitted to the denominator but can never reach the numerator,
             // so it lowers the rate.
-            if (caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.post_deadline_tumorfree &&
-                caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.post_deadline_alive_with_tumor &&
-                caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.post_deadline_alive_but_tumor_status_unknown &&
-                caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.post_deadline_dead &&
-                caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.post_deadline_dead_but_tumor_status_unknown &&
-                caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.palliativeTherapy)
+            if (caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.PT_L_OE_1 &&
+                caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.PNT_L_1 &&
+                caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.PT_L_MED_1 &&
+                caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.PT_V_MED_1 &&
+                caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.PT_V_OE_1 &&
+                caseOverview.CaseEQClinicalCategoryAfter1Year != LungeCaseEQClinicalCategory.PNT_V_1)
                 return false;
 
             var validForDenominator = false;
@@ -92,8 +92,8 @@ namespace OncoBox2.Features.Lunge._Shared.Services.EQIndicators.Indicators
 
             // Only the two secondary-therapy categories can pass; every primary, residual or
             // combined category leaves the result false.
-            if (caseOverview.CaseCategory == LungeCaseCategory.secondaryTherapyNotOperated ||
-                caseOverview.CaseCategory == LungeCaseCategory.secondaryTherapyAfterSurgery)
+            if (caseOverview.CaseCategory == LungeCaseCategory.R ||
+                caseOverview.CaseCategory == LungeCaseCategory.F)
             {
                 // The case year must lie at least one year back: indicator year 2024 admits cases
                 // from 2023 or earlier.

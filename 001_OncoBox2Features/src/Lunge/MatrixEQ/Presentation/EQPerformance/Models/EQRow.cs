@@ -1,6 +1,6 @@
 using OncoBox2.Features.Lunge._Shared.Models;
 
-namespace OncoBox2.Features.Lunge.MatrixEQ.Presentation.EQPerformance.Models;
+namespace OncoBox2.Features.Lunge.MatrixEQ.EQPerformance.Models;
 
 /// <summary>
 /// One row of the follow-up report table. Every cell is held as text, so counts need parsing before

@@ -1,4 +1,4 @@
-namespace OncoBox2.Features.Lunge.MatrixEQ.Presentation.EQPerformance.Models;
+namespace OncoBox2.Features.Lunge.MatrixEQ.EQPerformance.Models;
 
 public record FilterSettings
 {

@@ -1,6 +1,6 @@
 using System.ComponentModel;
 
-namespace OncoBox2.Features.Lunge.MatrixEQ.Presentation.EQPerformance.Models;
+namespace OncoBox2.Features.Lunge.MatrixEQ.EQPerformance.Models;
 
 public record ViewModel
 {

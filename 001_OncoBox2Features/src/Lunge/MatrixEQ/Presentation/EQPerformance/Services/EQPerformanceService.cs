@@ -2,10 +2,10 @@ using OncoBox2.Extensions;
 using OncoBox2.Features.Lunge._Shared.Models;
 using OncoBox2.Features.Lunge._Shared.Services;
 using OncoBox2.Features.Lunge._Shared.Services.Util;
-using OncoBox2.Features.Lunge.MatrixEQ.Presentation.EQPerformance.Models;
+using OncoBox2.Features.Lunge.MatrixEQ.EQPerformance.Models;
 using System.ComponentModel;
 
-namespace OncoBox2.Features.Lunge.MatrixEQ.Presentation.EQPerformance.Services;
+namespace OncoBox2.Features.Lunge.MatrixEQ.EQPerformance.Services;
 
 /// <summary>
 /// Fills the outcome-quality view model: it counts the cases and patients that pass the filter and
@@ -55,9 +55,7 @@ public class EQPerformanceService
             matchedCases.Add(c);
         }
 
-        // The grid gets the fixed figures, so it does not change with the filter settings, while
-        // the counts above do.
-        model.MatrixBindingList = BuildEQDatasourceWithDummyData();
+        model.MatrixBindingList = BuildMatrixEQDatasource(matchedCases);
     }
 
     /// <summary>
@@ -128,8 +126,11 @@ public class EQPerformanceService
             eqRow.KeineRueckmeldung += yearCases.Count(c => c.MatrixEQ.IsKeineRueckmeldung).ToString();
             eqRow.MatrixData["KeineRueckmeldung"] = yearCases.Where(c => c.MatrixEQ.IsKeineRueckmeldung).ToList();
 
-            // The quota column is set to a fixed text here and is not computed from the counts.
-            eqRow.FollowUpQuoteProzent = "99.9%";
+            // Cases with follow-up as a share of the follow-up population of the year.
+            var followUpPopulation = yearCases.Count(c => c.MatrixEQ.IsGrundgesamtheitFollowUp);
+            eqRow.FollowUpQuoteProzent = followUpPopulation == 0
+                ? "---"
+                : $"{100m * yearCases.Count(c => c.MatrixEQ.IsFaelleGesamtMitFollowUp) / followUpPopulation:0.0}%";
 
             eqRow.FaelleGesamtMitFollowUp += yearCases.Count(c => c.MatrixEQ.IsFaelleGesamtMitFollowUp).ToString();
             eqRow.MatrixData["FaelleGesamtMitFollowUp"] = yearCases.Where(c => c.MatrixEQ.IsFaelleGesamtMitFollowUp).ToList();

@@ -50,9 +50,9 @@ public class CaseCategoryEQClinicalEvaluator : ICaseEvaluator
     {
         // Reset first so a re-evaluated case never keeps categories from an earlier run, because
         // the loops below only OR flags in.
-        caseOverview.CaseEQClinicalCategoryAfter1Year = LungeCaseEQClinicalCategory.Default;
-        caseOverview.CaseEQClinicalCategoryAfter3Years = LungeCaseEQClinicalCategory.Default;
-        caseOverview.CaseEQClinicalCategoryAfter5Years = LungeCaseEQClinicalCategory.Default;
+        caseOverview.CaseEQClinicalCategoryAfter1Year = LungeCaseEQClinicalCategory.NONE;
+        caseOverview.CaseEQClinicalCategoryAfter3Years = LungeCaseEQClinicalCategory.NONE;
+        caseOverview.CaseEQClinicalCategoryAfter5Years = LungeCaseEQClinicalCategory.NONE;
 
         int numAfter1Year = 0;
         foreach (ICategoryEQClinicalEvaluator evaluator in _evaluatorsAfter1Year)

@@ -1,0 +1,32 @@
+using OncoBox2.Features.Lunge._Shared.Models;
+using OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.EQEvaluators.CategoryEQEvaluators;
+using OncoBox2.Xml.Lunge;
+
+namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.EQEvaluators.CategoryEQClinicalEvaluators;
+/// <summary>
+/// Five-year variant of PNT_L; only the 5-year slot is set.
+/// </summary>
+internal class CategoryPNT_L_5 : ICategoryEQClinicalEvaluator
+{
+    public LungeCaseEQClinicalCategory CategoryEQClinicalAfter1Year => LungeCaseEQClinicalCategory.NONE;
+
+    public LungeCaseEQClinicalCategory CategoryEQClinicalAfter3Years => LungeCaseEQClinicalCategory.NONE;
+
+    public LungeCaseEQClinicalCategory CategoryEQClinicalAfter5Years => LungeCaseEQClinicalCategory.PNT_L_5;
+
+    public bool CaseMatches(CaseOverview caseOverview, OncoBoxLungePatientFall xmlCase)
+    {
+        if (caseOverview.DateDiagnosis == null)
+        {
+            return false;
+        }
+        DateTime dateDiagnosis = caseOverview.DateDiagnosis.Value;
+        // The window spans plus or minus the corridor days around the fifth anniversary of
+        // diagnosis.
+        DateTime dateTo = dateDiagnosis.AddYears(EQCorridor.Nach5Jahren.Years).AddDays(EQCorridor.Nach5Jahren.Days);
+        DateTime dateFrom = dateDiagnosis.AddYears(EQCorridor.Nach5Jahren.Years).AddDays(-EQCorridor.Nach5Jahren.Days);
+        // The end of the window doubles as the cut-off date passed to the shared logic.
+        DateTime compareDate = dateTo;
+        return CategoryPNT_L.ComputePNT_L(caseOverview, xmlCase, dateTo, dateFrom, compareDate);
+    }
+}
