@@ -111,6 +111,26 @@ public class LungeActivationTests : IDisposable
 	}
 
 	[Fact]
+	public async Task OverviewCountsCasesByCaseYearAndManifestation()
+	{
+		var app = await Activate("overview");
+		var model = new OncoBox2.Features.Lunge.Overview.Models.ViewModel(app.DataService.IndicatorYear);
+
+		app.OverviewService.UpdateViewModel(model);
+
+		int Cell(System.Data.DataTable table, int row, string column) => (int)table.Rows[row][column];
+		// The 2024 cases sit one year before the audit year 2025, the two without category have no
+		// case date.
+		Assert.Equal((3, 2, 5), (Cell(model.Overview, 0, "year1"), Cell(model.Overview, 0, "noyear"), Cell(model.Overview, 0, "total")));
+		Assert.Equal([1, 1, 3, 3, 1, 0], Enumerable.Range(1, 6).Select(row => Cell(model.Overview, row, "total")));
+		// Primary tumour (cat0) and distant metastases (cat2) of the relevant cases; last row counts patients.
+		Assert.Equal([2, 1, 3, 3], Enumerable.Range(0, 4).Select(row => Cell(model.Tumors, row, "cat0")));
+		Assert.Equal([0, 1, 1, 1], Enumerable.Range(0, 4).Select(row => Cell(model.Tumors, row, "cat2")));
+		Assert.Equal(4, Cell(model.Tumors, 3, "total"));
+		Assert.Equal((5, 4), (model.MatchingCases, model.MatchingPatients));
+	}
+
+	[Fact]
 	public void SchemaErrorIsReportedWithItsLine()
 	{
 		MainApp.Instance.DataService.NewFile();

@@ -3,6 +3,8 @@ using OncoBox2.Features.Lunge._Shared.Models;
 using OncoBox2.Features.Lunge._Shared.Services;
 using OncoBox2.Features.Lunge._Shared.Services.Util;
 using OncoBox2.Features.Lunge.Overview.Models;
+using OncoBox2.Extensions;
+using OncoBox2.Xml.Lunge;
 
 namespace OncoBox2.Features.Lunge.Overview.Services;
 
@@ -34,6 +36,97 @@ public class OverviewService
    public OverviewService( DataService dataService )
    {
       _dataService = dataService;
+   }
+
+   /// <summary>
+   /// Fills both tables from the cases that pass the filter: the overview by case-date column
+   /// (<see cref="CaseAge"/>), the tumour table by tumour manifestation (primary tumour / local
+   /// recurrence, regional lymph nodes, distant metastases) of the relevant cases.
+   /// </summary>
+   public void UpdateViewModel( ViewModel model )
+   {
+      model.ResetCaseData( _dataService.Cases.Count );
+
+      var startDate      = model.Filter.FromDate.BeginOfDay();
+      var endDate        = model.Filter.ToDate.EndOfDay();
+      var overviewValues = new int[ model.Overview.Rows.Count, model.Overview.Columns.Count ];
+      var tumorValues    = new int[ model.Tumors.Rows.Count, model.Tumors.Columns.Count ];
+      var patients       = new HashSet<string>();
+      var tumorPatients  = new HashSet<string>[ model.Tumors.Columns.Count ];
+      for ( var j = 0; j < tumorPatients.Length; j++ )
+      {
+         tumorPatients[ j ] = [];
+      }
+
+      foreach ( var c in _dataService.Cases )
+      {
+         if ( ShouldSkipCase( c, startDate, endDate, model.Filter ) )
+         {
+            continue;
+         }
+
+         var column = (int)ClassifyCaseToYear( c, _dataService.AuditYear );
+         if ( column == (int)CaseAge.FutureCase )
+         {
+            continue;
+         }
+
+         model.MatchingCases++;
+         if ( patients.Add( c.PatientId ) )
+         {
+            model.MatchingPatients++;
+         }
+
+         var lines = new (int Line, bool Counts, int Value)[]
+         {
+            ( 0, true, 1 ), ( 1, c.IsNotRelevant, 1 ), ( 2, c.IsNotUsable, 1 ), ( 3, c.IsUsableAndRelevant, 1 ),
+            ( 4, c.IsUsableAndRelevant && c.TotalDeficits == 0, 1 ), ( 5, c.TotalDeficits > 0, c.TotalDeficits ),
+            ( 6, c.TotalWarnings > 0, c.TotalWarnings ),
+         };
+         foreach ( var line in lines.Where( l => l.Counts ) )
+         {
+            overviewValues[ line.Line, column ] += line.Value;
+            model.OverviewCases[ line.Line, column ].Add( c );
+         }
+
+         if ( c.IsNotRelevant )
+         {
+            continue;
+         }
+
+         var manifestations = c.OriginalXmlData.Diagnose.Tumormanifestation;
+         var categories = new[]
+         {
+            manifestations.Contains( tumormanifestation_mehrfachtypWert.PL ),
+            manifestations.Contains( tumormanifestation_mehrfachtypWert.R ),
+            manifestations.Contains( tumormanifestation_mehrfachtypWert.FM ),
+            true,
+         };
+         for ( var cat = 0; cat < categories.Length; cat++ )
+         {
+            if ( !categories[ cat ] )
+            {
+               continue;
+            }
+
+            var j = cat + 1;
+            foreach ( var line in new[] { c.IsPrimaryCase ? 0 : -1, c.IsNonPrimaryCase ? 1 : -1, 2 }.Where( l => l >= 0 ) )
+            {
+               tumorValues[ line, j ]++;
+               model.TumorCases[ line, j ].Add( c );
+            }
+
+            if ( tumorPatients[ j ].Add( c.PatientId ) )
+            {
+               tumorValues[ 3, j ]++;
+               model.TumorCases[ 3, j ].Add( c );
+            }
+         }
+      }
+
+      UpdateOverviewTable( model, overviewValues );
+      UpdateTumorTable( model, tumorValues );
+      VerifyCaseCount( model );
    }
 
    /// <summary>
