@@ -131,6 +131,36 @@ public class LungeActivationTests : IDisposable
 	}
 
 	[Fact]
+	public async Task ResultQualityFollowsTheFollowUps()
+	{
+		// One operated primary case (2022, R0, pT1b N0 M0) with tumour-free follow-ups reported
+		// actively by the clinical cancer registry.
+		var app = MainApp.Instance;
+		app.Module = ModuleInfo.ALVARELZert;
+		app.DataService.AuditYear = 2025;
+		app.DataService.NewFile();
+		Assert.True(new TdsXmlLoader().ValidateAndLoadFile(Path.Combine(DataFolder, "tds_followup.xml")));
+		await app.DataService.RunEvaluators();
+		await app.DataService.CalculateIndicators();
+
+		var c = app.DataService.Cases.Single();
+		Assert.Equal(LungeCaseCategory.CategoryONN, c.CaseCategory);
+		Assert.Equal(LungeCaseEQCategory.PrimaerPt_Lebend_OhneEreignis, c.CaseEQCategory);
+		Assert.Equal(LungeCaseEQClinicalCategory.PT_L_OE_1, c.CaseEQClinicalCategoryAfter1Year);
+		Assert.Empty(c.Problems);
+		Assert.True(c.MatrixEQ.IsUICC_I && c.MatrixEQ.IsFollowUpKlinischesRegisterAktiv && c.MatrixEQ.IsDavonPostthTumorfrei);
+		Assert.False(c.MatrixEQ.IsKeineRueckmeldung);
+
+		var model = new OncoBox2.Features.Lunge.MatrixEQ.EQIndicators.Models.ViewModel(app.DataService.IndicatorYear);
+		model.Indicators = new System.ComponentModel.BindingList<OncoBox2.Features.Lunge.MatrixEQ.EQIndicators.Models.EQIndicatorModel>(app.EQIndicatorService.GetEQIndicators());
+		app.EQIndicatorService.UpdateViewModel(model);
+		var followUpRate = model.Indicators.Single(i => i.Key == "1").Indicator;
+		Assert.Equal((1, 1), (followUpRate.Numerator, followUpRate.Denominator));
+		var diseaseFree = model.Indicators.Single(i => i.Key == "3").Indicator;
+		Assert.Equal((1, 1), (diseaseFree.Numerator, diseaseFree.Denominator));
+	}
+
+	[Fact]
 	public void SchemaErrorIsReportedWithItsLine()
 	{
 		MainApp.Instance.DataService.NewFile();

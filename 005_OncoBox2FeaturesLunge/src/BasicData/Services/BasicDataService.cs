@@ -211,7 +211,7 @@ public class BasicDataService
     }
 
     /// <summary>
-    /// OperativePathological cases are staged postoperatively; every other category uses the
+    /// CategoryONN cases are staged postoperatively; every other category uses the
     /// preoperative stage.
     /// </summary>
     private static CaseBasicData.TumorCategory GetTumorCategory(CaseOverview caseOverview)

@@ -129,7 +129,7 @@ public class Kn12_RatioOfBroncho : KeyExpertiseIndicator
 
 	private bool IsValidForDenominator(CaseOverview caseOverview)
 	{
-		// Palliative operations count in the denominator next to primary cases.
+		// Distant-metastasis cases (palliative operations) count in the denominator next to primary cases.
 		if (caseOverview.CaseCategory.In(LungeCaseCategory.Primaerfall) || caseOverview.CaseCategory == LungeCaseCategory.F)
 		{
 			OncoBoxLungePatientFallOperation[] operation = caseOverview.OriginalXmlData.Operation;

@@ -95,7 +95,7 @@ public class Kn30_RecordingOfSymptoms : KeyIndicatorBase
             return new List<string> { "IV", "IVA", "IVB" }.Contains(orig.Diagnose.Postop_Stadium);
         }
 
-        // Follow-up cases and deleted reports enter the denominator regardless of stage.
+        // Recurrence and distant-metastasis cases enter the denominator regardless of stage.
         if (fall.In(LungeCaseCategory.R, LungeCaseCategory.F))
         {
             return true;

@@ -13,7 +13,7 @@ public static class CaseDateUtil
     {
         DateTime? caseDate = null;
 
-        // Suspicion categories and any other category not listed fall through and yield null.
+        // Unknown and combined categories fall through and yield null.
         switch (c.CaseCategory)
         {
             case LungeCaseCategory.NO:

@@ -222,10 +222,10 @@ internal class CategoryONN : ICategoryEvaluator
     {
         // must
         var dg = xmlCase.Diagnose;
-        // Only cases flagged N for certification are considered.
+        // Only primary cases of the centre (Zertifizierung 0) are considered.
         if(dg.Zertifizierung!= OncoBoxLungePatientFallDiagnoseZertifizierung.Item0)
             return false;
-        // At least one manifestation must be O. Other manifestation values may be present
+        // At least one manifestation must be PL. Other manifestation values may be present
         // alongside it.
         if(!dg.Tumormanifestation.Any(v => v == tumormanifestation_mehrfachtypWert.PL))
             return false;

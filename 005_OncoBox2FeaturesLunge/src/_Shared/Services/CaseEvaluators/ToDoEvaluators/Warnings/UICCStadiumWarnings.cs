@@ -21,7 +21,7 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.ToDoEvaluators
 			#region Praeth_Stadium
 
 			// These categories are judged by the pretherapeutic stage, while
-			// PostOpKrankheitsstadium below uses the postoperative one.
+			// CategoryONN below uses the postoperative one.
 			if(caseOverview.CaseCategory is LungeCaseCategory.NO or LungeCaseCategory.CategoryONV or LungeCaseCategory.CategoryONPatientKeinGewebe)
 			{
 				string praethStadium = xmlCase.Diagnose.Praeth_Stadium.Trim();
