@@ -3,6 +3,7 @@ using OncoBox2.Features.Lunge._Shared.Services;
 using OncoBox2.Features.Lunge.BasicData.Services;
 using OncoBox2.Features.Lunge.CaseList.Services;
 using OncoBox2.Features.Lunge.Indicators.Services;
+using OncoBox2.Features.Lunge.MatrixEQ.EQClinical.Services;
 using OncoBox2.Features.Lunge.MatrixEQ.EQIndicators.Services;
 using OncoBox2.Features.Lunge.MatrixEQ.EQPerformance.Services;
 using OncoBox2.Features.Lunge.Overview.Services;
@@ -29,6 +30,7 @@ namespace OncoBox2.Features.Lunge
 		public IndicatorService IndicatorService;
 
 		public EQPerformanceService EQPerformanceService;
+		public EQClinicalService EQClinicalService;
 		public EQIndicatorService EQIndicatorService;
 
 		public LungeStorageService StorageService;
@@ -47,6 +49,7 @@ namespace OncoBox2.Features.Lunge
 			CaseListService = new CaseListService(DataService);
 			IndicatorService = new IndicatorService(DataService);
 			EQPerformanceService = new EQPerformanceService(DataService);
+			EQClinicalService = new EQClinicalService(DataService);
 			EQIndicatorService = new EQIndicatorService(DataService);
 		}
 	}

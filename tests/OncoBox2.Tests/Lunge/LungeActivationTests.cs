@@ -5,6 +5,8 @@ using OncoBox2.Features.Lunge._Shared.Models;
 using OncoBox2.Features.Lunge._Shared.Services.KeyIndicators;
 using OncoBox2.Features.Lunge._Shared.Services.XmlLoading;
 using OncoBox2.Features.Lunge.DigiNet.Services;
+using OncoBox2.Features.Lunge.Export.Models;
+using OncoBox2.Features.Lunge.Export.Services;
 using OncoBox2.Features.Lunge.Indicators.Models;
 using OncoBox2.Xml.Lunge;
 using IndicatorViewModel = OncoBox2.Features.Lunge.Indicators.Models.ViewModel;
@@ -40,6 +42,7 @@ public class LungeActivationTests : IDisposable
 		var app = MainApp.Instance;
 		app.Module = ModuleInfo.DigiNet;
 		app.DataService.AuditYear = 2025;
+		app.DataService.CenterInfo = new CenterInfo { Organ = OrganSystem.Lunge, RegistrationNumber = "LU-0815", FirstRegistration = new DateTime(2019, 1, 1) };
 		app.DataService.NewFile();
 
 		var tdsLoader = new TdsXmlLoader();
@@ -158,6 +161,29 @@ public class LungeActivationTests : IDisposable
 		Assert.Equal((1, 1), (followUpRate.Numerator, followUpRate.Denominator));
 		var diseaseFree = model.Indicators.Single(i => i.Key == "3").Indicator;
 		Assert.Equal((1, 1), (diseaseFree.Numerator, diseaseFree.Denominator));
+	}
+
+	[Fact]
+	public async Task DataSheetExportFillsTheTemplate()
+	{
+		var app = await Activate("excel");
+		var model = EvaluateIndicators(app);
+		var site = ((KeyExpertiseIndicator)Indicator<Kn08a_FlexibleBronchoscopy>(model)).SubIndicators[0];
+		site.Clinic = "Lungenklinik Nord";
+		var file = Path.Combine(StorageFolder, "eb.xlsx");
+
+		new ExcelService().ExportEBExcelDE(file, new DataSheetExportLunge { ContactPerson = "Dr. Test" });
+
+		using var package = new OfficeOpenXml.ExcelPackage(new FileInfo(file));
+		var sheets = package.Workbook.Worksheets;
+		Assert.Equal("LU-0815", sheets["Basisdaten_Lunge"].Cells["B7"].Text);
+		Assert.Equal("Dr. Test", sheets["Basisdaten_Lunge"].Cells["B17"].Text);
+		Assert.Equal("Lungenklinik Nord", sheets["Expertise_Lunge"].Cells[11, 9].Text);
+		// KB_Lunge: three rows per indicator from row 10, numerator and denominator in column O.
+		var kb = sheets["KB_Lunge"];
+		Assert.Equal("1", kb.Cells[10, 15].Text);
+		Assert.Equal(("2", "3"), (kb.Cells[28, 15].Text, kb.Cells[29, 15].Text));
+		Assert.Equal("2024", sheets["Matrix_EQ_2.0"].Cells[32, 3].Text);
 	}
 
 	[Fact]

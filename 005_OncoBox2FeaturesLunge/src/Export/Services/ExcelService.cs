@@ -12,7 +12,6 @@ using OncoBox2.Features.Lunge._Shared.Services.KeyIndicators;
 using OncoBox2.Features.Lunge._Shared.Services.KeyIndicators.SubIndicators;
 using OncoBox2.Features.Lunge._Shared.Services.Util;
 using OncoBox2.Features.Lunge.BasicData.Models;
-using OncoBox2.Features.Lunge.Export.Extensions;
 using OncoBox2.Features.Lunge.Export.Models;
 using OncoBox2.Features.Lunge.Indicators.Models;
 using OncoBox2.Features.Lunge.MatrixEQ.EQClinical.Models;
@@ -382,7 +381,7 @@ namespace OncoBox2.Features.Lunge.Export.Services
                     c.Cells[rowIndex, 2].Value = row.RelevanteNachsorgejahr;
                     // The audit year passed here is fixed rather than taken from AuditYearText, so
                     // the ranges written do not follow the audit year of the data.
-                    c.Cells[rowIndex, 3].Value = SetFalldatumIn(row.FollowUpStichtagsbetrachtung, 2026);
+                    c.Cells[rowIndex, 3].Value = SetFalldatumIn(row.FollowUpStichtagsbetrachtung, MainApp.Instance.DataService.AuditYear);
                     // For the 10-year corridor only the labels and the case-date range are written
                     // and the count columns stay empty.
                     if (row.FollowUpStichtagsbetrachtung != EQCorridor.Nach10Jahren.Name)

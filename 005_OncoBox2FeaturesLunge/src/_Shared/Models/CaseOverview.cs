@@ -66,6 +66,7 @@ public record CaseOverview : ICaseOverview
 
 	public CaseBasicData BasicData { get; set; } = new();
 	public CaseMatrixEQ MatrixEQ { get; set; } = new();
+	public List<CaseMatrixEQClinical> MatrixEQClinical { get; set; } = new();
 	public CaseData CompleteData { get; set; } = new();
 
 	/// <summary>

@@ -30,8 +30,8 @@ public static class StringUtilities
     }
 
     /// <summary>
-    /// Takes the first run of digits plus an optional lowercase letter, e.g. "Kn02a_x" gives "02a";
-    /// with no digits it returns "".
+    /// Takes the first run of digits plus an optional lowercase letter without leading zeros, as
+    /// IndicatorModel.Key holds it, e.g. "Kn02a_x" gives "2a"; with no digits it returns "".
     /// </summary>
     public static string ExtractIndicatorKey(string input)
     {
@@ -42,6 +42,6 @@ public static class StringUtilities
             return "";
         }
 
-        return match.Value;
+        return match.Value.TrimStart('0');
     }
 }

@@ -22,6 +22,7 @@ public class EQRow
 
     public string? FollowUpStichtagsbetrachtung { get; set; }
     public string? FalldatumIn { get; set; }
+    public string RelevanteNachsorgejahr { get; set; } = string.Empty;
     public string? Gesamt { get; set; }
     public string? PrimaerfaelleGesamt { get; set; }
     public string? UICC_I { get; set; }
@@ -39,6 +40,7 @@ public class EQRow
     /// Stored as text like the other cells, so nothing here keeps it in step with the counts.
     /// </summary>
     public string? FollowUpQuoteProzent { get; set; }
+    public decimal FollowUpQuote { get; set; }
     public string? FaelleGesamtMitFollowUp { get; set; }
     public string? DavonPostthTumorfrei { get; set; }
     public string? DavonPostthNichtTumorfrei { get; set; }

@@ -4,6 +4,7 @@ using OncoBox2.Features.Lunge._Shared.Services;
 using OncoBox2.Features.Lunge._Shared.Services.Util;
 using OncoBox2.Features.Lunge.MatrixEQ.EQPerformance.Models;
 using System.ComponentModel;
+using OncoBox2.Features._Shared.MatrixEQ;
 
 namespace OncoBox2.Features.Lunge.MatrixEQ.EQPerformance.Services;
 
@@ -73,6 +74,7 @@ public class EQPerformanceService
             var eqRow = new EQRow();
             eqRow.FollowUpStichtagsbetrachtung = "---";
             eqRow.FalldatumIn = year.ToString();
+            eqRow.RelevanteNachsorgejahr = RelevantMatrixYears.SetRelevanteNachsorgejahre(year, _dataService.CenterInfo.FirstRegistration);
 
             // This is a deferred query, so it is re-run over matchedCases for every Count and
             // Where below. It groups by c.CaseDate, while the filter uses
@@ -126,11 +128,11 @@ public class EQPerformanceService
             eqRow.KeineRueckmeldung += yearCases.Count(c => c.MatrixEQ.IsKeineRueckmeldung).ToString();
             eqRow.MatrixData["KeineRueckmeldung"] = yearCases.Where(c => c.MatrixEQ.IsKeineRueckmeldung).ToList();
 
-            // Cases with follow-up as a share of the follow-up population of the year.
-            var followUpPopulation = yearCases.Count(c => c.MatrixEQ.IsGrundgesamtheitFollowUp);
-            eqRow.FollowUpQuoteProzent = followUpPopulation == 0
-                ? "---"
-                : $"{100m * yearCases.Count(c => c.MatrixEQ.IsFaelleGesamtMitFollowUp) / followUpPopulation:0.0}%";
+            // Runs after the three follow-up columns and GrundgesamtheitFollowUp are filled, because
+            // it reads their text values.
+            eqRow.FollowUpQuote = ComputeFollowUpQuote(eqRow.FollowUpKlinischesRegisterPassiv, eqRow.FollowUpKlinischesRegisterAktiv,
+                eqRow.FollowUpZentrumOderUnbekannt, eqRow.GrundgesamtheitFollowUp);
+            eqRow.FollowUpQuoteProzent = FormatFollowUpQuote(eqRow.FollowUpQuote);
 
             eqRow.FaelleGesamtMitFollowUp += yearCases.Count(c => c.MatrixEQ.IsFaelleGesamtMitFollowUp).ToString();
             eqRow.MatrixData["FaelleGesamtMitFollowUp"] = yearCases.Where(c => c.MatrixEQ.IsFaelleGesamtMitFollowUp).ToList();
@@ -336,5 +338,26 @@ public class EQPerformanceService
             return null;
 
         return Convert.ToInt16(value);
+    }
+
+    /// <summary>
+    /// "N2" formats with the current culture, e.g. 50 becomes "50.00%" or "50,00%".
+    /// </summary>
+    public static string FormatFollowUpQuote(decimal fUpQuote)
+    {
+        return fUpQuote.ToString("N2") + "%";
+    }
+
+    /// <summary>
+    /// Quota = 100 * (passive + active + centre/unknown) / base; a base of 0 gives 0.
+    /// </summary>
+    public static decimal ComputeFollowUpQuote(string M, string N, string O, string L)
+    {
+        decimal FollowUpQuote = 0;
+        if (Convert.ToDecimal(L) != 0)
+        {
+            FollowUpQuote = (100 * (Convert.ToDecimal(M) + Convert.ToDecimal(N) + Convert.ToDecimal(O))) / Convert.ToDecimal(L);
+        }
+        return FollowUpQuote;
     }
 }
