@@ -84,9 +84,8 @@ public class Kn11_PatientsEnrolledInAStudy : KeyIndicatorBase
 
     private bool IsValidForDenominator(CaseOverview caseOverview)
     {
-        return caseOverview.CaseCategory == BrustCaseCategory.Primärfall
-            || caseOverview.CaseCategory == BrustCaseCategory.LokalrezidivOP
-            || caseOverview.CaseCategory == BrustCaseCategory.LokalrezidivNachPrimärOP;
+        return caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV or BrustCaseCategory.ONN
+            || caseOverview.CaseCategory == BrustCaseCategory.R;
     }
 
     public void UpdateStudies(List<StudyKN11Model> studies)
@@ -139,7 +138,6 @@ public class Kn11_PatientsEnrolledInAStudy : KeyIndicatorBase
             return;
         }
 
-        inEditMode = true;
         // The snapshot is taken before the base edit starts, so that CancelEdit can restore the
         // rows as they were.
         oldStudies = CloneStudies(Studies);
@@ -166,7 +164,6 @@ public class Kn11_PatientsEnrolledInAStudy : KeyIndicatorBase
             return;
         }
 
-        inEditMode = false;
         // Restores a copy rather than the snapshot itself, so a later edit cannot alter the saved
         // state.
         Studies = CloneStudies(oldStudies);
