@@ -606,6 +606,8 @@ namespace OncoBox2.Features._Shared.UI.LoginWindow
 					// A storage failure is reported but does not stop activation, so the main
 					// window can still open without remembered entries.
 					MainApp.Instance.StorageService.Init(centerInfo.Key);
+					Features._Shared.AddOnDoku.AddOnDokuApp.Storage.Init(centerInfo.Organ);
+					Features._Shared.AddOnDoku.AddOnDokuApp.CaseSource = new Features.Lunge._Shared.Services.LungeAddOnCaseSource(MainApp.Instance.DataService);
 				}
 				catch (Exception ex)
 				{
@@ -627,7 +629,7 @@ namespace OncoBox2.Features._Shared.UI.LoginWindow
 				{
 					// This must run after CalculateIndicators, so saved values are applied on top
 					// of the freshly calculated ones instead of being replaced by zeros.
-					MainApp.Instance.StorageService.LoadIndicatorData<Features.Lunge._Shared.Models.CaseOverview>(
+					MainApp.Instance.StorageService.LoadIndicatorData(
 						MainApp.Instance.DataService.GetAllIndicators()
 					);
 				}
