@@ -198,7 +198,7 @@ public class FrmMain : RibbonForm
 		}
 
 		var fileDialog = new FileDialogService();
-		var fileNamePath = fileDialog.SetDefaultFileName("oncobox-diginet-export", false);
+		var fileNamePath = fileDialog.SetDefaultFileName(OrganSystem.Lunge, MainApp.Instance.DataService.CenterInfo.RegistrationNumber, "oncobox-diginet-export", false);
 		fileNamePath = fileDialog.SaveZipFileDialog(fileNamePath);
 
 		// A cancelled save dialog yields an empty or whitespace path; the export is skipped
@@ -506,7 +506,7 @@ public class FrmMain : RibbonForm
 	private void ExportEBLunge(DataSheetExportLunge dsExportData)
 	{
 		var fileDialog = new FileDialogService();
-		var fileNamePath = fileDialog.SetDefaultFileName("ds", true);
+		var fileNamePath = fileDialog.SetDefaultFileName(OrganSystem.Lunge, MainApp.Instance.DataService.CenterInfo.RegistrationNumber, "ds", true);
 		fileNamePath = fileDialog.SaveExcelFileDialog(fileNamePath);
 
 		if (String.IsNullOrWhiteSpace(fileNamePath))
