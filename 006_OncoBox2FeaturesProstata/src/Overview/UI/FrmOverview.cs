@@ -3,7 +3,6 @@ using DevExpress.XtraBars.Docking2010.Views.WindowsUI;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using OncoBox2.Features._Shared.LayoutHelpers;
-using OncoBox2.Features.Prostata._Shared.Models;
 using OncoBox2.Features.Prostata._Shared.UserControls.PatientList;
 using OncoBox2.Features.Prostata.Overview.Models;
 using OncoBox2.Features.Prostata.Overview.Services;
