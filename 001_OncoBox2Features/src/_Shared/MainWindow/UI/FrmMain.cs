@@ -69,6 +69,10 @@ public class FrmMain : RibbonForm
 		{
 			OpenForm<Brust.Overview.UI.FrmOverview>();
 		}
+		else if (_selectedOrganSystem == OrganSystem.Prostata)
+		{
+			OpenForm<Prostata.Overview.UI.FrmOverview>();
+		}
 	}
 
 	private void BarButtonTodo_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -80,6 +84,10 @@ public class FrmMain : RibbonForm
 		else if (_selectedOrganSystem == OrganSystem.Brust)
 		{
 			OpenForm<Brust.TodoList.UI.FrmTodoList>();
+		}
+		else if (_selectedOrganSystem == OrganSystem.Prostata)
+		{
+			OpenForm<Prostata.TodoList.UI.FrmTodoList>();
 		}
 	}
 	/// <summary>
@@ -271,6 +279,10 @@ public class FrmMain : RibbonForm
 		{
 			OpenForm<Brust.Overview.UI.FrmOverview>();
 		}
+		else if (organ == OrganSystem.Prostata)
+		{
+			OpenForm<Prostata.Overview.UI.FrmOverview>();
+		}
 	}
 
 	private void HideEQPilot()
@@ -438,6 +450,10 @@ public class FrmMain : RibbonForm
 		else if (_selectedOrganSystem == OrganSystem.Brust)
 		{
 			text = Brust.MainApp.Instance.DataService.CenterInfo.RegistrationNumber + " / " + Brust.MainApp.Instance.Module.Name;
+		}
+		else if (_selectedOrganSystem == OrganSystem.Prostata)
+		{
+			text = Prostata.MainApp.Instance.DataService.CenterInfo.RegistrationNumber + " / " + Prostata.MainApp.Instance.Module.Name;
 		}
 		barBottomRightInfo.Caption = text;
 	}
