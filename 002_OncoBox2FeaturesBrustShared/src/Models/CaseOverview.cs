@@ -56,6 +56,11 @@ public record CaseOverview : ICaseOverview
 	public CaseBasicData BasicData { get; set; } = new();
 	public CaseMatrixEQ MatrixEQ { get; set; } = new();
 
+	// Shown by the patient list (UcPatientList).
+	public string BirthYear => Patient.BirthYearXml;
+	public string Gender => Patient.OriginalXmlData.Stammdaten?.Geschlecht ?? "";
+	public string CaseDateFormattedStr => CaseDate.AsFormattedDate();
+
 	public PatientOverview Patient { get; private set; }
 	public OncoBoxBrustPatientFall OriginalXmlData { get; private set; }
 

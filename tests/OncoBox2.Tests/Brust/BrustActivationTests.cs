@@ -9,38 +9,18 @@ using Xunit;
 namespace OncoBox2.Tests.Brust;
 
 /// <summary>
-/// Runs what FrmLogin.ActivateBrust runs (loader, storage, evaluators, indicators, stored
-/// values) on the hand-made TDS file of audit year 2026, then the services MainApp builds.
+/// The services MainApp builds, on the sample file (BrustSample).
 /// </summary>
 public class BrustActivationTests : IDisposable
 {
-	private const int AuditYear = 2026;
-	private const int IndicatorYear = AuditYear - 1;
-	private readonly CenterInfo _center = new() { Organ = OrganSystem.Brust, RegistrationNumber = "BZ" + Guid.NewGuid().ToString("N") };
+	private const int IndicatorYear = BrustSample.IndicatorYear;
+	private readonly BrustSample _sample = new();
 
-	private static string DataFile(string name) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Brust", name);
+	private static string DataFile(string name) => BrustSample.DataFile(name);
 
-	private async Task<MainApp> Activate(string file = "tds_brust.xml")
-	{
-		var app = MainApp.Instance;
-		app.Module = ModuleInfo.ALVARELZert;
-		app.DataService.AuditYear = AuditYear;
-		app.DataService.CenterInfo = _center;
-		app.DataService.NewFile();
-		var loader = new TdsXmlLoader();
-		Assert.True(loader.ValidateAndLoadFile(DataFile(file)), string.Join("\n", loader.ValidationProblems));
-		app.StorageService.Init(_center.Key);
-		await app.DataService.RunEvaluators();
-		await app.DataService.CalculateIndicators();
-		app.StorageService.LoadIndicatorData(app.DataService.GetAllIndicators());
-		return app;
-	}
+	private Task<MainApp> Activate(string file = "tds_brust.xml") => _sample.Activate(file);
 
-	public void Dispose()
-	{
-		var db = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "OncoBox2", _center.Key + ".db");
-		if (File.Exists(db)) File.Delete(db);
-	}
+	public void Dispose() => _sample.Dispose();
 
 	[Fact]
 	public async Task LoadsCasesAndGivesCategoriesAndProblems()
