@@ -1,7 +1,13 @@
 using System.Windows.Forms;
+using System.ComponentModel;
+using DevExpress.XtraBars.Docking2010.Customization;
+using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using OncoBox2.Features.Brust;
+using OncoBox2.Features.Brust._Shared.Services.KeyIndicators;
+using OncoBox2.Features.Brust.Indicators.Models;
+using OncoBox2.Features.Brust.Indicators.UI;
 using Xunit;
 
 namespace OncoBox2.Tests.Brust;
@@ -12,6 +18,12 @@ namespace OncoBox2.Tests.Brust;
 public class BrustScreenTests : IDisposable
 {
 	private readonly BrustSample _sample = new();
+
+	/// <summary>
+	/// The test thread runs no message loop, so a load awaited after a form was made must not
+	/// resume on the Windows Forms context the first control would install.
+	/// </summary>
+	public BrustScreenTests() => WindowsFormsSynchronizationContext.AutoInstall = false;
 
 	public void Dispose() => _sample.Dispose();
 
@@ -30,6 +42,66 @@ public class BrustScreenTests : IDisposable
 
 	private static List<string> Column(GridView view, string fieldName) =>
 		Enumerable.Range(0, view.RowCount).Select(i => view.GetRowCellDisplayText(i, fieldName)).ToList();
+
+	/// <summary>The controls of a type in a form, top to bottom as they were added.</summary>
+	private static List<T> Find<T>(Control control) where T : Control =>
+		control.Controls.Cast<Control>().Reverse().SelectMany(c => c is T t ? [t] : Find<T>(c)).ToList();
+
+	/// <summary>
+	/// Once the flyout the next call shows is open, does what the user does there; the flyout is
+	/// closed in any case. Gives what went wrong there, if anything.
+	/// </summary>
+	private static Func<Exception?> OnFlyout(Action<Form> user)
+	{
+		Exception? failure = null;
+		var timer = new System.Windows.Forms.Timer { Interval = 100 };
+		timer.Tick += (_, _) =>
+		{
+			if (Application.OpenForms.OfType<FlyoutDialog>().FirstOrDefault() is not { } dialog) return;
+			timer.Dispose();
+			try { user(dialog); }
+			catch (Exception e) { failure = e; }
+			finally { if (dialog.DialogResult == DialogResult.None) dialog.DialogResult = DialogResult.Abort; }
+		};
+		timer.Start();
+		return () => failure;
+	}
+
+	private static IndicatorModel Kn11Row(GridView grid) =>
+		Enumerable.Range(0, grid.RowCount).Select(i => (IndicatorModel)grid.GetRow(i)!).Single(m => m.Indicator is Kn11_PatientsEnrolledInAStudy);
+
+	[Fact]
+	public async Task AnIndicatorEditedOnItsScreenIsSavedAndComesBackAfterANewLoad()
+	{
+		await _sample.Activate();
+		using (var form = Show<FrmIndicators>())
+		{
+			var grid = Grids(form).Single();
+			// Two studies: 2 patients at the own centre and 1 after referral; an explanation.
+			var failure = OnFlyout(dialog =>
+			{
+				var studies = (BindingList<StudyKN11Model>)Find<GridControl>(dialog).Single().DataSource;
+				studies[0].NameOfStudy = "GAIN";
+				studies[0].PatientsEnrolledAtOwnCenter = 2;
+				studies[1].PatientsEnrolledAfterReferral = 1;
+				Find<MemoEdit>(dialog).Single(m => m.Name == "memoCause").Text = "Studienzentrum im Aufbau";
+				Find<Button>(dialog).Single(b => b.Text == "Speichern").PerformClick();
+			});
+			var saved = UcIndicatorView.ShowFlyout(form, Kn11Row(grid));
+			Assert.Null(failure());
+			Assert.True(saved);
+			Assert.Equal("3", Kn11Row(grid).Numerator);
+		}
+
+		await _sample.Activate();
+		using (var form = Show<FrmIndicators>())
+		{
+			var kn11 = Kn11Row(Grids(form).Single());
+			Assert.Equal(("3", "Studienzentrum im Aufbau"), (kn11.Numerator, kn11.Explanation));
+			var studies = ((Kn11_PatientsEnrolledInAStudy)kn11.Indicator).Studies;
+			Assert.Equal(("GAIN", 2, 1), (studies[0].NameOfStudy, studies[0].PatientsEnrolledAtOwnCenter, studies[1].PatientsEnrolledAfterReferral));
+		}
+	}
 
 	[Fact]
 	public async Task EachScreenShowsTheRowsItsServiceComputed()
@@ -64,6 +136,37 @@ public class BrustScreenTests : IDisposable
 			var grids = Grids(form);
 			Assert.Equal(("1", "2", "3"), (grids[0].GetRowCellDisplayText(0, "T1"), grids[0].GetRowCellDisplayText(0, "NPlus"), grids[0].GetRowCellDisplayText(0, "Gesamt")));
 			Assert.Equal("3", grids[1].GetRowCellDisplayText(grids[1].RowCount - 1, "PrimaryCasesTotal"));
+		}
+
+		using (var form = Show<FrmIndicators>())
+		{
+			var grid = Grids(form).Single();
+			Assert.Equal(app.IndicatorService.GetIndicators().Count, grid.RowCount);
+			var kn01 = Enumerable.Range(0, grid.RowCount).Single(i => grid.GetRowCellDisplayText(i, "Key") == "1");
+			Assert.Equal(("1", "2"), (grid.GetRowCellDisplayText(kn01, "Numerator"), grid.GetRowCellDisplayText(kn01, "Denominator")));
+		}
+
+		using (var form = Show<Features.Brust.MatrixEQ.EQPerformance.UI.FrmEQPerformance>())
+		{
+			var grid = Grids(form).Single();
+			Assert.Equal(9, grid.RowCount);
+			var row2022 = Column(grid, "FalldatumIn").IndexOf("2022");
+			Assert.Equal(("2", "1"), (grid.GetRowCellDisplayText(row2022, "GrundgesamtheitFollowUp"), grid.GetRowCellDisplayText(row2022, "FollowUpKlinischesRegisterAktiv")));
+		}
+
+		using (var form = Show<Features.Brust.MatrixEQ.EQClinical.UI.FrmEQClinical>())
+		{
+			var model = new Features.Brust.MatrixEQ.EQClinical.Models.ViewModel(BrustSample.IndicatorYear);
+			app.EQClinicalService.UpdateViewModel(model);
+			var grid = Grids(form).Single();
+			Assert.Equal(model.MatrixBindingList.Select(r => r.FalldatumIn + r.Gesamt), Column(grid, "FalldatumIn").Zip(Column(grid, "Gesamt"), string.Concat));
+		}
+
+		using (var form = Show<Features.Brust.MatrixEQ.EQIndicators.UI.FrmEQIndicators>())
+		{
+			var grid = Grids(form).Single();
+			var followUpRate = Column(grid, "Key").IndexOf("1");
+			Assert.Equal(("1", "2"), (grid.GetRowCellDisplayText(followUpRate, "Numerator"), grid.GetRowCellDisplayText(followUpRate, "Denominator")));
 		}
 	}
 }

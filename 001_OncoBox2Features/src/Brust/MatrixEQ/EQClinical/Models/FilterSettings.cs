@@ -1,7 +1,8 @@
 
+using OncoBox2.Features.Brust.MatrixEQ._Shared.Models;
 namespace OncoBox2.Features.Brust.MatrixEQ.EQClinical.Models;
 
-public record FilterSettings
+public record FilterSettings : IEQFilterSettings
 {
     /// <summary>
     /// A null year falls back to the current year, so the default range ends with this year.

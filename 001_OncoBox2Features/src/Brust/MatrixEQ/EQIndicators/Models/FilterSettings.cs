@@ -1,8 +1,9 @@
 using System;
+using OncoBox2.Features.Brust.MatrixEQ._Shared.Models;
 
 namespace OncoBox2.Features.Brust.MatrixEQ.EQIndicators.Models;
 
-public record FilterSettings
+public record FilterSettings : IEQFilterSettings
 {
     /// <summary>
     /// Without a year, the range ends with the current year.

@@ -1,8 +1,9 @@
 using System;
+using OncoBox2.Features.Brust.MatrixEQ._Shared.Models;
 
 namespace OncoBox2.Features.Brust.MatrixEQ.EQPerformance.Models;
 
-public record FilterSettings
+public record FilterSettings : IEQFilterSettings
 {
     public DateTime FromDate { get; set; }
     public DateTime ToDate { get; set; }
