@@ -1,8 +1,10 @@
 using System.Windows.Forms;
 using System.ComponentModel;
+using System.Reflection;
 using DevExpress.XtraBars.Docking2010.Customization;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using OncoBox2.Features.Brust;
 using OncoBox2.Features.Brust._Shared.Services.KeyIndicators;
@@ -67,8 +69,18 @@ public class BrustScreenTests : IDisposable
 		return () => failure;
 	}
 
-	private static IndicatorModel Kn11Row(GridView grid) =>
-		Enumerable.Range(0, grid.RowCount).Select(i => (IndicatorModel)grid.GetRow(i)!).Single(m => m.Indicator is Kn11_PatientsEnrolledInAStudy);
+	/// <summary>A left double-click in the middle of a cell, as the mouse gives it.</summary>
+	private static void DoubleClickCell(GridView view, int rowHandle, string fieldName)
+	{
+		var surface = Find<DataGridView>(view.GridControl).Single();
+		var column = surface.Columns.Cast<DataGridViewColumn>().Single(c => ((GridColumn)c.Tag).FieldName == fieldName);
+		var cell = surface.GetCellDisplayRectangle(column.Index, rowHandle, false);
+		var click = new MouseEventArgs(MouseButtons.Left, 2, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+		typeof(Control).GetMethod("OnMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)!.Invoke(surface, [click]);
+	}
+
+	private static int Kn11Row(GridView grid) =>
+		Enumerable.Range(0, grid.RowCount).Single(i => grid.GetRow(i) is IndicatorModel { Indicator: Kn11_PatientsEnrolledInAStudy });
 
 	[Fact]
 	public async Task AnIndicatorEditedOnItsScreenIsSavedAndComesBackAfterANewLoad()
@@ -87,16 +99,17 @@ public class BrustScreenTests : IDisposable
 				Find<MemoEdit>(dialog).Single(m => m.Name == "memoCause").Text = "Studienzentrum im Aufbau";
 				Find<Button>(dialog).Single(b => b.Text == "Speichern").PerformClick();
 			});
-			var saved = UcIndicatorView.ShowFlyout(form, Kn11Row(grid));
+			var kn11 = Kn11Row(grid);
+			DoubleClickCell(grid, kn11, "Definition");
 			Assert.Null(failure());
-			Assert.True(saved);
-			Assert.Equal("3", Kn11Row(grid).Numerator);
+			Assert.Equal("3", grid.GetRowCellDisplayText(kn11, "Numerator"));
 		}
 
 		await _sample.Activate();
 		using (var form = Show<FrmIndicators>())
 		{
-			var kn11 = Kn11Row(Grids(form).Single());
+			var grid = Grids(form).Single();
+			var kn11 = (IndicatorModel)grid.GetRow(Kn11Row(grid))!;
 			Assert.Equal(("3", "Studienzentrum im Aufbau"), (kn11.Numerator, kn11.Explanation));
 			var studies = ((Kn11_PatientsEnrolledInAStudy)kn11.Indicator).Studies;
 			Assert.Equal(("GAIN", 2, 1), (studies[0].NameOfStudy, studies[0].PatientsEnrolledAtOwnCenter, studies[1].PatientsEnrolledAfterReferral));
@@ -115,6 +128,21 @@ public class BrustScreenTests : IDisposable
 			Assert.Equal(7, grids[0].RowCount);
 			Assert.Equal(("Fälle gesamt", "8"), (grids[0].GetRowCellDisplayText(0, "Name"), grids[0].GetRowCellDisplayText(0, "Gesamt")));
 			Assert.Equal(new[] { "2", "1", "2", "1", "1", "1" }, Column(grids[1], "Gesamt"));
+
+			// A double-click on a count lists its cases: all eight, and the two ONN cases.
+			foreach (var (grid, row, listed) in new[] { (grids[0], 0, new[] { "F1", "F2", "F3", "F4", "F5", "F6", "F7", "F8" }), (grids[1], 2, ["F1", "F7"]) })
+			{
+				var shown = new List<string>();
+				var failure = OnFlyout(dialog =>
+				{
+					var list = Grids(dialog).Single();
+					shown = Column(list, "Id");
+					dialog.DialogResult = DialogResult.OK;
+				});
+				DoubleClickCell(grid, row, "Gesamt");
+				Assert.Null(failure());
+				Assert.Equal(listed, shown);
+			}
 		}
 
 		using (var form = Show<Features.Brust.TodoList.UI.FrmTodoList>())
