@@ -110,8 +110,14 @@ namespace DevExpress.XtraEditors
     {
         private readonly SplitContainer _split = new() { Dock = DockStyle.Fill };
 
+        private int _position;
+
         public SplitContainerControl()
         {
+            // Panel1 keeps its width when the control is resized; a position set before the
+            // control has its size is applied once it fits.
+            _split.FixedPanel = FixedPanel.Panel1;
+            _split.SizeChanged += (_, _) => ApplyPosition();
             Panel1 = new SplitGroupPanel { Dock = DockStyle.Fill };
             Panel2 = new SplitGroupPanel { Dock = DockStyle.Fill };
             _split.Panel1.Controls.Add(Panel1);
@@ -132,7 +138,13 @@ namespace DevExpress.XtraEditors
         public int SplitterPosition
         {
             get => _split.SplitterDistance;
-            set { if (value > 0) try { _split.SplitterDistance = value; } catch (Exception) { } }
+            set { if (value > 0) { _position = value; ApplyPosition(); } }
+        }
+
+        private void ApplyPosition()
+        {
+            if (_position <= 0 || (Horizontal ? _split.Width : _split.Height) <= _position + _split.Panel2MinSize) return;
+            try { _split.SplitterDistance = _position; _position = 0; } catch (Exception) { }
         }
 
         public void BeginInit() { }

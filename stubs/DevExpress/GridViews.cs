@@ -435,7 +435,8 @@ namespace DevExpress.XtraGrid.Views.Base
             if (Grid == null) return;
             var surface = Grid.Surface;
             if (OptionsFind.AllowFindPanel && OptionsFind.AlwaysVisible) Grid.FindBox.Visible = true;
-            surface.ColumnHeadersVisible = OptionsView.ShowColumnHeaders;
+            // Bands show in the header area also when the column headers are hidden.
+            surface.ColumnHeadersVisible = OptionsView.ShowColumnHeaders || surface.BandPanelHeight > 0;
             surface.RowHeadersVisible = OptionsView.ShowIndicator;
             surface.MultiSelect = OptionsSelection.MultiSelect;
             surface.SelectionMode = OptionsSelection.MultiSelectMode == GridMultiSelectMode.CellSelect && OptionsSelection.MultiSelect
@@ -513,6 +514,7 @@ namespace DevExpress.XtraGrid.Views.Base
                     var column = (GridColumn)surface.Columns[i].Tag;
                     if (surface.Columns[i] is DataGridViewButtonColumn) continue;
                     var value = ValueAt(_order[handle], column);
+                    if (value is string text && column.ColumnEdit?.AllowHtmlDraw == DefaultBoolean.True) value = Markup.Strip(text).Trim('\n');
                     row.Cells[i].Value = surface.Columns[i] is DataGridViewCheckBoxColumn ? value : value is DBNull ? null : value;
                 }
             }

@@ -1,8 +1,4 @@
-using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraGrid.Views.Grid;
-using OncoBox2.Features._Shared.Controls;
-using OncoBox2.Features._Shared.LayoutHelpers;
 using OncoBox2.Features.Brust._Shared.Models;
 using OncoBox2.Features.Brust._Shared.UserControls;
 using OncoBox2.Features.Brust.CaseList.Models;
@@ -12,29 +8,12 @@ namespace OncoBox2.Features.Brust.CaseList.UI;
 /// <summary>
 /// Every loaded case with what the evaluators set for it, one row each.
 /// </summary>
-public class FrmCaseList : XtraForm
+public class FrmCaseList : FrmBrustList
 {
 	private readonly ViewModel _view = new();
 
-	private LabelControl lblCount = null!;
-	private CustomGridControl gridControl1 = null!;
-	private GridView gridView1 = null!;
-
-	public FrmCaseList()
+	public FrmCaseList() : base("Fallliste")
 	{
-		InitializeComponent();
-		FormHelper.DisableLayoutsCustomization(this);
-		Text = "Fallliste";
-
-		MainApp.Instance.CaseListService.UpdateViewModel(_view);
-		gridControl1.DataSource = _view.Cases;
-		lblCount.Text = "Fälle: " + _view.Cases.Count;
-	}
-
-	private void InitializeComponent()
-	{
-		SuspendLayout();
-		gridControl1 = BrustScreen.CreateGrid(out gridView1);
 		var checkEdit = new RepositoryItemCheckEdit();
 		gridControl1.RepositoryItems.Add(checkEdit);
 		BrustScreen.AddColumn(gridView1, nameof(CaseOverview.PatientId), "OncoBox-ID");
@@ -50,15 +29,8 @@ public class FrmCaseList : XtraForm
 		BrustScreen.AddColumn(gridView1, nameof(CaseOverview.TotalDeficits), "Defizite");
 		BrustScreen.AddColumn(gridView1, nameof(CaseOverview.TotalWarnings), "Hinweise");
 		BrustScreen.AddColumn(gridView1, nameof(CaseOverview.IsDocumentationDone), "Dokumentation abgeschlossen").ColumnEdit = checkEdit;
-		gridView1.OptionsView.ColumnAutoWidth = true;
-		FormHelper.AddSearchFunctionalityToGrid(gridView1);
 
-		lblCount = new LabelControl { Dock = DockStyle.Top, Padding = new Padding(6) };
-		Controls.Add(gridControl1);
-		Controls.Add(lblCount);
-		ClientSize = new Size(1200, 700);
-		Name = "FrmCaseList";
-		ResumeLayout(false);
-		PerformLayout();
+		MainApp.Instance.CaseListService.UpdateViewModel(_view);
+		ShowRows(_view.Cases, "Fälle");
 	}
 }

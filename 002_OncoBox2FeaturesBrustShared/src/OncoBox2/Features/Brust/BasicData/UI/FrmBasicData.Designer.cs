@@ -473,7 +473,7 @@ namespace OncoBox2.Features.Brust.BasicData.UI
             // 
             // repositoryItemMemoEdit1
             // 
-            repositoryItemMemoEdit1.AllowHtmlDraw = DevExpress.Utils.DefaultBoolean.False;
+            repositoryItemMemoEdit1.AllowHtmlDraw = DevExpress.Utils.DefaultBoolean.True;
             repositoryItemMemoEdit1.Name = "repositoryItemMemoEdit1";
             // 
             // gbTopPrimary
