@@ -70,10 +70,10 @@ Kn07_ShareOfStudyPatients : KeyIndicatorBase
     {
         var case_category = caseOverview.CaseCategory;
 
-        return case_category == LungeCaseCategory.Primärfall_operabel
-            || case_category == LungeCaseCategory.Primärfall_nur_interdisziplinär_inoperabel
-            || case_category == LungeCaseCategory.per_Definition_Nur_auswählen_wenn_Tumorkonferenz_nach_Operation
-            || case_category == LungeCaseCategory.Postop_Rezidiv;
+        return case_category.In(LungeCaseCategory.PrimaryOp)
+            || case_category == LungeCaseCategory.NO
+            || case_category == LungeCaseCategory.CategoryONPatientKeinGewebe
+            || case_category == LungeCaseCategory.R;
     }
 
     /// <summary>
@@ -144,8 +144,6 @@ Kn07_ShareOfStudyPatients : KeyIndicatorBase
     {
         if (inEditMode) { return; }
 
-        inEditMode = true;
-
         // Clone Studies
         oldStudies = CloneStudies(Studies);
 
@@ -161,8 +159,6 @@ Kn07_ShareOfStudyPatients : KeyIndicatorBase
     public override void CancelEdit()
     {
         if (!inEditMode) { return; }
-
-        inEditMode = false;
 
         // Restore old Studies
         Studies = CloneStudies(oldStudies);
