@@ -36,7 +36,7 @@ public class LungeActivationTests : IDisposable
 			Directory.Delete(StorageFolder, true);
 	}
 
-	private static async Task<MainApp> Activate(string centerKey)
+	internal static async Task<MainApp> Activate(string centerKey)
 	{
 		Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", StorageFolder);
 		var app = MainApp.Instance;

@@ -12,9 +12,10 @@ using DevExpress.XtraLayout;
 using DevExpress.XtraLayout.Utils;
 using OncoBox2.Core;
 using OncoBox2.Features._Shared.Controls;
+using OncoBox2.Features.Lunge._Shared.Services;
 using OncoBox2.Features.Lunge._Shared.Services.KeyIndicators;
 using OncoBox2.Features.Lunge._Shared.Services.KeyIndicators.SubIndicators;
-using OncoBox2.Features.Lunge._Shared.UserControls.PatientList;
+using OncoBox2.Features.Lunge.Overview.UI;
 using OncoBox2.Features.Lunge.BasicData.Models;
 using OncoBox2.Features.Lunge.BasicData.UI;
 using OncoBox2.Features.Lunge.Indicators.Models;
@@ -41,7 +42,7 @@ public partial class UcIndicatorView : XtraUserControl
             RemoveBorderFromTextEdit(tbNumerator);
         }
 
-        layoutControlItemNumeratorValue.Text = GetNumeratorValueCaption();
+        layoutControlItemNumeratorValue.Text = NumeratorDescriptionTextKey();
         lblNumeratorDesc.Text = _indicator.Translated(_indicator.NumeratorDescription, _currentLanguage);
 
         // SetupNumerator can run again for another indicator, so the previous list item and its
@@ -88,12 +89,7 @@ public partial class UcIndicatorView : XtraUserControl
             }
             else
             {
-                var numeratorPatientlist = new UcPatientList(new PatientListOptions()
-                {
-                    Cases = _indicator.GetNumeratorCases(),
-                    ShowCaseID = !_indicator.IndicatorNeedsPatients,
-                    ShowCaseCategory = false
-                });
+                var numeratorPatientlist = new UcPatientList(_indicator.GetNumeratorCases(), !_indicator.IndicatorNeedsPatients, false);
 
                 numeratorPatientlist.MaximumSize = PatientListMaxSize;
 
@@ -127,9 +123,9 @@ public partial class UcIndicatorView : XtraUserControl
         _numeratorItem.OptionsTableLayoutItem.RowIndex = 2;
         _numeratorItem.OptionsTableLayoutItem.ColumnIndex = 0;
 
-        empty(layoutControlItemNumeratorText);
-        empty(layoutControlItemNumeratorValue);
-        empty(_numeratorItem);
+        ConfigNumerator(layoutControlItemNumeratorText);
+        ConfigNumerator(layoutControlItemNumeratorValue);
+        ConfigNumerator(_numeratorItem);
 
         // Hide the list if there is no denominator, or for "KN07"
         if (!_indicator.HasDenominator
@@ -146,7 +142,7 @@ public partial class UcIndicatorView : XtraUserControl
         var noPatientList = new LabelControl() {Text = "Keine Patienten-/Fall-Liste verfügbar", AutoSizeMode = LabelAutoSizeMode.Vertical};
         noPatientList.Font = new System.Drawing.Font(noPatientList.Font, System.Drawing.FontStyle.Italic);
         noPatientList.Appearance.TextOptions.HAlignment = HorzAlignment.Center;
-        noPatientList.Padding = new Padding(10, 50, 50, 10);
+        noPatientList.Padding = new System.Windows.Forms.Padding(10, 50, 50, 10);
         return noPatientList;
     }
 
@@ -174,12 +170,7 @@ public partial class UcIndicatorView : XtraUserControl
         else
         {
             tbDenominator.ReadOnly = true;
-            var denominatorPatientList = new UcPatientList(new PatientListOptions()
-            {
-                Cases = _indicator.GetDenominatorCases(),
-                ShowCaseID = !_indicator.IndicatorNeedsPatients,
-                ShowCaseCategory = false
-            });
+            var denominatorPatientList = new UcPatientList(_indicator.GetDenominatorCases(), !_indicator.IndicatorNeedsPatients, false);
 
             denominatorPatientList.MaximumSize = PatientListMaxSize;
 
@@ -232,12 +223,7 @@ public partial class UcIndicatorView : XtraUserControl
         }
         else
         {
-            var patientList = new UcPatientList(new PatientListOptions()
-            {
-                Cases = _indicator.GetNotNumeratorCases(),
-                ShowCaseID = !_indicator.IndicatorNeedsPatients,
-                ShowCaseCategory = false
-            });
+            var patientList = new UcPatientList(_indicator.GetNotNumeratorCases(), !_indicator.IndicatorNeedsPatients, false);
 
             patientList.MaximumSize = PatientListMaxSize;
             _notNumeratorItem = layoutGroupBottom.AddItem(string.Empty, patientList);

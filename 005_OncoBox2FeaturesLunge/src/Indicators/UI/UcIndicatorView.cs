@@ -326,7 +326,7 @@ public partial class UcIndicatorView : XtraUserControl
         gridViewCooperationPartners.CellValueChanged += gridViewCooperationPartners_CellValueChanged;
         gridViewCooperationPartners.RowCellStyle += gridViewCooperationPartners_RowCellStyle;
 
-        this.SetFlyoutSize(1200, 700);
+        FormHelper.SetFlyoutSize(this, 1200, 700);
     }
 
     /// <summary>
@@ -475,7 +475,7 @@ public partial class UcIndicatorView : XtraUserControl
         colIncludedAtOtherCenter.Width = 180;
         bandedGridViewStudyList.RowHeight = 80;
         bandedGridViewStudyList.CellValueChanged += GridViewStudyList_CellValueChanged;
-        this.SetFlyoutSize(1200, 700);
+        FormHelper.SetFlyoutSize(this, 1200, 700);
     }
 
     /// <summary>
@@ -527,7 +527,7 @@ public partial class UcIndicatorView : XtraUserControl
         lblQuote.Text = _model.PercentAchieved;
         lblDataQuality.Text = _model.DataQuality;
         lblDataQuality.BackColor = _model.DataQualityColor;
-        memoCause.Text = GetCause(_indicator);
-        memoPlan.Text = GetPlannedActions(_indicator);
+        memoCause.Text = BuildExplaination(_indicator);
+        memoPlan.Text = BuildPlannedAction(_indicator);
     }
 }

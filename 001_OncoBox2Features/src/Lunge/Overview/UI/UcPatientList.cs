@@ -5,7 +5,7 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using OncoBox2.Extensions;
-using OncoBox2.Features._Shared;
+using OncoBox2.Features._Shared.LayoutHelpers;
 using OncoBox2.Features._Shared.Controls;
 using OncoBox2.Features.Lunge._Shared.Models;
 using OncoBox2.Features.Lunge.CaseProfile.UI;
