@@ -82,7 +82,7 @@ partial class UcIndicatorView
 
         // Rate, target, plausibility and data quality.
         lblQuote = new LabelControl();
-        labelControl3 = new LabelControl { Text = "<b>Sollvorgabe:</b>", AllowHtmlString = true };
+        labelControl3 = new LabelControl { Text = "Sollvorgabe:" };
         lblTarget = new LabelControl { AutoSizeMode = LabelAutoSizeMode.Vertical };
         lblPlausability = new LabelControl { AutoSizeMode = LabelAutoSizeMode.Vertical };
         lblDataQuality = new LabelControl { AutoSizeMode = LabelAutoSizeMode.None };
