@@ -513,6 +513,8 @@ namespace DevExpress.XtraGrid.Views.Base
                     var column = (GridColumn)surface.Columns[i].Tag;
                     if (surface.Columns[i] is DataGridViewButtonColumn) continue;
                     var value = ValueAt(_order[handle], column);
+                    // A column whose editor draws HTML shows its text without the markup.
+                    if (value is string text && column.ColumnEdit?.AllowHtmlDraw == DefaultBoolean.True) value = Markup.Strip(text).Trim();
                     row.Cells[i].Value = surface.Columns[i] is DataGridViewCheckBoxColumn ? value : value is DBNull ? null : value;
                 }
             }

@@ -3,6 +3,7 @@ using DevExpress.Utils;
 using DevExpress.XtraBars.Docking2010.Customization;
 using DevExpress.XtraBars.Docking2010.Views.WindowsUI;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using OncoBox2.Features._Shared.Controls;
@@ -91,9 +92,13 @@ public static class LungeScreen
 		return grid;
 	}
 
-	public static GridColumn AddColumn(GridView view, string fieldName, string caption, int width = 0)
+	/// <summary>
+	/// A column of the grid; html: its texts carry markup (bold, line breaks, font size) to draw.
+	/// </summary>
+	public static GridColumn AddColumn(GridView view, string fieldName, string caption, int width = 0, bool html = false)
 	{
 		var column = new GridColumn { FieldName = fieldName, Caption = caption, Visible = true, VisibleIndex = view.Columns.Count };
+		if (html) column.ColumnEdit = new RepositoryItemTextEdit { AllowHtmlDraw = DefaultBoolean.True };
 		if (width > 0) column.Width = width;
 		column.AppearanceHeader.Options.UseTextOptions = true;
 		column.AppearanceHeader.TextOptions.HAlignment = HorzAlignment.Center;
@@ -102,15 +107,19 @@ public static class LungeScreen
 		return column;
 	}
 
+	public static readonly (string Property, string Caption) From = ("FromDate", "Falldatum von");
+	public static readonly (string Property, string Caption) To = ("ToDate", "bis");
+	public static readonly (string Property, string Caption) OnlyDocumentationDone = ("OnlyDocumentationDone", "Nur abgeschlossene Dokumentation");
+
 	/// <summary>
 	/// The filters of the result-quality screens (the same members on each screen's FilterSettings).
 	/// </summary>
 	public static readonly (string Property, string Caption)[] EQFilterFields =
 	[
-		("FromDate", "Falldatum von"), ("ToDate", "bis"), ("UsePrimaryCase", "Primärfälle"), ("UseNonPrimaryCase", "Nicht-Primärfälle"),
+		From, To, ("UsePrimaryCase", "Primärfälle"), ("UseNonPrimaryCase", "Nicht-Primärfälle"),
 		("UseUICC_I", "UICC I"), ("UseUICC_II", "UICC II"), ("UseUICC_III", "UICC III"), ("UseUICC_IV", "UICC IV"), ("UseUICC_Other", "UICC nicht zuzuordnen"),
 		("UsePreExistingCancerYes", "Krebsvorerkrankung ja"), ("UsePreExistingCancerNo", "Krebsvorerkrankung nein"),
-		("AgeFrom", "Alter von"), ("AgeTo", "bis"), ("OnlyDocumentationDone", "Nur abgeschlossene Dokumentation"),
+		("AgeFrom", "Alter von"), ("AgeTo", "bis"), OnlyDocumentationDone,
 	];
 
 	/// <summary>
