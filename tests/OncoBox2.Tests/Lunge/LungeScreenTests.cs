@@ -35,7 +35,11 @@ public class LungeScreenTests : IDisposable
 	/// </summary>
 	public LungeScreenTests() => WindowsFormsSynchronizationContext.AutoInstall = false;
 
-	public void Dispose() => _activation.Dispose();
+	public void Dispose()
+	{
+		WindowsFormsSynchronizationContext.AutoInstall = true;
+		_activation.Dispose();
+	}
 
 	private static T Show<T>(T form) where T : Form
 	{
