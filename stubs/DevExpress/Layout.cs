@@ -294,6 +294,25 @@ namespace DevExpress.XtraLayout
             }
         }
 
+        /// <summary>
+        /// Under Mono a child placed while the form is being shown can stay unmapped, though Visible;
+        /// showing the visible children once more after this control is shown maps them.
+        /// </summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (!Visible || !IsHandleCreated) return;
+            BeginInvoke(new Action(() =>
+            {
+                foreach (Control control in Controls)
+                {
+                    if (!control.Visible) continue;
+                    control.Visible = false;
+                    control.Visible = true;
+                }
+            }));
+        }
+
         protected override void OnControlAdded(ControlEventArgs e)
         {
             base.OnControlAdded(e);
