@@ -936,6 +936,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridView() { }
         public GridView(GridControl ownerGrid) : base(ownerGrid) { }
         protected override string ViewName => "GridView";
+        /// <summary>The column that takes the width left over by the others.</summary>
+        public GridColumn? AutoFillColumn { get; set; }
     }
 
     public class RowCellStyleEventArgs : EventArgs

@@ -101,8 +101,12 @@ internal class ExcelDataService
         _viewModelIndicators.Indicators = new BindingList<IndicatorModel>(_indicatorService.GetIndicators());
         _indicatorService.UpdateViewModel(_viewModelIndicators);
         // The result is copied into a plain List, so callers see a snapshot rather than the bound
-        // view-model list.
-        return _viewModelIndicators.Indicators.ToList<IndicatorModel>();
+        // view-model list. It is in key order (1, 2a, 2b, 3, ...), the row order of the workbook:
+        // the reflection order of the service puts Kn09-14, declared in one file, last.
+        return _viewModelIndicators.Indicators
+            .OrderBy(m => int.Parse(new string(m.Key.TakeWhile(char.IsDigit).ToArray())))
+            .ThenBy(m => m.Key)
+            .ToList<IndicatorModel>();
     }
 
     private string SetAuditjahrKennzahlenjahr()

@@ -111,11 +111,11 @@ namespace OncoBox2.Features.Darm.MatrixEQ.EQIndicators.UI
         private Color GetExplanationBorderColor(EQIndicatorModel row)
         {
             var defaultBorderColor = gridView1.Appearance.Row.BorderColor;
-            if (row.Indicator.Quality == DataQualityEnum.Valid)
+            if (row.Indicator.Quality == DataQualityEnum.OK)
             {
                 return defaultBorderColor;
             }
-            // A non-Valid quality needs an explanation of 30 to 500 characters. For example, 29 or
+            // A quality other than OK needs an explanation of 30 to 500 characters. For example, 29 or
             // 501 characters get the black frame, while 30 does not.
             if (row.Indicator.Explanation.Length >= 30
                 && row.Indicator.Explanation.Length <= 500)

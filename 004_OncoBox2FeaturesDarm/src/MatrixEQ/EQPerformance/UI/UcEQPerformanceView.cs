@@ -16,6 +16,7 @@ using OncoBox2.Features._Shared.Models;
 using OncoBox2.Features.Darm._Shared.Models;
 using OncoBox2.Features.Darm._Shared.UserControls.PatientList;
 using OncoBox2.Features.Darm.MatrixEQ.EQPerformance.Models;
+using OncoBox2.Logic;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
