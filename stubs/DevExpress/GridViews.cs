@@ -493,7 +493,8 @@ namespace DevExpress.XtraGrid.Views.Base
                     var column = (GridColumn)surface.Columns[i].Tag;
                     if (surface.Columns[i] is DataGridViewButtonColumn) continue;
                     var value = ValueAt(_order[handle], column);
-                    row.Cells[i].Value = surface.Columns[i] is DataGridViewCheckBoxColumn ? value : value is DBNull ? null : value;
+                    row.Cells[i].Value = surface.Columns[i] is DataGridViewCheckBoxColumn ? value : value is DBNull ? null
+                        : value is string text && column.ColumnEdit?.AllowHtmlDraw == DefaultBoolean.True ? Markup.Strip(text) : value;
                 }
             }
             finally { _filling = wasFilling; }
