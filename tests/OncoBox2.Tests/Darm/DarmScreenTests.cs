@@ -14,7 +14,10 @@ using OncoBox2.Features.Darm;
 using OncoBox2.Features.Darm._Shared.Services.EQIndicators;
 using OncoBox2.Features.Darm._Shared.Services.KeyIndicators;
 using OncoBox2.Features.Darm.BasicData.UI;
+using OncoBox2.Features.Darm._Shared.Models;
+using OncoBox2.Features.Darm._Shared.UserControls.PatientList;
 using OncoBox2.Features.Darm.CaseList.UI;
+using OncoBox2.Features.Darm.CaseProfile.UI;
 using OncoBox2.Features.Darm.Export.Services;
 using OncoBox2.Features.Darm.Export.UI;
 using OncoBox2.Features.Darm.Indicators.UI;
@@ -98,6 +101,12 @@ public class DarmScreenTests : IDisposable
 			Assert.Equal(model.OverviewRows.Select(r => r.Total), Rows(Grid(form, "gridControlOverview")).Cast<OncoBox2.Features.Darm.Overview.Models.OverviewRow>().Select(r => r.Total));
 			Assert.Equal(model.TumorRows.Select(r => r.Description), Rows(Grid(form, "gridControlTumor")).Cast<OncoBox2.Features.Darm.Overview.Models.TumorRow>().Select(r => r.Description));
 			Assert.Equal(model.OverviewRows[0].Total.ToString(), Grid(form, "gridControlOverview").GetRowCellDisplayText(0, "Total"));
+			// What a double-click on a count opens: the list of its cases, and from there the case profile.
+			var cases = model.OverviewRows[0].CasesByColumn["Total"];
+			using var patientList = new UcPatientList(new PatientListOptions { Cases = cases, ShowCaseID = true, ShowCaseCategory = true });
+			Assert.Equal(cases.Select(c => c.Id).OrderBy(i => i), Rows(Grid(patientList)).Cast<CaseOverview>().Select(c => c.Id));
+			using var profile = new UcCaseProfile(cases.Single(c => c.Id == "F1-ONN").CompleteData);
+			Assert.True(Grid(profile, "gridControlFollowUp").RowCount > 0);
 		}
 		using (var form = Show<FrmTodoList>())
 		{
