@@ -363,6 +363,9 @@ namespace DevExpress.XtraBars.Ribbon
                     var items = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, WrapContents = false };
                     foreach (var item in group.ItemLinks) items.Controls.Add(item.View());
                     box.Controls.Add(items);
+                    // Mono's GroupBox does not grow to its content, so it is sized from the items.
+                    var content = items.GetPreferredSize(Size.Empty);
+                    box.MinimumSize = new Size(content.Width + box.Padding.Horizontal + 6, content.Height + box.Padding.Vertical + 20);
                     flow.Controls.Add(box);
                 }
                 tab.Controls.Add(flow);

@@ -69,6 +69,10 @@ public class FrmMain : RibbonForm
 		{
 			OpenForm<Brust.Overview.UI.FrmOverview>();
 		}
+		else if (_selectedOrganSystem == OrganSystem.Darm)
+		{
+			OpenForm<Darm.Overview.UI.FrmOverview>();
+		}
 		else if (_selectedOrganSystem == OrganSystem.Prostata)
 		{
 			OpenForm<Prostata.Overview.UI.FrmOverview>();
@@ -84,6 +88,10 @@ public class FrmMain : RibbonForm
 		else if (_selectedOrganSystem == OrganSystem.Brust)
 		{
 			OpenForm<Brust.TodoList.UI.FrmTodoList>();
+		}
+		else if (_selectedOrganSystem == OrganSystem.Darm)
+		{
+			OpenForm<Darm.TodoList.UI.FrmTodoList>();
 		}
 		else if (_selectedOrganSystem == OrganSystem.Prostata)
 		{
@@ -110,6 +118,10 @@ public class FrmMain : RibbonForm
 		{
 			OpenForm<Brust.BasicData.UI.FrmBasicData>();
 		}
+		else if (_selectedOrganSystem == OrganSystem.Darm)
+		{
+			OpenForm<Darm.BasicData.UI.FrmBasicData>();
+		}
 	}
 
 	private void BarButtonCases_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -121,6 +133,10 @@ public class FrmMain : RibbonForm
 		else if (_selectedOrganSystem == OrganSystem.Brust)
 		{
 			OpenForm<Brust.CaseList.UI.FrmCaseList>();
+		}
+		else if (_selectedOrganSystem == OrganSystem.Darm)
+		{
+			OpenForm<Darm.CaseList.UI.FrmCaseList>();
 		}
 	}
 
@@ -134,6 +150,10 @@ public class FrmMain : RibbonForm
 		{
 			OpenForm<Brust.Indicators.UI.FrmIndicators>();
 		}
+		else if (_selectedOrganSystem == OrganSystem.Darm)
+		{
+			OpenForm<Darm.Indicators.UI.FrmIndicators>();
+		}
 	}
 
 	private void barButtonQualityMatrix_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -145,6 +165,10 @@ public class FrmMain : RibbonForm
 		else if (_selectedOrganSystem == OrganSystem.Brust)
 		{
 			OpenForm<Brust.MatrixEQ.EQPerformance.UI.FrmEQPerformance>();
+		}
+		else if (_selectedOrganSystem == OrganSystem.Darm)
+		{
+			OpenForm<Darm.MatrixEQ.EQPerformance.UI.FrmEQPerformance>();
 		}
 	}
 
@@ -158,6 +182,10 @@ public class FrmMain : RibbonForm
 		{
 			OpenForm<Brust.MatrixEQ.EQPerformance.UI.FrmEQPerformance>();
 		}
+		else if (_selectedOrganSystem == OrganSystem.Darm)
+		{
+			OpenForm<Darm.MatrixEQ.EQPerformance.UI.FrmEQPerformance>();
+		}
 	}
 
 	private void barButton_EQClinical_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -170,6 +198,10 @@ public class FrmMain : RibbonForm
 		{
 			OpenForm<Brust.MatrixEQ.EQClinical.UI.FrmEQClinical>();
 		}
+		else if (_selectedOrganSystem == OrganSystem.Darm)
+		{
+			OpenForm<Darm.MatrixEQ.EQClinical.UI.FrmEQClinical>();
+		}
 	}
 
 	private void barButton_EQIndicators_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
@@ -181,6 +213,10 @@ public class FrmMain : RibbonForm
 		else if (_selectedOrganSystem == OrganSystem.Brust)
 		{
 			OpenForm<Brust.MatrixEQ.EQIndicators.UI.FrmEQIndicators>();
+		}
+		else if (_selectedOrganSystem == OrganSystem.Darm)
+		{
+			OpenForm<Darm.MatrixEQ.EQIndicators.UI.FrmEQIndicators>();
 		}
 	}
 
@@ -279,6 +315,10 @@ public class FrmMain : RibbonForm
 		{
 			OpenForm<Brust.Overview.UI.FrmOverview>();
 		}
+		else if (organ == OrganSystem.Darm)
+		{
+			OpenForm<Darm.Overview.UI.FrmOverview>();
+		}
 		else if (organ == OrganSystem.Prostata)
 		{
 			OpenForm<Prostata.Overview.UI.FrmOverview>();
@@ -306,9 +346,9 @@ public class FrmMain : RibbonForm
 			ribbonPageDigiNet.Visible = false;
 		}
 
-		// For Lunge the quality-matrix button opens EQ Performance itself, so the separate EQ
-		// Performance button on the pilot page is hidden to avoid a duplicate entry.
-		if (_selectedOrganSystem == OrganSystem.Lunge)
+		// For Lunge and Darm the quality-matrix button opens EQ Performance itself, so the separate
+		// EQ Performance button on the pilot page is hidden to avoid a duplicate entry.
+		if (_selectedOrganSystem == OrganSystem.Lunge || _selectedOrganSystem == OrganSystem.Darm)
 		{
 			barButtonQualityMatrix.Enabled = true;
 			barButtonQualityMatrix.Caption = "Matrix EQ 2.0" + Environment.NewLine + "(EQ Performance)";
@@ -451,6 +491,10 @@ public class FrmMain : RibbonForm
 		{
 			text = Brust.MainApp.Instance.DataService.CenterInfo.RegistrationNumber + " / " + Brust.MainApp.Instance.Module.Name;
 		}
+		else if (_selectedOrganSystem == OrganSystem.Darm)
+		{
+			text = Darm.MainApp.Instance.DataService.CenterInfo?.RegistrationNumber + " / " + Darm.MainApp.Instance.Module.Name;
+		}
 		else if (_selectedOrganSystem == OrganSystem.Prostata)
 		{
 			text = Prostata.MainApp.Instance.DataService.CenterInfo.RegistrationNumber + " / " + Prostata.MainApp.Instance.Module.Name;
@@ -459,6 +503,35 @@ public class FrmMain : RibbonForm
 	}
 
 	private void barButtonGenerateExcel_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+	{
+		if (_selectedOrganSystem == OrganSystem.Darm)
+		{
+			using var ucExportEBDarm = new Darm.Export.UI.UcExportEBView();
+			if (ShowExportFlyout(ucExportEBDarm, ucExportEBDarm.IsValid))
+				ExportEBDarm(ucExportEBDarm.GetDSDataFromInterface());
+			return;
+		}
+
+		using (var ucExportEB = new UcExportEBView())
+		{
+			// Data is read from the user control while it is still inside the using block; after
+			// disposal it could no longer be queried.
+			if (ShowExportFlyout(ucExportEB, ucExportEB.IsValid))
+			{
+				// Daten holen
+				var dataForDataSheet = ucExportEB.GetDSDataFromInterface();
+
+				// EB-Export durchführen
+				ExportEBLunge(dataForDataSheet);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Shows the export view in a flyout; true when "Export starten" was chosen and the view's input
+	/// is valid.
+	/// </summary>
+	private bool ShowExportFlyout(Control exportView, Func<bool> isValid)
 	{
 		// The flyout commands only set this flag; FormClosing reads it to tell an export attempt
 		// from a cancel.
@@ -478,9 +551,8 @@ public class FrmMain : RibbonForm
 		{
 			Style = FlyoutStyle.Popup
 		};
-		using (var ucExportEB = new UcExportEBView())
 		{
-			var fd = new FlyoutDialog(this, flyout, ucExportEB, properties);
+			var fd = new FlyoutDialog(this, flyout, exportView, properties);
 			// Cancelling FormClosing when fields are missing keeps the flyout open so the user can
 			// correct input instead of losing it.
 			fd.FormClosing += (object a, FormClosingEventArgs i) =>
@@ -490,7 +562,7 @@ public class FrmMain : RibbonForm
 					return;
 
 				// In diesem Falle müssen wir prüfen, ob die Felder alle ausgefüllt sind
-				if (!ucExportEB.IsValid())
+				if (!isValid())
 				{
 					// Falls nein, dann zeigen wir den Nutzer, dass wir Felder vermissen
 					MessageBox.Show(
@@ -505,18 +577,8 @@ public class FrmMain : RibbonForm
 				}
 			};
 
-			// Data is read from the user control while it is still inside the using block; after
-			// disposal it could no longer be queried.
-			if (fd.ShowDialog() == DialogResult.OK)
-			{
-				// Daten holen
-				var dataForDataSheet = ucExportEB.GetDSDataFromInterface();
-
-				// EB-Export durchführen
-				ExportEBLunge(dataForDataSheet);
-			}
+			return fd.ShowDialog() == DialogResult.OK;
 		}
-
 	}
 
 	private void ExportEBLunge(DataSheetExportLunge dsExportData)
@@ -534,6 +596,24 @@ public class FrmMain : RibbonForm
 		// here.
 		this.Cursor = Cursors.WaitCursor;
 		var excelService = new ExcelService();
+		excelService.ExportEBExcelDE(fileNamePath, dsExportData);
+		fileDialog.StartProcess(fileNamePath);
+		this.Cursor = Cursors.Default;
+	}
+
+	private void ExportEBDarm(Darm.Export.Models.DataSheetExportDarm dsExportData)
+	{
+		var fileDialog = new FileDialogService();
+		var fileNamePath = fileDialog.SetDefaultFileName(OrganSystem.Darm, Darm.MainApp.Instance.DataService.CenterInfo.RegistrationNumber, "ds", true);
+		fileNamePath = fileDialog.SaveExcelFileDialog(fileNamePath);
+
+		if (String.IsNullOrWhiteSpace(fileNamePath))
+		{
+			return;
+		}
+
+		this.Cursor = Cursors.WaitCursor;
+		var excelService = new Darm.Export.Services.ExcelService();
 		excelService.ExportEBExcelDE(fileNamePath, dsExportData);
 		fileDialog.StartProcess(fileNamePath);
 		this.Cursor = Cursors.Default;
