@@ -1,0 +1,109 @@
+using System.Reflection;
+using System.Windows.Forms;
+using OncoBox2.Core;
+using OncoBox2.Features._Shared.MainWindow.UI;
+using OncoBox2.Features._Shared.UI.LoginWindow;
+using Xunit;
+
+namespace OncoBox2.Tests.Start;
+
+/// <summary>
+/// The login window as a user meets it: organ, centre and file chosen in its controls, then
+/// "Aktivieren", which loads the file and opens the main window with the organ's overview.
+/// </summary>
+public class LoginWindowTests
+{
+	private const BindingFlags Instance = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+	private static T Member<T>(object owner, string name) =>
+		(T)(owner.GetType().GetField(name, Instance)?.GetValue(owner) ?? owner.GetType().GetProperty(name, Instance)!.GetValue(owner)!);
+
+	private static void Set(object owner, string name, object? value) => owner.GetType().GetProperty(name, Instance)!.SetValue(owner, value);
+
+	[Fact]
+	public void OrganNamesMapToTheirOrgans()
+	{
+		var map = typeof(FrmLogin).GetMethod("GetSelectedOrganFromString", BindingFlags.Static | BindingFlags.NonPublic)!;
+		OrganSystem Map(string text) => (OrganSystem)map.Invoke(null, [text])!;
+
+		Assert.Equal(OrganSystem.Lunge, Map("Lunge"));
+		Assert.Equal(OrganSystem.Lunge, Map("Lung"));
+		Assert.Equal(OrganSystem.Brust, Map("Breast"));
+		Assert.Equal(OrganSystem.Darm, Map("Darm"));
+		Assert.Equal(OrganSystem.Prostata, Map("Prostata"));
+		Assert.Equal(OrganSystem.None, Map("-"));
+		Assert.Equal(OrganSystem.None, Map("Niere"));
+	}
+
+	[Theory]
+	[InlineData(1, "Lunge/tds_valid.xml", "OncoBox2.Features.Lunge.Overview.UI.FrmOverview")]
+	[InlineData(2, "Brust/tds_brust.xml", "OncoBox2.Features.Brust.Overview.UI.FrmOverview")]
+	[InlineData(3, "Darm/tds_darm.xml", "OncoBox2.Features.Darm.Overview.UI.FrmOverview")]
+	[InlineData(4, "Prostata/sample.xml", "OncoBox2.Features.Prostata.Overview.UI.FrmOverview")]
+	public void ActivateOpensTheMainWindowWithTheOrgansOverview(int organ, string file, string overviewType)
+	{
+		var configHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+		var storage = Path.Combine(Path.GetTempPath(), "obx2-login-" + Guid.NewGuid().ToString("N"));
+		Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", storage);
+		var context = SynchronizationContext.Current;
+		SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+		var opened = new List<string>();
+		var dialogs = new List<string>();
+		try
+		{
+			using var login = new FrmLogin();
+			login.Show();
+			Set(Member<object>(Member<object>(login, "ucOrganSelect1"), "cbOrgans"), "SelectedIndex", organ);
+			Set(Member<object>(Member<object>(login, "ucCenterSelect1"), "cbCenters"), "SelectedIndex", 1);
+			// What the file button does once its dialog returns the chosen file.
+			var import = Member<object>(login, "ucImportXml1");
+			Member<Control>(import, "btnXmlTds").Tag = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", file);
+			import.GetType().GetMethod("UpdateState", Instance)!.Invoke(import, []);
+			Application.DoEvents();
+			Assert.True(Member<Control>(login, "btnActivate").Visible);
+
+			// The main window is modal: note which screens it shows, then close it; a message box
+			// (an error) is noted and closed too.
+			using var watcher = new System.Windows.Forms.Timer { Interval = 100 };
+			watcher.Tick += (_, _) =>
+			{
+				foreach (var form in Application.OpenForms.Cast<Form>().ToList())
+				{
+					if (form is FrmMain main && main.Visible && main.MdiChildren.Length > 0)
+					{
+						opened.AddRange(main.MdiChildren.Select(c => c.GetType().FullName!));
+						main.Close();
+					}
+					else if (form != login && form is not FrmMain && form.Modal)
+					{
+						dialogs.Add(string.Join(" ", form.Controls.Cast<Control>().Select(c => c.Text)));
+						form.Close();
+					}
+				}
+			};
+			watcher.Start();
+			typeof(FrmLogin).GetMethod("BtnActivate_Click", Instance)!.Invoke(login, [login, EventArgs.Empty]);
+			var deadline = DateTime.Now.AddSeconds(60);
+			while (!login.IsDisposed && opened.Count == 0 && dialogs.Count == 0 && DateTime.Now < deadline)
+			{
+				Application.DoEvents();
+				Thread.Sleep(20);
+			}
+			for (var i = 0; i < 20; i++)
+			{
+				Application.DoEvents();
+				Thread.Sleep(10);
+			}
+		}
+		finally
+		{
+			SynchronizationContext.SetSynchronizationContext(context);
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", configHome);
+			if (Directory.Exists(storage))
+				Directory.Delete(storage, true);
+		}
+
+		Assert.Empty(dialogs);
+		Assert.Equal([overviewType], opened);
+	}
+}
