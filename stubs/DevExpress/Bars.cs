@@ -409,6 +409,8 @@ namespace DevExpress.XtraBars.Ribbon
             {
                 var right = item is BarStaticItem { Alignment: BarItemLinkAlignment.Right };
                 (right ? _right : (FlowLayoutPanel)_left).Controls.Add(item.View());
+                // The view is sized for the status bar once it stands in it.
+                item.Update();
             }
         }
     }

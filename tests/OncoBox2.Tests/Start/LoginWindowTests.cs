@@ -9,7 +9,8 @@ namespace OncoBox2.Tests.Start;
 
 /// <summary>
 /// The login window as a user meets it: organ, centre and file chosen in its controls, then
-/// "Aktivieren", which loads the file and opens the main window with the organ's overview.
+/// "Aktivieren", which loads the file and opens the main window with the organ's overview; its
+/// buttons open the organ's other screens, and "Zurück" leads back to the login window.
 /// </summary>
 public class LoginWindowTests
 {
@@ -36,11 +37,11 @@ public class LoginWindowTests
 	}
 
 	[Theory]
-	[InlineData(1, "Lunge/tds_valid.xml", "OncoBox2.Features.Lunge.Overview.UI.FrmOverview")]
-	[InlineData(2, "Brust/tds_brust.xml", "OncoBox2.Features.Brust.Overview.UI.FrmOverview")]
-	[InlineData(3, "Darm/tds_darm.xml", "OncoBox2.Features.Darm.Overview.UI.FrmOverview")]
-	[InlineData(4, "Prostata/sample.xml", "OncoBox2.Features.Prostata.Overview.UI.FrmOverview")]
-	public void ActivateOpensTheMainWindowWithTheOrgansOverview(int organ, string file, string overviewType)
+	[InlineData(1, "Lunge/tds_valid.xml", "OncoBox2.Features.Lunge.Overview.UI.FrmOverview", 8)]
+	[InlineData(2, "Brust/tds_brust.xml", "OncoBox2.Features.Brust.Overview.UI.FrmOverview", 8)]
+	[InlineData(3, "Darm/tds_darm.xml", "OncoBox2.Features.Darm.Overview.UI.FrmOverview", 8)]
+	[InlineData(4, "Prostata/sample.xml", "OncoBox2.Features.Prostata.Overview.UI.FrmOverview", 2)]
+	public void ActivateOpensTheMainWindowWithTheOrgansScreens(int organ, string file, string overviewType, int screenCount)
 	{
 		var configHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
 		var storage = Path.Combine(Path.GetTempPath(), "obx2-login-" + Guid.NewGuid().ToString("N"));
@@ -48,6 +49,7 @@ public class LoginWindowTests
 		var context = SynchronizationContext.Current;
 		SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
 		var opened = new List<string>();
+		var screens = 0;
 		var dialogs = new List<string>();
 		try
 		{
@@ -62,8 +64,8 @@ public class LoginWindowTests
 			Application.DoEvents();
 			Assert.True(Member<Control>(login, "btnActivate").Visible);
 
-			// The main window is modal: note which screens it shows, then close it; a message box
-			// (an error) is noted and closed too.
+			// The main window is modal: note the screen it opens with, open the others through its
+			// buttons, then go back with "Zurück"; a message box (an error) is noted and closed.
 			using var watcher = new System.Windows.Forms.Timer { Interval = 100 };
 			watcher.Tick += (_, _) =>
 			{
@@ -72,7 +74,10 @@ public class LoginWindowTests
 					if (form is FrmMain main && main.Visible && main.MdiChildren.Length > 0)
 					{
 						opened.AddRange(main.MdiChildren.Select(c => c.GetType().FullName!));
-						main.Close();
+						foreach (var button in new[] { "barButtonTodo", "barButtonCases", "barButtonBasicData", "barButtonIndicators", "barButton_EQPerformance", "barButton_EQClinical", "barButton_EQIndicators" })
+							Member<DevExpress.XtraBars.BarButtonItem>(main, button).PerformClick();
+						screens = main.MdiChildren.Length;
+						Member<DevExpress.XtraBars.BarButtonItem>(main, "barButtonGoBack").PerformClick();
 					}
 					else if (form != login && form is not FrmMain && form.Modal)
 					{
@@ -94,6 +99,7 @@ public class LoginWindowTests
 				Application.DoEvents();
 				Thread.Sleep(10);
 			}
+			Assert.True(login.Visible, "the login window shows again after Zurück");
 		}
 		finally
 		{
@@ -105,5 +111,6 @@ public class LoginWindowTests
 
 		Assert.Empty(dialogs);
 		Assert.Equal([overviewType], opened);
+		Assert.Equal(screenCount, screens);
 	}
 }
