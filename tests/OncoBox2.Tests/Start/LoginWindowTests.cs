@@ -21,6 +21,24 @@ public class LoginWindowTests
 
 	private static void Set(object owner, string name, object? value) => owner.GetType().GetProperty(name, Instance)!.SetValue(owner, value);
 
+	/// <summary>
+	/// Runs the window's awaited continuations on this thread when the test pumps it. Mono's
+	/// WindowsFormsSynchronizationContext posts to the thread that first used it, which may be
+	/// another test's.
+	/// </summary>
+	private sealed class PumpedContext : SynchronizationContext
+	{
+		private readonly System.Collections.Concurrent.ConcurrentQueue<(SendOrPostCallback Callback, object? State)> _queue = new();
+
+		public override void Post(SendOrPostCallback d, object? state) => _queue.Enqueue((d, state));
+
+		public void RunPending()
+		{
+			while (_queue.TryDequeue(out var item))
+				item.Callback(item.State);
+		}
+	}
+
 	[Fact]
 	public void OrganNamesMapToTheirOrgans()
 	{
@@ -47,7 +65,10 @@ public class LoginWindowTests
 		var storage = Path.Combine(Path.GetTempPath(), "obx2-login-" + Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", storage);
 		var context = SynchronizationContext.Current;
-		SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+		var autoInstall = WindowsFormsSynchronizationContext.AutoInstall;
+		WindowsFormsSynchronizationContext.AutoInstall = false;
+		var pumped = new PumpedContext();
+		SynchronizationContext.SetSynchronizationContext(pumped);
 		var opened = new List<string>();
 		var screens = 0;
 		var dialogs = new List<string>();
@@ -91,11 +112,13 @@ public class LoginWindowTests
 			var deadline = DateTime.Now.AddSeconds(60);
 			while (!login.IsDisposed && opened.Count == 0 && dialogs.Count == 0 && DateTime.Now < deadline)
 			{
+				pumped.RunPending();
 				Application.DoEvents();
 				Thread.Sleep(20);
 			}
 			for (var i = 0; i < 20; i++)
 			{
+				pumped.RunPending();
 				Application.DoEvents();
 				Thread.Sleep(10);
 			}
@@ -104,6 +127,7 @@ public class LoginWindowTests
 		finally
 		{
 			SynchronizationContext.SetSynchronizationContext(context);
+			WindowsFormsSynchronizationContext.AutoInstall = autoInstall;
 			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", configHome);
 			if (Directory.Exists(storage))
 				Directory.Delete(storage, true);
