@@ -442,6 +442,9 @@ namespace DevExpress.XtraGrid.Views.Base
             surface.SelectionMode = OptionsSelection.MultiSelectMode == GridMultiSelectMode.CellSelect && OptionsSelection.MultiSelect
                 ? DataGridViewSelectionMode.CellSelect : DataGridViewSelectionMode.FullRowSelect;
             surface.AutoSizeColumnsMode = OptionsView.ColumnAutoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
+            // Columns that fill the width need no horizontal scrollbar; under Mono one showing up with the vertical
+            // one made both toggle forever at some grid heights, and the grid's repaints starved its neighbours.
+            surface.ScrollBars = OptionsView.ColumnAutoWidth ? ScrollBars.Vertical : ScrollBars.Both;
             surface.AutoSizeRowsMode = OptionsView.RowAutoHeight ? DataGridViewAutoSizeRowsMode.AllCells : DataGridViewAutoSizeRowsMode.None;
             surface.AllowUserToOrderColumns = OptionsCustomization.AllowColumnMoving;
             surface.ReadOnly = !OptionsBehavior.Editable || OptionsBehavior.ReadOnly;
