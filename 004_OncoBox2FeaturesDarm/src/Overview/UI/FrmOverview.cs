@@ -96,6 +96,8 @@ namespace OncoBox2.Features.Darm.Overview.UI
 				(nameof(OverviewRow.MoreThanNineYearsBeforeAudit), "> 9 Jahre vor Audit"),
 				(nameof(OverviewRow.UnknownDate), "ohne Datum"),
 				(nameof(OverviewRow.Total), "Gesamt"));
+			// The row names carry markup (e.g. the smaller "davon ohne Defizit").
+			gridViewOverview.Columns[0].ColumnEdit = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit { AllowHtmlDraw = DefaultBoolean.True };
 			UcFilterPanel.SetColumns(gridViewTumor,
 				(nameof(TumorRow.Description), "Tumormanifestation"),
 				(nameof(TumorRow.PrimaryTumor), "Primärtumor"),
