@@ -155,6 +155,43 @@ public class LungeScreenTests : IDisposable
 	}
 
 	[Fact]
+	public async Task StudyListOfKn07CanBeOpenedAndItsStudiesGiveTheNumerator()
+	{
+		var app = await LungeActivationTests.Activate("screen-kn07");
+		using (var form = Show(new FrmIndicators()))
+		{
+			var view = Grids(form).Single();
+			var kn07 = Array.IndexOf(Column(view, "Key"), "7");
+			var headerHeight = 0;
+			var timer = new System.Windows.Forms.Timer { Interval = 100 };
+			timer.Tick += (_, _) =>
+			{
+				if (Application.OpenForms.OfType<FlyoutDialog>().FirstOrDefault() is not { } dialog) return;
+				timer.Stop();
+				// The tab strip shows the study page's header, so the user can pick it.
+				var tabs = AllControls(dialog).OfType<TabControl>().Single();
+				var studies = tabs.TabPages.Cast<TabPage>().Single(p => p.Text == "Liste der Studien");
+				headerHeight = tabs.GetTabRect(tabs.TabPages.IndexOf(studies)).Height;
+				tabs.SelectedTab = studies;
+				var cells = AllControls(studies).OfType<DataGridView>().Single().Rows[0].Cells;
+				cells[0].Value = "Uniklinik Nord";
+				cells[1].Value = "LuStudy";
+				cells[2].Value = "4";
+				cells[4].Value = "2";
+				AllControls(dialog).OfType<Button>().Single(b => b.Text == "Speichern").PerformClick();
+			};
+			timer.Start();
+			form.OpenIndicator(view.GetVisibleRowHandle(kn07));
+			timer.Dispose();
+			Assert.True(headerHeight > 1);
+		}
+
+		var indicator = (Kn07_ShareOfStudyPatients)app.DataService.GetAllIndicators().Single(i => i is Kn07_ShareOfStudyPatients);
+		Assert.Equal(6, indicator.Numerator);
+		Assert.Equal("LuStudy", indicator.Studies[0].NameOfStudy);
+	}
+
+	[Fact]
 	public async Task DataSheetExportWritesWhatTheExportViewHolds()
 	{
 		var app = await LungeActivationTests.Activate("screen-excel");

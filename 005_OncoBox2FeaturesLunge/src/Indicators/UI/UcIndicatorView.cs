@@ -205,24 +205,24 @@ public partial class UcIndicatorView : XtraUserControl
         _indicator = _model.Indicator;
 
         // Three layouts are possible. The study indicator and expertise indicators each get their
-        // own page with the tab header hidden. All other indicators keep only the first page,
+        // own page with the tab header shown. All other indicators keep only the first page,
         // which is selected explicitly.
         if (_indicator is Kn07_ShareOfStudyPatients)
         {
-            mainTabControl.ShowTabHeader = DevExpress.Utils.DefaultBoolean.False;
+            mainTabControl.ShowTabHeader = DevExpress.Utils.DefaultBoolean.True;
             tabPageExtra.PageVisible = false;
             tabPageKN7Studies.PageVisible = true;
         }
         else if (_indicator is KeyExpertiseIndicator)
         {
-            mainTabControl.ShowTabHeader = DevExpress.Utils.DefaultBoolean.False;
+            mainTabControl.ShowTabHeader = DevExpress.Utils.DefaultBoolean.True;
             tabPageExtra.PageVisible = true;
             tabPageKN7Studies.PageVisible = false;
         }
         else
         {
             mainTabControl.SelectedTabPageIndex = 0;
-            mainTabControl.ShowTabHeader = DevExpress.Utils.DefaultBoolean.True;
+            mainTabControl.ShowTabHeader = DevExpress.Utils.DefaultBoolean.False;
             tabPageExtra.PageVisible = false;
             tabPageKN7Studies.PageVisible = false;
         }
