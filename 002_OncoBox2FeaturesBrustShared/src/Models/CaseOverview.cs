@@ -33,11 +33,11 @@ public record CaseOverview : ICaseOverview
 	public int TotalWarnings { get; set; } = 0;
 
 	/// <summary>
-	/// Zertifizierung 1 = Zentrumsfall, Primärfall
+	/// Zertifizierung 0 = Zentrumsfall, Primärfall
 	/// </summary>
 	public bool IsPrimaryCase { get; private set; }
 	/// <summary>
-	/// Zertifizierung 2 = Zentrumsfall, kein Primärfall
+	/// Zertifizierung 1 = Zentrumsfall, kein Primärfall
 	/// </summary>
 	public bool IsNonPrimaryCase { get; private set; }
 	/// <summary>
@@ -71,8 +71,8 @@ public record CaseOverview : ICaseOverview
 		Id = xmlCase.Fallinformation.FallID.Trim();
 		DateDiagnosis = xmlCase.Diagnose.Diagnosedatum.FromXmlDate();
 
-		IsPrimaryCase = xmlCase.Diagnose.Zertifizierung == OncoBoxBrustPatientFallDiagnoseZertifizierung.Item1;
-		IsNonPrimaryCase = xmlCase.Diagnose.Zertifizierung == OncoBoxBrustPatientFallDiagnoseZertifizierung.Item2;
+		IsPrimaryCase = xmlCase.Diagnose.Zertifizierung == OncoBoxBrustPatientFallDiagnoseZertifizierung.Item0;
+		IsNonPrimaryCase = xmlCase.Diagnose.Zertifizierung == OncoBoxBrustPatientFallDiagnoseZertifizierung.Item1;
 		IsDocumentationDone = xmlCase.Fallinformation.Falldokumentation.Trim() == "A";
 
 		OriginalXmlData = xmlCase;

@@ -1020,16 +1020,16 @@ namespace OncoBox2.Xml.Brust {
     public enum OncoBoxBrustPatientFallDiagnoseZertifizierung {
 
         /// <summary>Zentrumsfall, Primärfall</summary>
+        [System.Xml.Serialization.XmlEnumAttribute("0")]
+        Item0,
+
+        /// <summary>Zentrumsfall, kein Primärfall</summary>
         [System.Xml.Serialization.XmlEnumAttribute("1")]
         Item1,
 
-        /// <summary>Zentrumsfall, kein Primärfall</summary>
+        /// <summary>Kein Zentrumsfall</summary>
         [System.Xml.Serialization.XmlEnumAttribute("2")]
         Item2,
-
-        /// <summary>Kein Zentrumsfall</summary>
-        [System.Xml.Serialization.XmlEnumAttribute("3")]
-        Item3,
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.9037.0")]

@@ -12,7 +12,7 @@ public class BrustCaseDateTests
 		Fallinformation = new() { FallID = id },
 		Diagnose = new()
 		{
-			Zertifizierung = OncoBoxBrustPatientFallDiagnoseZertifizierung.Item1,
+			Zertifizierung = OncoBoxBrustPatientFallDiagnoseZertifizierung.Item0,
 			Seitenlokalisation = side,
 			SynchroneBehandlung = "J",
 			Diagnosedatum = date

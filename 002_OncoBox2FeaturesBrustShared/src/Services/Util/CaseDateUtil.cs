@@ -80,7 +80,7 @@ public static class CaseDateUtil
 	{
 		var di = cs.OriginalXmlData.Diagnose;
 
-		if (di.Zertifizierung == OncoBoxBrustPatientFallDiagnoseZertifizierung.Item1 &&
+		if (di.Zertifizierung == OncoBoxBrustPatientFallDiagnoseZertifizierung.Item0 &&
 		    di.SynchroneBehandlung == "J" && //
 		    (di.Seitenlokalisation == "L" || di.Seitenlokalisation == "R") &&
 		    di.Diagnosedatum.FromXmlDate() != null)

@@ -175,7 +175,7 @@ public class TumourManifestationUnusable : ICaseEvaluator
     {
         // Item0 of Zertifizierung is tested here; the name and the "zertifiziert" comment below
         // disagree, so check the enum before changing it.
-        var isNoCertificationTumour = diagnose.Zertifizierung == OncoBoxBrustPatientFallDiagnoseZertifizierung.Item1;
+        var isNoCertificationTumour = diagnose.Zertifizierung == OncoBoxBrustPatientFallDiagnoseZertifizierung.Item0;
 
         var isPrimaryTumour = diagnose.Tumormanifestation
             .Any(x => x == tumormanifestation_mehrfachtypWert.PL);
@@ -225,7 +225,7 @@ public class TumourManifestationUnusable : ICaseEvaluator
     private void CheckFromSpecRow62Brust(CaseOverview caseOverview, OncoBoxBrustPatientFall xmlCase,
         OncoBoxBrustPatientFallDiagnose diagnose)
     {
-        var isNoCertificationTumour = diagnose.Zertifizierung == OncoBoxBrustPatientFallDiagnoseZertifizierung.Item1;
+        var isNoCertificationTumour = diagnose.Zertifizierung == OncoBoxBrustPatientFallDiagnoseZertifizierung.Item0;
 
         var isPrimaryTumour = diagnose.Tumormanifestation
             .Any(x => x == tumormanifestation_mehrfachtypWert.PL);

@@ -17,8 +17,8 @@ internal class CategoryF : ICategoryEvaluator
     {
         var d = xmlCase.Diagnose;
 
-        // 1) Zertifizierung == "2" (Zentrumsfall, kein Primärfall)
-        if (d.Zertifizierung != OncoBoxBrustPatientFallDiagnoseZertifizierung.Item2) return false;
+        // 1) Zertifizierung == Ja (== "1")
+        if (d.Zertifizierung != OncoBoxBrustPatientFallDiagnoseZertifizierung.Item1) return false;
 
         // All() is true on an empty list, so a case with no tumour manifestation entries passes
         // this check.

@@ -168,8 +168,8 @@ internal class CategoryNO : ICategoryEvaluator
     {
         var d = xmlCase.Diagnose;
 
-        // 1) Zertifizierung == "1" (Zentrumsfall, Primärfall)
-        if (d.Zertifizierung != OncoBoxBrustPatientFallDiagnoseZertifizierung.Item1) return false;
+        // 1) Zertifizierung == Nein (== "0")
+        if (d.Zertifizierung != OncoBoxBrustPatientFallDiagnoseZertifizierung.Item0) return false;
 
         // 2) praeth_T, praeth_N, praeth_M müssen vorhanden sein
         if (string.IsNullOrEmpty(d.Praeth_T)) return false;

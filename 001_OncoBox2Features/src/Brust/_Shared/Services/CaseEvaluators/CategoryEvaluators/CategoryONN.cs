@@ -213,7 +213,7 @@ internal class CategoryONN: ICategoryEvaluator
         var diagnose = xmlCase.Diagnose;
 
         // The whole case is disqualified if it's a certified case
-        if (diagnose.Zertifizierung != Xml.Brust.OncoBoxBrustPatientFallDiagnoseZertifizierung.Item1) return false;
+        if (diagnose.Zertifizierung != Xml.Brust.OncoBoxBrustPatientFallDiagnoseZertifizierung.Item0) return false;
 
         // The whole case is disqualified if no tumor manifestation states that there is no evidence of metastases
         if (!diagnose.Tumormanifestation.Any(v => v == Xml.Brust.tumormanifestation_mehrfachtypWert.PL)) return false;

@@ -84,7 +84,7 @@ internal class CategoryR: ICategoryEvaluator
         var diagnose = xmlCase.Diagnose;
 
         // The whole case is disqualified if zertifizierung is not positive
-        if (diagnose.Zertifizierung != Xml.Brust.OncoBoxBrustPatientFallDiagnoseZertifizierung.Item2) return false;
+        if (diagnose.Zertifizierung != Xml.Brust.OncoBoxBrustPatientFallDiagnoseZertifizierung.Item1) return false;
 
         // The whole case is disqualified if no tumor manifestation states no evidence of metastases or is undocumented
         if (!diagnose.Tumormanifestation.Any(v => v is Xml.Brust.tumormanifestation_mehrfachtypWert.PL or
