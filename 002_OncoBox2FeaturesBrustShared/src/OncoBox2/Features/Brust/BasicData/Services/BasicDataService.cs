@@ -85,7 +85,7 @@ public partial class BasicDataService
 
 
             var zuerstDiagnoseStelle = from c in source
-                where c.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV
+                where c.CaseCategory is BrustCaseCategory.ONV or BrustCaseCategory.NO
                 select c;
            
 
@@ -118,7 +118,7 @@ public partial class BasicDataService
                     where b.CaseCategory == BrustCaseCategory.ONV
                       && b.BasicData.PreopTumorCategory == tumorCategory
                       && b.BasicData.IsAtLeastOneSystemicTherapieGroup
-                      && b.BasicData.IsAtLeastOneTumorboardGroup
+                      && b.BasicData.IsAtLeastOneSystemicTherapieGroup
                     select b)
                 .ToList();
 
@@ -143,7 +143,7 @@ public partial class BasicDataService
             var cases = new List<CaseOverview>();
 
             var firstTreatmentCases = from c in source
-                where c.CaseCategory is BrustCaseCategory.ONV
+                where c.CaseCategory is BrustCaseCategory.NO
                 select c;
 
             cases.AddRange(from c in firstTreatmentCases
@@ -167,7 +167,7 @@ public partial class BasicDataService
         {
             var cases = new List<CaseOverview>();
             var firstTreatmentCases = from c in source
-                where c.CaseCategory is BrustCaseCategory.ONV
+                where c.CaseCategory is BrustCaseCategory.NO
                 select c;
 
             cases.AddRange(from c in firstTreatmentCases
@@ -187,13 +187,14 @@ public partial class BasicDataService
             return cases;
         }
 
-        // Draws on the operated primary cases after neoadjuvant therapy (ONV), staged preoperatively.
+        // Draws only on first-treatment cases without surgery, unlike the neoadjuvant primary row
+        // above, which uses first-treatment cases with surgery.
         List<CaseOverview> GetDavonOperiertePrimaerfaelleMitNeoadjuvanter(List<CaseOverview> source, CaseBasicData.TumorCategory tumorCategory)
         {
             var cases = new List<CaseOverview>();
             
             var firstTreatmentCases = from c in source
-                    where c.CaseCategory is BrustCaseCategory.ONV
+                    where c.CaseCategory is BrustCaseCategory.NO
                     select c;
 
             cases.AddRange(from c in firstTreatmentCases
@@ -360,8 +361,8 @@ public partial class BasicDataService
 
         var category = primaryCasesInPeriod[0].CaseCategory;
 
-        return category is BrustCaseCategory.NO
-            or BrustCaseCategory.ONV
+        return category is BrustCaseCategory.ONV
+            or BrustCaseCategory.NO
             or BrustCaseCategory.ONN;
     }
 
