@@ -296,14 +296,14 @@ public class Kn12_CompletePretherapeuticMriReport(IReadOnlyList<CaseOverview> ca
     }
 
     /// <summary>
-    /// This is a narrower set than in Kn10: only the primary cases, no recurrence (R, RWW) or
-    /// distant-metastasis (F) categories.
+    /// This is a narrower set than in Kn10: the C18 distant-metastasis and other-presentation
+    /// categories are not included.
     /// </summary>
     static bool IsPretherapeuticPresentationCase(CaseOverview caseOverview)
     {
         return caseOverview.CaseCategory switch
         {
-            DarmCaseCategory.NO or DarmCaseCategory.ONV or
+            DarmCaseCategory.NO or DarmCaseCategory.ONV or DarmCaseCategory.R or
             DarmCaseCategory.ONN or DarmCaseCategory.E or
             DarmCaseCategory.WW
                 => true,
