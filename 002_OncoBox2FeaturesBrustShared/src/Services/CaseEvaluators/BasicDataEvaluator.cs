@@ -28,9 +28,10 @@ public class BasicDataEvaluator : ICaseEvaluator
         basic.IsWithOPBET = IsOP_BET(caseOverview);
         basic.IsWithOPMastektomie = IsOP_Mastectomy(caseOverview);
         
-        // The centre case set holds the primary cases (NO, ONV, ONN) and the recurrences (R).
+        // The centre case set includes both recurrence categories together with primary, external
+        // primary and unspecified cases.
         basic.IsRezidivCase = caseOverview.CaseCategory is BrustCaseCategory.R;
-        basic.IsCenterCase = caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV or BrustCaseCategory.ONN or BrustCaseCategory.R;
+        basic.IsCenterCase = caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV or BrustCaseCategory.ONN or BrustCaseCategory.NONE or BrustCaseCategory.R;
     }
 
     /// <summary>

@@ -126,6 +126,7 @@ public class Kn19_RevisionSurgeries : KeyIndicatorBase
 
     private bool IsValidForDenominator(CaseOverview caseOverview)
     {
-        return caseOverview.CaseCategory is BrustCaseCategory.ONV or BrustCaseCategory.ONN;
+        return caseOverview.CaseCategory == BrustCaseCategory.R
+               || caseOverview.CaseCategory == BrustCaseCategory.F;
     }
 }

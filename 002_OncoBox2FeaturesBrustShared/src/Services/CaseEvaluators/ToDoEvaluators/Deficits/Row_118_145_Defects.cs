@@ -186,13 +186,15 @@ public class Row_118_145_Defects : ICaseEvaluator
     {
         // The case itself must be primary, follow-up or recurrence before the patient's other
         // cases are compared.
-        if (caseOverview.CaseCategory is Xml.Brust.BrustCaseCategory.NO or Xml.Brust.BrustCaseCategory.ONV or Xml.Brust.BrustCaseCategory.ONN ||
+        if (caseOverview.CaseCategory == Xml.Brust.BrustCaseCategory.NO ||
+            caseOverview.CaseCategory == Xml.Brust.BrustCaseCategory.R ||
             caseOverview.CaseCategory == Xml.Brust.BrustCaseCategory.R)
         {
             // The patient's cases are sorted by diagnosis date, so first and second follow that
             // order.
             var results = caseOverview.Patient.Cases
-                .Where(c => c.CaseCategory is Xml.Brust.BrustCaseCategory.NO or Xml.Brust.BrustCaseCategory.ONV or Xml.Brust.BrustCaseCategory.ONN || c.CaseCategory == Xml.Brust.BrustCaseCategory.R)
+                .Where(c => c.CaseCategory == Xml.Brust.BrustCaseCategory.NO || c.CaseCategory == Xml.Brust.BrustCaseCategory.R ||
+                    c.CaseCategory == Xml.Brust.BrustCaseCategory.R)
                 .OrderBy(d => d.DateDiagnosis).ToList();
 
             // Exactly two cases are required; with three or more, CheckSeite3Primaerfaelle reports
@@ -231,11 +233,13 @@ public class Row_118_145_Defects : ICaseEvaluator
 
     private void CheckSeite3Primaerfaelle(CaseOverview caseOverview, Xml.Brust.OncoBoxBrustPatientFall xmlCase)
     {
-        if (caseOverview.CaseCategory is Xml.Brust.BrustCaseCategory.NO or Xml.Brust.BrustCaseCategory.ONV or Xml.Brust.BrustCaseCategory.ONN ||
+        if (caseOverview.CaseCategory == Xml.Brust.BrustCaseCategory.NO ||
+            caseOverview.CaseCategory == Xml.Brust.BrustCaseCategory.R ||
             caseOverview.CaseCategory == Xml.Brust.BrustCaseCategory.R)
         {
             var results = caseOverview.Patient.Cases
-                .Where(c => c.CaseCategory is Xml.Brust.BrustCaseCategory.NO or Xml.Brust.BrustCaseCategory.ONV or Xml.Brust.BrustCaseCategory.ONN || c.CaseCategory == Xml.Brust.BrustCaseCategory.R)
+                .Where(c => c.CaseCategory == Xml.Brust.BrustCaseCategory.NO || c.CaseCategory == Xml.Brust.BrustCaseCategory.R ||
+                    c.CaseCategory == Xml.Brust.BrustCaseCategory.R)
                 .OrderBy(d => d.DateDiagnosis).ToList();
 
             // The threshold is 3 because at most one left and one right primary case are allowed.
