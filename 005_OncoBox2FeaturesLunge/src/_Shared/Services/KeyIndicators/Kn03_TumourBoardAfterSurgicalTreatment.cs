@@ -91,7 +91,7 @@ public class Kn03_TumourBoardAfterSurgicalTreatment : KeyIndicatorBase
 
         // For NSCLC the pretherapeutic stage decides; suspected primaries are never in the
         // denominator.
-        if (lungeCaseCategory.In(LungeCaseCategory.PrimaryOp) && caseOverview.BasicData.IsNonSmallCellTumor)
+        if (lungeCaseCategory.In(LungeCaseCategory.NO, LungeCaseCategory.CategoryONV, LungeCaseCategory.CategoryONN) && caseOverview.BasicData.IsNonSmallCellTumor)
         {
             // Exact, case-sensitive match; a null or differently written stage leaves the case
             // out.
@@ -102,7 +102,7 @@ public class Kn03_TumourBoardAfterSurgicalTreatment : KeyIndicatorBase
 
         // For SCLC the postoperative stage decides, and the stage list is wider, also taking IIIA1
         // and IIIA2.
-        if (lungeCaseCategory.In(LungeCaseCategory.PrimaryOp) && !caseOverview.BasicData.IsNonSmallCellTumor)
+        if (lungeCaseCategory.In(LungeCaseCategory.NO, LungeCaseCategory.CategoryONV, LungeCaseCategory.CategoryONN) && !caseOverview.BasicData.IsNonSmallCellTumor)
         {
             return new List<string>
                 { "IB", "IIA", "IIB", "IIIA", "IIIA1", "IIIA2", "IIIA3", "IIIA4", "IIIB" }

@@ -85,7 +85,7 @@ public class EQKn03_DFSAfter1YearStageIAndII : KeyIndicatorBase, IKnIsEQIndicato
         // non-primary cases by the post-operative stage; all other categories are never counted.
         if (caseOverview.CaseCategory == LungeCaseCategory.NO
          || caseOverview.CaseCategory == LungeCaseCategory.CategoryONPatientKeinGewebe
-         || caseOverview.CaseCategory == LungeCaseCategory.CategoryONV)
+         || caseOverview.CaseCategory == LungeCaseCategory.F)
         {
             // Stage codes must match exactly, including case; a null stage never matches.
             var stageIAndIIForPreTherapy = new List<string>() { "IA", "IA1", "IA2", "IA3", "IB", "IIA", "IIB" };

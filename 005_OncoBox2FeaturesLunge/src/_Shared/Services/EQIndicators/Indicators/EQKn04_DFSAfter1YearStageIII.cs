@@ -89,7 +89,7 @@ public class EQKn04_DFSAfter1YearStageIII : KeyIndicatorBase, IKnIsEQIndicator
         // stage.
         if (caseOverview.CaseCategory == LungeCaseCategory.NO
          || caseOverview.CaseCategory == LungeCaseCategory.CategoryONPatientKeinGewebe
-         || caseOverview.CaseCategory == LungeCaseCategory.CategoryONV)
+         || caseOverview.CaseCategory == LungeCaseCategory.F)
         {
             var stageIIIForPreTherapy = new List<string>() { "IIIA", "IIIA3", "IIIA4", "IIIB", "IIIC" };
             stageIIIinPreTherapy = caseOverview.OriginalXmlData.Diagnose.Praeth_Stadium is not null and var pTherapy
