@@ -71,9 +71,9 @@ public class BrustActivationTests : IDisposable
 		app.IndicatorService.UpdateViewModel(model);
 		var byType = model.Indicators.ToDictionary(m => m.Indicator.GetType(), m => m.Indicator);
 
-		// Operated primary cases (ONN, ONV); only F1 has a dated postoperative board.
+		// Primary cases (Primärfall, PräDCIS: NO, ONV, ONN); only F1 has a dated postoperative board.
 		var kn01 = byType[typeof(Kn01_PostoperativeTumourBoard)];
-		Assert.Equal((1, 2), (kn01.Numerator, kn01.Denominator));
+		Assert.Equal((1, 3), (kn01.Numerator, kn01.Denominator));
 		// Primary, recurrence and metastasis cases of 2025; distress screening "J" in F1 and F4.
 		var kn09 = byType[typeof(Kn09_PsychooncologicalDistressScreening)];
 		Assert.Equal((2, 5), (kn09.Numerator, kn09.Denominator));

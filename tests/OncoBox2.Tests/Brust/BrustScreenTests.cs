@@ -171,7 +171,7 @@ public class BrustScreenTests : IDisposable
 			var grid = Grids(form).Single();
 			Assert.Equal(app.IndicatorService.GetIndicators().Count, grid.RowCount);
 			var kn01 = Enumerable.Range(0, grid.RowCount).Single(i => grid.GetRowCellDisplayText(i, "Key") == "1");
-			Assert.Equal(("1", "2"), (grid.GetRowCellDisplayText(kn01, "Numerator"), grid.GetRowCellDisplayText(kn01, "Denominator")));
+			Assert.Equal(("1", "3"), (grid.GetRowCellDisplayText(kn01, "Numerator"), grid.GetRowCellDisplayText(kn01, "Denominator")));
 		}
 
 		using (var form = Show<Features.Brust.MatrixEQ.EQPerformance.UI.FrmEQPerformance>())

@@ -95,7 +95,8 @@ public class Kn01_PostoperativeTumourBoard : KeyIndicatorBase
 	/// </summary>
 	private bool IsValidForDenominator(CaseOverview caseOverview) //
 	{
-		return caseOverview.CaseCategory is BrustCaseCategory.ONV or BrustCaseCategory.ONN;
+		return caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV or BrustCaseCategory.ONN ||
+		       caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV or BrustCaseCategory.ONN;
 	}
 
 	/// <summary>
