@@ -23,7 +23,7 @@ namespace DevExpress.Utils
     internal static class Markup
     {
         public static string Strip(string? text) =>
-            text == null ? string.Empty : Regex.Replace(text.Replace("<br>", "\n").Replace("<br/>", "\n").Replace("<nbsp>", "\u00A0"), "<[^>]*>", string.Empty);
+            text == null ? string.Empty : Regex.Replace(text.Replace("<br>", "\n").Replace("<br/>", "\n").Replace("<nbsp>", "\u00A0").Replace("&nbsp;", "\u00A0"), "<[^>]*>", string.Empty);
     }
 
     public class AppearanceOptions

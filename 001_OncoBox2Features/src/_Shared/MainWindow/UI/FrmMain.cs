@@ -512,6 +512,11 @@ public class FrmMain : RibbonForm
 			return;
 		}
 
+		if (_selectedOrganSystem != OrganSystem.Lunge)
+		{
+			return;
+		}
+
 		using (var ucExportEB = new UcExportEBView())
 		{
 			// Data is read from the user control while it is still inside the using block; after
