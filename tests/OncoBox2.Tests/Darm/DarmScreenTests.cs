@@ -112,6 +112,10 @@ public class DarmScreenTests : IDisposable
 		{
 			Assert.Equal(app.DataService.TodoItems.Count, Grid(form).RowCount);
 			Assert.Contains(Rows(Grid(form)).Cast<OncoBox2.Features.Darm._Shared.Models.CaseTodoItem>(), t => t.FallId == "F9-NU" && t.Category == "Nicht-verwertbar");
+			// Unticking the non-usable cases takes their rows out of the list.
+			All<CheckEdit>(form).Single(c => c.Name == "ShowNonUsableCases").Checked = false;
+			All<SimpleButton>(form).Single(b => b.Name == "btnApply").PerformClick();
+			Assert.Equal(app.DataService.TodoItems.Count(t => t.FallId != "F9-NU"), Grid(form).RowCount);
 		}
 		using (var form = Show<FrmCaseList>())
 		{

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
@@ -37,7 +38,8 @@ namespace OncoBox2.Features.Darm.TodoList.UI
 		private void UpdateData()
 		{
 			MainApp.Instance.TodoService.UpdateViewModel(_view);
-			gridControlTodo.DataSource = _view.TodoList;
+			// The service marks the items of the cases that pass the filter; the grid shows those.
+			gridControlTodo.DataSource = new BindingList<CaseTodoItem>(_view.TodoList.Where(t => t.MatchesFilter).ToList());
 			filterPanel.SetCounts(_view.TotalCases, _view.MatchingCases, _view.MatchingPatients);
 		}
 
