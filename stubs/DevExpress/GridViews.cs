@@ -464,7 +464,9 @@ namespace DevExpress.XtraGrid.Views.Base
             var surface = Grid.Surface;
             foreach (DataGridViewColumn c in surface.Columns)
             {
-                var width = c.GetPreferredWidth(DataGridViewAutoSizeColumnMode.AllCells, true);
+                // Mono's GetPreferredWidth returns a few pixels whatever the cells hold; AutoResizeColumn measures them.
+                surface.AutoResizeColumn(c.Index, DataGridViewAutoSizeColumnMode.AllCells);
+                var width = c.Width;
                 var column = (GridColumn)c.Tag;
                 if (column.MaxWidth > 0) width = Math.Min(width, column.MaxWidth);
                 c.Width = Math.Max(c.MinimumWidth, width);

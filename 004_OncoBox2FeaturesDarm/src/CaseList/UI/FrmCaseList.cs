@@ -38,6 +38,7 @@ namespace OncoBox2.Features.Darm.CaseList.UI
 		{
 			MainApp.Instance.CaseListService.UpdateViewModel(_view);
 			gridControlCases.DataSource = _view.CaseList;
+			gridViewCases.BestFitColumns();
 			filterPanel.SetCounts(_view.TotalCases, _view.MatchingCases, _view.MatchingPatients);
 		}
 
@@ -56,8 +57,10 @@ namespace OncoBox2.Features.Darm.CaseList.UI
 			gridControlCases = new GridControl { Dock = DockStyle.Fill, Name = "gridControlCases" };
 			gridViewCases = new GridView(gridControlCases);
 			gridControlCases.MainView = gridViewCases;
-			// The columns come from the CaseData properties when the list is bound.
+			// The columns come from the CaseData properties when the list is bound; each keeps the
+			// width of its content and the grid scrolls sideways.
 			gridViewCases.OptionsBehavior.Editable = false;
+			gridViewCases.OptionsView.ColumnAutoWidth = false;
 			Controls.Add(gridControlCases);
 			Controls.Add(filterPanel);
 			ClientSize = new Size(1200, 700);
