@@ -391,6 +391,14 @@ namespace DevExpress.XtraVerticalGrid
             _view.Columns.Add(new DataGridViewTextBoxColumn { Name = "Caption", AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells });
             _view.Columns.Add(new DataGridViewTextBoxColumn { Name = "Value", AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill, DefaultCellStyle = { WrapMode = DataGridViewTriState.True } });
             Controls.Add(_view);
+            _view.RowPostPaint += PaintCategory;
+        }
+
+        private void PaintCategory(object? sender, DataGridViewRowPostPaintEventArgs e)
+        {
+            if (_view.Rows[e.RowIndex].Tag is CategoryRow category)
+                TextRenderer.DrawText(e.Graphics, Markup.Strip(category.Properties.Caption), category.AppearanceHeader.Font, e.RowBounds,
+                    SystemColors.ControlText, TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
         }
 
         public VGridRows Rows { get; }
@@ -429,13 +437,15 @@ namespace DevExpress.XtraVerticalGrid
             {
                 var index = _view.Rows.Add();
                 var gridRow = _view.Rows[index];
-                gridRow.Cells[0].Value = Markup.Strip(row.Properties.Caption);
                 if (row is CategoryRow category)
                 {
-                    gridRow.DefaultCellStyle.Font = category.AppearanceHeader.Font;
+                    // A heading spans its row (PaintCategory), so only the field captions size the caption column.
+                    gridRow.Tag = category;
+                    gridRow.MinimumHeight = category.AppearanceHeader.Font.Height + 6;
                     gridRow.DefaultCellStyle.BackColor = SystemColors.Control;
                     continue;
                 }
+                gridRow.Cells[0].Value = Markup.Strip(row.Properties.Caption);
                 var prop = props?.Find(row.Properties.FieldName, false);
                 var value = record == null || prop == null ? null : prop.GetValue(record);
                 gridRow.Cells[1].Value = value is null or DBNull ? string.Empty : Convert.ToString(value);
