@@ -490,7 +490,7 @@ namespace DevExpress.XtraBars.Docking2010.Customization
             _content = content;
             Owner = owner;
             Text = action?.Caption ?? string.Empty;
-            StartPosition = owner != null ? FormStartPosition.CenterParent : FormStartPosition.CenterScreen;
+            StartPosition = owner != null ? FormStartPosition.Manual : FormStartPosition.CenterScreen;
             ShowInTaskbar = false;
             MinimizeBox = false;
             MaximizeBox = false;
@@ -526,6 +526,13 @@ namespace DevExpress.XtraBars.Docking2010.Customization
                 content.BringToFront();
             }
             ClientSize = new Size(Math.Max(contentSize.Width, 300), contentSize.Height + buttons.PreferredSize.Height + (string.IsNullOrEmpty(action?.Description) ? 0 : 40));
+            if (owner == null) return;
+            // Centred on the owner within the screen (Mono centres on an MDI child's position inside its parent,
+            // which put tall flyouts above the screen).
+            var area = owner.RectangleToScreen(owner.ClientRectangle);
+            var screen = Screen.FromRectangle(area).WorkingArea;
+            Location = new Point(Math.Max(screen.Left, Math.Min(area.X + (area.Width - Width) / 2, screen.Right - Width)),
+                Math.Max(screen.Top, Math.Min(area.Y + (area.Height - Height) / 2, screen.Bottom - Height)));
         }
 
         public FlyoutAction? Action { get; }
