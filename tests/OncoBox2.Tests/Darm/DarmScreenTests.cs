@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DevExpress.XtraBars.Docking2010.Customization;
 using DevExpress.XtraEditors;
@@ -265,12 +266,19 @@ public class DarmScreenTests : IDisposable
 		Assert.Equal("Adjumed", basis.Cells["G25"].Text);
 		// Kolon primary cases, column Gesamt (K).
 		Assert.Equal(2, Convert.ToInt32(basis.Cells["K30"].Value));
+		// Each row of the Kolon table stands beside its own label (row 32 stays empty).
+		var basicData = new OncoBox2.Features.Darm.BasicData.Models.ViewModel(MainApp.Instance.DataService.IndicatorYear);
+		MainApp.Instance.BasicDataService.UpdateViewModel(basicData);
+		Assert.Equal(basicData.BasicData.BasicKolonUpperDataBindingList.Select(r => Regex.Replace(r.DescriptionText, "<[^>]+>", "").Trim()),
+			Enumerable.Range(30, 11).Where(r => r != 32).Select(r => basis.Cells[r, 1].Text));
 		var studies = package.Workbook.Worksheets["Studien"];
 		Assert.Equal(("Klinik A", "KOLO-1", 3), (studies.Cells["A11"].Text, studies.Cells["B11"].Text, Convert.ToInt32(studies.Cells["C11"].Value)));
 		Assert.Null(studies.Cells["A12"].Value);
 		var kb = package.Workbook.Worksheets["Kennzahlenbogen_(KB)"];
 		int Row(string key) => Enumerable.Range(0, 40).Select(i => 9 + 3 * i).First(r => kb.Cells[r, 1].Text == "KN " + key);
 		Assert.Equal((6, 8), (Convert.ToInt32(kb.Cells[Row("4"), 15].Value), Convert.ToInt32(kb.Cells[Row("4") + 1, 15].Value)));
+		// The code leaves KN 6's numerator to the template, which adds up the studies.
+		Assert.Equal(3, Convert.ToInt32(kb.Cells[Row("6"), 15].Value));
 		// Kn09-14 come after Kn27 in the service's list; the export writes them in key order.
 		Assert.Equal((0, 1), (Convert.ToInt32(kb.Cells[Row("17"), 15].Value), Convert.ToInt32(kb.Cells[Row("17") + 1, 15].Value)));
 		Assert.NotNull(kb.Cells[Row("12") + 1, 15].Value);
