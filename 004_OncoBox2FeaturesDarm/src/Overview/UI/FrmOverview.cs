@@ -98,6 +98,7 @@ namespace OncoBox2.Features.Darm.Overview.UI
 				(nameof(OverviewRow.Total), "Gesamt"));
 			// The row names carry markup (e.g. the smaller "davon ohne Defizit").
 			gridViewOverview.Columns[0].ColumnEdit = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit { AllowHtmlDraw = DefaultBoolean.True };
+			gridViewOverview.Columns[0].Width = 250;
 			UcFilterPanel.SetColumns(gridViewTumor,
 				(nameof(TumorRow.Description), "Tumormanifestation"),
 				(nameof(TumorRow.PrimaryTumor), "Primärtumor"),

@@ -19,6 +19,19 @@ namespace OncoBox2.Features.Darm._Shared.UserControls
 		private readonly FlowLayoutPanel _flow;
 		private readonly LabelControl _lblCounts;
 
+		/// <summary>The captions of the filter properties, as the other organs' filter bars word them.</summary>
+		private static readonly Dictionary<string, string> Captions = new()
+		{
+			["FromDate"] = "Falldatum von", ["ToDate"] = "bis", ["ShowCasesWithoutDate"] = "Fälle ohne Datum",
+			["UsePrimaryCase"] = "Primärfälle", ["ShowPrimaryCases"] = "Primärfälle",
+			["UseNonPrimaryCase"] = "Nicht-Primärfälle", ["ShowNonPrimaryCases"] = "Nicht-Primärfälle",
+			["ShowNotRelevant"] = "Fälle ohne Relevanz", ["ShowUsableCases"] = "verwertbare Fälle", ["ShowNonUsableCases"] = "nicht verwertbare Fälle",
+			["UseUICC_I"] = "UICC I", ["UseUICC_II"] = "UICC II", ["UseUICC_III"] = "UICC III", ["UseUICC_IV"] = "UICC IV", ["UseUICC_Other"] = "UICC nicht zuzuordnen",
+			["UsePreExistingCancerYes"] = "Krebsvorerkrankung ja", ["UsePreExistingCancerNo"] = "Krebsvorerkrankung nein",
+			["AgeFrom"] = "Alter von", ["AgeTo"] = "bis",
+			["OnlyDocumentationDone"] = "Nur abgeschlossene Dokumentation", ["ShowOnlyDocumentationDone"] = "Nur abgeschlossene Dokumentation",
+		};
+
 		/// <summary>Raised after the editors were written into the filter.</summary>
 		public event EventHandler? FilterApplied;
 
@@ -31,14 +44,14 @@ namespace OncoBox2.Features.Darm._Shared.UserControls
 			foreach (var property in filter.GetType().GetProperties().Where(p => p.CanRead && p.CanWrite && p.GetSetMethod() != null))
 			{
 				Control? editor = property.PropertyType == typeof(DateTime) ? new DateEdit { Width = 110 }
-					: property.PropertyType == typeof(bool) ? new CheckEdit { Text = property.Name, AutoSize = true }
+					: property.PropertyType == typeof(bool) ? new CheckEdit { Text = Captions.GetValueOrDefault(property.Name, property.Name), AutoSize = true }
 					: property.PropertyType == typeof(int) ? new TextEdit { Width = 50 }
 					: null;
 				if (editor == null)
 					continue;
 				editor.Name = property.Name;
 				if (editor is not CheckEdit)
-					_flow.Controls.Add(new LabelControl { Text = property.Name, AutoSize = true, Padding = new Padding(0, 6, 0, 0) });
+					_flow.Controls.Add(new LabelControl { Text = Captions.GetValueOrDefault(property.Name, property.Name), AutoSize = true, Padding = new Padding(0, 6, 0, 0) });
 				_flow.Controls.Add(editor);
 				_editors.Add(property, editor);
 			}
