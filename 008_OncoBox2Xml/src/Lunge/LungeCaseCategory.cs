@@ -22,7 +22,7 @@ namespace OncoBox2.Xml.Lunge
         F = 32,
 
         /// <summary>All primary cases.</summary>
-        Primaerfall = NO | CategoryONV | CategoryONN | CategoryONPatientKeinGewebe,
+        Primaerfaelle = NO | CategoryONV | CategoryONN | CategoryONPatientKeinGewebe,
         /// <summary>Operated primary cases.</summary>
         PrimaryOp = CategoryONV | CategoryONN,
     }

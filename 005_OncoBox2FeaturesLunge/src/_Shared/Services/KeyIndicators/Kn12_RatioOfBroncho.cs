@@ -130,7 +130,7 @@ public class Kn12_RatioOfBroncho : KeyExpertiseIndicator
 	private bool IsValidForDenominator(CaseOverview caseOverview)
 	{
 		// Distant-metastasis cases (palliative operations) count in the denominator next to primary cases.
-		if (caseOverview.CaseCategory.In(LungeCaseCategory.Primaerfall) || caseOverview.CaseCategory == LungeCaseCategory.F)
+		if (caseOverview.CaseCategory.In(LungeCaseCategory.Primaerfaelle) || caseOverview.CaseCategory == LungeCaseCategory.F)
 		{
 			OncoBoxLungePatientFallOperation[] operation = caseOverview.OriginalXmlData.Operation;
 			// Same codes as the numerator plus 5-327 and 5-328, which mark the pneumonectomy side

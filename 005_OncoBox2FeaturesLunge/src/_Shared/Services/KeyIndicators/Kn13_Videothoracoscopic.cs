@@ -104,7 +104,7 @@ public class Kn13_Videothoracoscopic : KeyExpertiseIndicator
 	/// </summary>
 	private bool IsValidForDenominator(CaseOverview caseOverview)
 	{
-		if (!caseOverview.CaseCategory.In(LungeCaseCategory.Primaerfall))
+		if (!caseOverview.CaseCategory.In(LungeCaseCategory.Primaerfaelle))
 		{
 			return caseOverview.CaseCategory == LungeCaseCategory.F;
 		}

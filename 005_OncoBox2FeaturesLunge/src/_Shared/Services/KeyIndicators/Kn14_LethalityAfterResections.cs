@@ -160,7 +160,7 @@ public class Kn14_LethalityAfterResections : KeyExpertiseIndicator
 
 	private bool IsValidForDenominator(CaseOverview caseOverview)
 	{
-		if (!caseOverview.CaseCategory.In(LungeCaseCategory.Primaerfall))
+		if (!caseOverview.CaseCategory.In(LungeCaseCategory.Primaerfaelle))
 		{
 			return caseOverview.CaseCategory == LungeCaseCategory.F;
 		}

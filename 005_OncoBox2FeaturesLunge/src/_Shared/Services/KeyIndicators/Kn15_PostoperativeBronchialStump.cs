@@ -131,7 +131,7 @@ public class Kn15_PostoperativeBronchialStump : KeyExpertiseIndicator
 
 	private bool IsValidForDenominator(CaseOverview caseOverview)
 	{
-		if (!caseOverview.CaseCategory.In(LungeCaseCategory.Primaerfall))
+		if (!caseOverview.CaseCategory.In(LungeCaseCategory.Primaerfaelle))
 		{
 			return caseOverview.CaseCategory == LungeCaseCategory.F;
 		}

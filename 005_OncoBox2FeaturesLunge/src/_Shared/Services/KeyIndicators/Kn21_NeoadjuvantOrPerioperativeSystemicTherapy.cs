@@ -94,7 +94,7 @@ public class Kn21_NeoadjuvantOrPerioperativeSystemicTherapy : KeyIndicatorBase
         var m = caseOverview.CaseCategory;
         // Only NSCLC initial and follow-up categories qualify here, unlike the primary-only
         // indicators.
-        if (!m.In(LungeCaseCategory.Primaerfall, LungeCaseCategory.R) || !caseOverview.BasicData.IsNonSmallCellTumor)
+        if (!m.In(LungeCaseCategory.Primaerfaelle, LungeCaseCategory.R) || !caseOverview.BasicData.IsNonSmallCellTumor)
             return false;
 
         var l = caseOverview.OriginalXmlData;

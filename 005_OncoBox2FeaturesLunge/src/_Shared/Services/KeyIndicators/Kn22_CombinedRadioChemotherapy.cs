@@ -93,7 +93,7 @@ public class Kn22_CombinedRadioChemotherapy : KeyIndicatorBase
         // 1. condition: correct case category
         LungeCaseCategory m = caseOverview.CaseCategory;
         // Only the NSCLC primary category qualifies. Initial and follow-up cases are excluded.
-        if (!m.In(LungeCaseCategory.Primaerfall) || !caseOverview.BasicData.IsNonSmallCellTumor)
+        if (!m.In(LungeCaseCategory.Primaerfaelle) || !caseOverview.BasicData.IsNonSmallCellTumor)
             return false;
 
         OncoBoxLungePatientFall l = caseOverview.OriginalXmlData;

@@ -88,7 +88,7 @@ public class Kn23_MaintenanceTherapy : KeyIndicatorBase
         // 1. condition: correct case category
         LungeCaseCategory m = caseOverview.CaseCategory;
         // Only the NSCLC primary category qualifies.
-        if (!m.In(LungeCaseCategory.Primaerfall) || !caseOverview.BasicData.IsNonSmallCellTumor)
+        if (!m.In(LungeCaseCategory.Primaerfaelle) || !caseOverview.BasicData.IsNonSmallCellTumor)
             return false;
 
         // All six conditions below are evaluated in full before the final AND, so their order does

@@ -185,7 +185,7 @@ public class Kn24_MolecularExaminationNSCLC : KeyIndicatorBase
         OncoBoxLungePatientFall l = caseOverview.OriginalXmlData;
         // The non-short-circuit & evaluates both sides, which gives the same result here because
         // both are plain booleans. Categories other than the three NSCLC ones return false.
-        if (m.In(LungeCaseCategory.Primaerfall) && caseOverview.BasicData.IsNonSmallCellTumor)
+        if (m.In(LungeCaseCategory.Primaerfaelle) && caseOverview.BasicData.IsNonSmallCellTumor)
         {
             // process target group
             return new List<string>

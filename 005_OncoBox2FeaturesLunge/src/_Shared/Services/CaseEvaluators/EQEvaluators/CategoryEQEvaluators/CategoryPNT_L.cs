@@ -82,7 +82,7 @@ internal class CategoryPNT_L : ICategoryEQEvaluator
     {
         // A) Basisprüfungen:
         //    1) CaseCategory in { NO, CategoryONV, CategoryONN, CategoryONPatientKeinGewebe } (a primary case)
-        if (!caseOverview.CaseCategory.In(LungeCaseCategory.Primaerfall))
+        if (!caseOverview.CaseCategory.In(LungeCaseCategory.Primaerfaelle))
         {
             // Cases outside these six categories are never in PNT_L, whatever their status or
             // follow-ups.

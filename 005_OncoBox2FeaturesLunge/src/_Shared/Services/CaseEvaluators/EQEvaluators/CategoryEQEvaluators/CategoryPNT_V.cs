@@ -73,7 +73,7 @@ internal class CategoryPNT_V : ICategoryEQEvaluator
     {
         // A) Basisprüfungen:
         //    1) CaseCategory in { NO, CategoryONV, CategoryONN, CategoryONPatientKeinGewebe } (a primary case)
-        if (!caseOverview.CaseCategory.In(LungeCaseCategory.Primaerfall))
+        if (!caseOverview.CaseCategory.In(LungeCaseCategory.Primaerfaelle))
         {
             // Same six case categories as the other evaluators in this set.
             return false;

@@ -89,7 +89,7 @@ internal class CategoryPT_L_ME : ICategoryEQEvaluator
     {
         // A) Basisprüfungen:
         //    1) CaseCategory in { NO, CategoryONV, CategoryONN, CategoryONPatientKeinGewebe } (a primary case)
-        if (!caseOverview.CaseCategory.In(LungeCaseCategory.Primaerfall))
+        if (!caseOverview.CaseCategory.In(LungeCaseCategory.Primaerfaelle))
         {
             // Same six case categories as PNT_L.
             return false;
