@@ -6,6 +6,7 @@ using OncoBox2.Features._Shared.LayoutHelpers;
 using OncoBox2.Features.Darm._Shared.Models;
 using OncoBox2.Features.Darm._Shared.UserControls;
 using OncoBox2.Features.Darm.CaseList.Models;
+using OncoBox2.Features.Darm.CaseProfile.Models;
 using OncoBox2.Features.Darm.CaseProfile.UI;
 
 namespace OncoBox2.Features.Darm.CaseList.UI
@@ -38,6 +39,12 @@ namespace OncoBox2.Features.Darm.CaseList.UI
 		{
 			MainApp.Instance.CaseListService.UpdateViewModel(_view);
 			gridControlCases.DataSource = _view.CaseList;
+			var captions = Core.LanguageHelper.GetCurrentLanguage() == Core.Language.German ? CaseProfileMetadata.Captions_DE : CaseProfileMetadata.Captions_EN;
+			gridViewCases.BeginUpdate();
+			foreach (DevExpress.XtraGrid.Columns.GridColumn column in gridViewCases.Columns)
+				if (captions.TryGetValue(column.FieldName, out var caption))
+					column.Caption = caption;
+			gridViewCases.EndUpdate();
 			gridViewCases.BestFitColumns();
 			filterPanel.SetCounts(_view.TotalCases, _view.MatchingCases, _view.MatchingPatients);
 		}
