@@ -499,7 +499,8 @@ namespace DevExpress.XtraGrid.Views.Base
                     if (RowHeight > 0) row.Height = RowHeight;
                     FillRow(row, handle);
                     var separator = ViewInfo?.RowSeparatorHeight(handle) ?? 0;
-                    if (separator > 0) row.DividerHeight = separator;
+                    // A separator is drawn below the row: the row keeps its height and the separator's is added to it.
+                    if (separator > 0) { row.Height += separator; row.DividerHeight = separator; }
                     rows[handle] = row;
                 }
                 surface.Rows.AddRange(rows);
@@ -518,9 +519,11 @@ namespace DevExpress.XtraGrid.Views.Base
                 {
                     var column = (GridColumn)surface.Columns[i].Tag;
                     if (surface.Columns[i] is DataGridViewButtonColumn) continue;
+                    if (surface.IsCurrentCellInEditMode && surface.CurrentCell == row.Cells[i]) continue;
                     var value = ValueAt(_order[handle], column);
-                    row.Cells[i].Value = surface.Columns[i] is DataGridViewCheckBoxColumn ? value : value is DBNull ? null
+                    value = surface.Columns[i] is DataGridViewCheckBoxColumn ? value : value is DBNull ? null
                         : value is string text && column.ColumnEdit?.AllowHtmlDraw == DefaultBoolean.True ? Markup.Strip(text).Trim('\n') : value;
+                    if (!Equals(row.Cells[i].Value, value)) row.Cells[i].Value = value;
                 }
             }
             finally { _filling = wasFilling; }
@@ -656,6 +659,9 @@ namespace DevExpress.XtraGrid.Views.Base
                 return;
             }
             CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowIndex, column, value));
+            // The handlers may have changed other values of the rows; the grid shows them as they are now.
+            for (var handle = 0; !_rowsDirty && handle < _order.Count && handle < Grid.Surface.Rows.Count; handle++)
+                FillRow(Grid.Surface.Rows[handle], handle);
         }
 
         #endregion

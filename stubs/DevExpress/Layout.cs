@@ -433,6 +433,14 @@ namespace DevExpress.XtraLayout
             var designH = Math.Max(1, extentH - shrinks.Sum(s => s.amount));
             var dw = inner.Width - designW;
             var dh = inner.Height - designH;
+            // Where a fixed item sits at the bottom edge, the item right above it in its column that can grow takes the extra height.
+            var top = (BaseLayoutItem i) => i.Location.Y - shrinks.Where(s => s.top < i.Location.Y).Sum(s => s.amount);
+            var growers = new HashSet<BaseLayoutItem>();
+            foreach (var item in group.Items.Where(i => !Hidden(i) && top(i) > 0 && top(i) + EffectiveHeight(i) >= designH - 1
+                && Fixed(i.MaxSize.Height, i.MinSize.Height, EffectiveHeight(i))))
+                growers.UnionWith(group.Items.Where(o => !Hidden(o) && top(o) + EffectiveHeight(o) == top(item)
+                    && o.Location.X < item.Location.X + item.Size.Width && item.Location.X < o.Location.X + o.Size.Width
+                    && !Fixed(o.MaxSize.Height, o.MinSize.Height, EffectiveHeight(o))));
             foreach (var item in group.Items)
             {
                 if (Hidden(item))
@@ -450,7 +458,8 @@ namespace DevExpress.XtraLayout
                     if (Fixed(item.MaxSize.Width, item.MinSize.Width, w) && x > 0) x += dw;
                     else w = Math.Max(item.MinSize.Width, w + dw);
                 }
-                if (y + h >= designH - 1)
+                if (growers.Contains(item)) h = Math.Max(item.MinSize.Height, h + dh);
+                else if (y + h >= designH - 1)
                 {
                     if (Fixed(item.MaxSize.Height, item.MinSize.Height, h) && y > 0) y += dh;
                     else h = Math.Max(item.MinSize.Height, h + dh);
