@@ -395,7 +395,9 @@ namespace DevExpress.XtraGrid.Views.Base
         private DataGridViewColumn CreateSurfaceColumn(GridColumn column)
         {
             DataGridViewColumn result;
-            if (column.ColumnEdit is XtraEditors.Repository.RepositoryItemButtonEdit button && button.HidesText)
+            // A button edit shows only its button when it hides its text, or when its text is disabled and bound to nothing.
+            if (column.ColumnEdit is XtraEditors.Repository.RepositoryItemButtonEdit button
+                && (button.HidesText || button.TextEditStyle == XtraEditors.Controls.TextEditStyles.DisableTextEditor && Property(column) == null))
                 result = new DataGridViewButtonColumn { Text = button.ButtonText, UseColumnTextForButtonValue = true, FlatStyle = FlatStyle.Flat };
             else if (column.ColumnEdit is XtraEditors.Repository.RepositoryItemCheckEdit)
                 result = new DataGridViewCheckBoxColumn();
