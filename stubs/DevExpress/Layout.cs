@@ -373,18 +373,25 @@ namespace DevExpress.XtraLayout
         private static int EffectiveHeight(BaseLayoutItem item)
         {
             if (Hidden(item)) return 0;
+            // Height limits the code gives a control after the design size its item, as the layout control's constraints do.
+            if (item is LayoutControlItem { Control: { } control } && (control.MinimumSize.Height > 0 || control.MaximumSize.Height > 0))
+            {
+                var height = item.Size.Height - item.Padding.Height;
+                if (control.MaximumSize.Height > 0) height = Math.Min(height, control.MaximumSize.Height);
+                return Math.Max(height, control.MinimumSize.Height) + item.Padding.Height;
+            }
             if (item is not LayoutControlGroup group || group.LayoutMode == LayoutMode.Table) return item.Size.Height;
             return item.Size.Height - Shrinks(group).Sum(s => s.amount);
         }
 
-        /// <summary>The collapsed rows of a group: (top of the row, how much it shrank).</summary>
+        /// <summary>The rows of a group whose height differs from the design: (top of the row, how much it shrank; below 0 where it grew).</summary>
         private static List<(int top, int amount)> Shrinks(LayoutControlGroup group)
         {
             var result = new List<(int top, int amount)>();
             foreach (var item in group.Items)
             {
                 var shrink = item.Size.Height - EffectiveHeight(item);
-                if (shrink <= 0) continue;
+                if (shrink == 0) continue;
                 var top = item.Location.Y;
                 var bottom = top + item.Size.Height;
                 var alone = group.Items.All(o => o == item || Hidden(o) || o.Location.Y + o.Size.Height <= top || o.Location.Y >= bottom
