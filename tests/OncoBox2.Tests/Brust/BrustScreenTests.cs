@@ -117,6 +117,25 @@ public class BrustScreenTests : IDisposable
 	}
 
 	[Fact]
+	public async Task AnIndicatorWithACustomDenominatorTakesItTypedInItsFlyout()
+	{
+		await _sample.Activate();
+		using var form = Show<FrmIndicators>();
+		var grid = Grids(form).Single();
+		var kn18 = Enumerable.Range(0, grid.RowCount).Single(i => grid.GetRow(i) is IndicatorModel { Indicator: Kn18_IntraoperativeSampleRadiographySonography });
+		var failure = OnFlyout(dialog =>
+		{
+			Find<TextEdit>(dialog).Single(t => t.Name == "tbNumerator").Text = "5";
+			Find<TextEdit>(dialog).Single(t => t.Name == "tbDenominator").Text = "8";
+			Find<Button>(dialog).Single(b => b.Text == "Speichern").PerformClick();
+		});
+		DoubleClickCell(grid, kn18, "Definition");
+		Assert.Null(failure());
+		Assert.Equal(("5", "8"), (grid.GetRowCellDisplayText(kn18, "Numerator"), grid.GetRowCellDisplayText(kn18, "Denominator")));
+		Assert.NotEqual("Unvollständig", grid.GetRowCellDisplayText(kn18, "DataQuality"));
+	}
+
+	[Fact]
 	public async Task EachScreenShowsTheRowsItsServiceComputed()
 	{
 		var app = await _sample.Activate();

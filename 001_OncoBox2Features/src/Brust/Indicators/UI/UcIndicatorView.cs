@@ -29,6 +29,7 @@ public class UcIndicatorView : XtraUserControl
 	private LabelControl lblTitle = null!;
 	private TableLayoutPanel tableValues = null!;
 	private TextEdit tbNumerator = null!;
+	private TextEdit tbDenominator = null!;
 	private LabelControl lblQuote = null!;
 	private LabelControl lblDataQuality = null!;
 	private CustomGridControl gridControlStudyList = null!;
@@ -51,9 +52,11 @@ public class UcIndicatorView : XtraUserControl
 		AddValueRow("Zähler:", _indicator.Translated(_indicator.NumeratorDescription, _currentLanguage), tbNumerator, _indicator.HasCustomNumerator ? null : _indicator.GetNumeratorCases());
 		if (_indicator.HasDenominator)
 		{
-			var denominator = new LabelControl { Text = _model.Denominator };
-			AddValueRow("Nenner:", _indicator.Translated(_indicator.DenominatorDescription, _currentLanguage), denominator, _indicator.GetDenominatorCases());
+			// An indicator with a custom denominator takes it typed in, like its numerator.
+			Control denominator = _indicator.HasCustomDenominator ? tbDenominator : new LabelControl { Text = _model.Denominator };
+			AddValueRow("Nenner:", _indicator.Translated(_indicator.DenominatorDescription, _currentLanguage), denominator, _indicator.HasCustomDenominator ? null : _indicator.GetDenominatorCases());
 		}
+		tbDenominator.Text = _indicator.Denominator?.ToString() ?? "";
 		AddValueRow("Quote:", "", lblQuote, null);
 		AddValueRow("Sollvorgabe:", _model.TargetDescription, null, null);
 		AddValueRow("Plausibilität:", _model.PlausabilityDescription, null, null);
@@ -127,6 +130,10 @@ public class UcIndicatorView : XtraUserControl
 			// Text that is no whole number clears the numerator.
 			_indicator.SetNumerator(int.TryParse(tbNumerator.Text.Trim(), out var numerator) ? numerator : null);
 		}
+		if (_indicator.HasCustomDenominator)
+		{
+			_indicator.SetDenominator(int.TryParse(tbDenominator.Text.Trim(), out var denominator) ? denominator : null);
+		}
 		_model.EndEdit();
 	}
 
@@ -178,7 +185,8 @@ public class UcIndicatorView : XtraUserControl
 		SuspendLayout();
 		lblTitle = new LabelControl { Dock = DockStyle.Top, AutoSize = false, Height = 32, Padding = new Padding(6), Font = new Font(Font.FontFamily, 11f, FontStyle.Bold) };
 		tableValues = new TableLayoutPanel { Dock = DockStyle.Top, AutoSize = true, ColumnCount = 4, Padding = new Padding(6) };
-		tbNumerator = new TextEdit { Width = 80 };
+		tbNumerator = new TextEdit { Name = "tbNumerator", Width = 80 };
+		tbDenominator = new TextEdit { Name = "tbDenominator", Width = 80 };
 		lblQuote = new LabelControl();
 		lblDataQuality = new LabelControl { AutoSize = true, Padding = new Padding(4) };
 
