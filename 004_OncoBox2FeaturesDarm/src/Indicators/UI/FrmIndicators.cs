@@ -62,6 +62,9 @@ namespace OncoBox2.Features.Darm.Indicators.UI
 		{
 			if (gridViewIndicators.GetRow(rowHandle) is not IndicatorModel)
 				return;
+			// The indicators are shared with the data sheet export, which evaluates them for the whole
+			// indicator year; the editor opens on this screen's filter.
+			UpdateData();
 			bool saveClicked = false;
 			var action = new FlyoutAction { Caption = "", Description = "" };
 			action.Commands.Add(new FlyoutCommand(() => true, () => saveClicked = true) { Text = "Speichern", Result = DialogResult.OK });
