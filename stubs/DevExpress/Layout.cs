@@ -448,6 +448,17 @@ namespace DevExpress.XtraLayout
                 growers.UnionWith(group.Items.Where(o => !Hidden(o) && top(o) + EffectiveHeight(o) == top(item)
                     && o.Location.X < item.Location.X + item.Size.Width && item.Location.X < o.Location.X + o.Size.Width
                     && !Fixed(o.MaxSize.Height, o.MinSize.Height, EffectiveHeight(o))));
+            // Where the layout is lower than its design and the items at the bottom edge can't give up the height, the
+            // tallest item that can shrink and stands alone in its rows gives it up, and the items below it move up.
+            var bottomEdge = group.Items.Where(i => !Hidden(i) && top(i) + EffectiveHeight(i) >= designH - 1).ToList();
+            var stretch = dh >= 0 || growers.Count > 0 || bottomEdge.All(i => EffectiveHeight(i) + dh >= i.MinSize.Height
+                    && !(top(i) > 0 && Fixed(i.MaxSize.Height, i.MinSize.Height, EffectiveHeight(i)))) ? null
+                : group.Items.Where(o => !Hidden(o) && o is not EmptySpaceItem && EffectiveHeight(o) == o.Size.Height
+                        && !Fixed(o.MaxSize.Height, o.MinSize.Height, o.Size.Height)
+                        && group.Items.All(n => n == o || Hidden(n) || n is EmptySpaceItem
+                            || top(n) + EffectiveHeight(n) <= top(o) || top(n) >= top(o) + o.Size.Height))
+                    .OrderByDescending(o => o.Size.Height).FirstOrDefault();
+            var given = stretch == null ? 0 : Math.Max(stretch.MinSize.Height, stretch.Size.Height + dh) - stretch.Size.Height;
             foreach (var item in group.Items)
             {
                 if (Hidden(item))
@@ -466,6 +477,11 @@ namespace DevExpress.XtraLayout
                     else w = Math.Max(item.MinSize.Width, w + dw);
                 }
                 if (growers.Contains(item)) h = Math.Max(item.MinSize.Height, h + dh);
+                else if (stretch != null)
+                {
+                    if (item == stretch) h += given;
+                    else if (y >= top(stretch) + stretch.Size.Height) y += given;
+                }
                 else if (y + h >= designH - 1)
                 {
                     if (Fixed(item.MaxSize.Height, item.MinSize.Height, h) && y > 0) y += dh;
