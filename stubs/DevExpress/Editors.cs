@@ -199,7 +199,18 @@ namespace DevExpress.XtraEditors
         {
             Looks.Apply(this, Appearance);
             if (ImageOptions.Image != null && Image == null) Image = ImageOptions.Image;
-            base.OnPaint(e);
+            if (!_allowHtml)
+            {
+                base.OnPaint(e);
+                return;
+            }
+            // Mono's Label draws Text, which keeps the markup; the label shows it stripped.
+            var align = (int)TextAlign;
+            var flags = TextFormatFlags.WordBreak
+                | ((align & 0x444) != 0 ? TextFormatFlags.Right : (align & 0x222) != 0 ? TextFormatFlags.HorizontalCenter : TextFormatFlags.Left)
+                | ((align & 0x700) != 0 ? TextFormatFlags.Bottom : (align & 0x070) != 0 ? TextFormatFlags.VerticalCenter : TextFormatFlags.Top);
+            var bounds = new Rectangle(Padding.Left, Padding.Top, Width - Padding.Horizontal, Height - Padding.Vertical);
+            TextRenderer.DrawText(e.Graphics, Shown, Font, bounds, Enabled ? ForeColor : SystemColors.GrayText, flags);
         }
 
         protected override void OnClick(EventArgs e)
