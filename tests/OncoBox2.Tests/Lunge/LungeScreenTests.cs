@@ -155,6 +155,34 @@ public class LungeScreenTests : IDisposable
 	}
 
 	[Fact]
+	public async Task AnEQIndicatorOpensOnADoubleClickOnItsRowAndKeepsItsExplanation()
+	{
+		await LungeActivationTests.Activate("screen-eq");
+		const string text = "Das Follow-up wird mit dem Register abgeglichen.";
+		using var form = Show(new FrmEQIndicators());
+		var view = Grids(form).Single();
+		var opened = 0;
+		var timer = new System.Windows.Forms.Timer { Interval = 100 };
+		timer.Tick += (_, _) =>
+		{
+			if (Application.OpenForms.OfType<FlyoutDialog>().FirstOrDefault() is not { } dialog) return;
+			opened++;
+			AllControls(dialog).OfType<MemoEdit>().First().Text = text;
+			AllControls(dialog).OfType<Button>().Single(b => b.Text == "Speichern").PerformClick();
+		};
+		timer.Start();
+		var surface = AllControls(view.GridControl).OfType<DataGridView>().Single();
+		void DoubleClick(System.Drawing.Rectangle r) => typeof(Control).GetMethod("OnMouseDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!
+			.Invoke(surface, [new MouseEventArgs(MouseButtons.Left, 2, r.X + r.Width / 2, r.Y + r.Height / 2, 0)]);
+		// One on the header sorts; one on the first row opens it.
+		DoubleClick(surface.GetCellDisplayRectangle(1, -1, false));
+		Application.DoEvents();
+		DoubleClick(surface.GetCellDisplayRectangle(1, 0, false));
+		timer.Dispose();
+		Assert.Equal((1, text), (opened, view.GetRowCellDisplayText(0, "Explanation")));
+	}
+
+	[Fact]
 	public async Task StudyListOfKn07CanBeOpenedAndItsStudiesGiveTheNumerator()
 	{
 		var app = await LungeActivationTests.Activate("screen-kn07");

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using DevExpress.XtraBars.Docking2010.Customization;
 using DevExpress.XtraBars.Docking2010.Views.WindowsUI;
+using DevExpress.XtraGrid.Views.Grid;
 using OncoBox2.Features.Lunge._Shared.UserControls;
 using OncoBox2.Features.Lunge.Indicators.Models;
 using OncoBox2.Features.Lunge.Indicators.Services;
@@ -21,9 +22,10 @@ public class FrmIndicators : LungeScreenForm
 		_indicatorService = MainApp.Instance.IndicatorService;
 		_view = new ViewModel(IndicatorYear) { Indicators = new BindingList<IndicatorModel>(_indicatorService.GetIndicators()) };
 		InitializeComponent();
-		GridView.DoubleClick += (_, _) =>
+		GridView.DoubleClick += (_, e) =>
 		{
-			if (GridView.IsValidRowHandle(GridView.FocusedRowHandle))
+			// Only a double-click on a row opens it; one on a header sorts.
+			if (e is DevExpress.Utils.DXMouseEventArgs me && GridView.CalcHitInfo(me.Location).InRowCell && GridView.IsValidRowHandle(GridView.FocusedRowHandle))
 				OpenIndicator(GridView.FocusedRowHandle);
 		};
 		GridView.RowCellStyle += (_, e) =>
@@ -39,16 +41,21 @@ public class FrmIndicators : LungeScreenForm
 	/// entries are valid, ends the edit and stores all indicators' entered values for the centre;
 	/// "Abbrechen" restores the indicator.
 	/// </summary>
-	public void OpenIndicator(int rowHandle)
+	public void OpenIndicator(int rowHandle) => OpenIndicator(this, GridView, rowHandle);
+
+	/// <summary>
+	/// The same for any grid of IndicatorModel rows; the EQ-Kennzahlen screen opens its indicators here too.
+	/// </summary>
+	public static void OpenIndicator(Form owner, GridView grid, int rowHandle)
 	{
 		var saveClicked = false;
 		var action = new FlyoutAction { Caption = "Kennzahl bearbeiten", Description = string.Empty };
 		action.Commands.Add(new FlyoutCommand(() => true, () => saveClicked = true) { Text = "Speichern", Result = DialogResult.OK });
 		action.Commands.Add(new FlyoutCommand(() => true, () => saveClicked = false) { Text = "Abbrechen", Result = DialogResult.Cancel });
-		using var view = new UcIndicatorView(GridView, rowHandle, _indicatorService);
-		using var dialog = new FlyoutDialog(this, action, view, new FlyoutProperties { Style = FlyoutStyle.Popup });
+		using var view = new UcIndicatorView(grid, rowHandle, MainApp.Instance.IndicatorService);
+		using var dialog = new FlyoutDialog(owner, action, view, new FlyoutProperties { Style = FlyoutStyle.Popup });
 		dialog.FormClosing += (_, e) => e.Cancel = saveClicked && !view.IsValid();
-		if (dialog.ShowDialog(this) == DialogResult.OK)
+		if (dialog.ShowDialog(owner) == DialogResult.OK)
 		{
 			view.Save();
 			MainApp.Instance.StorageService.SaveIndicatorData(MainApp.Instance.DataService.GetAllIndicators().ToArray());
@@ -58,7 +65,7 @@ public class FrmIndicators : LungeScreenForm
 			view.Cancel();
 		}
 
-		GridControl.RefreshDataSource();
+		grid.GridControl.RefreshDataSource();
 	}
 
 	protected override void ResetFilter() => _view.Filter.Reset(IndicatorYear);

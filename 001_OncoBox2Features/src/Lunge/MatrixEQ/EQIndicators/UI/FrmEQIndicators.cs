@@ -1,12 +1,14 @@
 using System.ComponentModel;
 using OncoBox2.Features.Lunge._Shared.UserControls;
+using OncoBox2.Features.Lunge.Indicators.UI;
 using OncoBox2.Features.Lunge.MatrixEQ.EQIndicators.Models;
 using OncoBox2.Features.Lunge.MatrixEQ.EQIndicators.Services;
 
 namespace OncoBox2.Features.Lunge.MatrixEQ.EQIndicators.UI;
 
 /// <summary>
-/// EQ-Kennzahlen: the result-quality indicators (follow-up rates, survival) of the period.
+/// EQ-Kennzahlen: the result-quality indicators (follow-up rates, survival) of the period; a
+/// double-click opens the indicator as on the Kennzahlenbogen.
 /// </summary>
 public class FrmEQIndicators : LungeScreenForm
 {
@@ -21,6 +23,12 @@ public class FrmEQIndicators : LungeScreenForm
 		InitScreen("EQ-Kennzahlen", _view.Filter, LungeScreen.EQFilterFields);
 		LungeScreen.AddIndicatorColumns(GridView);
 		ResumeLayout(false);
+		GridView.DoubleClick += (_, e) =>
+		{
+			// Only a double-click on a row opens it; one on a header sorts.
+			if (e is DevExpress.Utils.DXMouseEventArgs me && GridView.CalcHitInfo(me.Location).InRowCell && GridView.IsValidRowHandle(GridView.FocusedRowHandle))
+				FrmIndicators.OpenIndicator(this, GridView, GridView.FocusedRowHandle);
+		};
 		ResetFilters();
 	}
 
