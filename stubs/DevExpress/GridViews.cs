@@ -506,6 +506,16 @@ namespace DevExpress.XtraGrid.Views.Base
                     rows[handle] = row;
                 }
                 surface.Rows.AddRange(rows);
+                // Mono measures too few lines for cells of several lines; each row takes the height of its texts' lines.
+                if (OptionsView.RowAutoHeight)
+                    foreach (DataGridViewRow row in surface.Rows)
+                    {
+                        var height = row.Height;
+                        foreach (DataGridViewCell cell in row.Cells)
+                            if (cell.Value is string text && text.Contains('\n'))
+                                height = Math.Max(height, TextRenderer.MeasureText(text, cell.InheritedStyle.Font ?? surface.Font).Height + 8);
+                        row.Height = height;
+                    }
             }
             finally { _filling = false; }
         }
