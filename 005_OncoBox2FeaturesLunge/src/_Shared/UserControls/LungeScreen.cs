@@ -195,6 +195,8 @@ public static class LungeScreen
 		{
 			AddColumn(view, field, caption, 90);
 		}
+		// The narrow columns wrap their captions over up to three lines.
+		view.ColumnPanelRowHeight = 60;
 		view.OptionsView.ColumnAutoWidth = false;
 	}
 

@@ -58,6 +58,8 @@ public class FrmBasicData : LungeScreenForm
 		LungeScreen.AddColumn(GridView, nameof(BDUpperRow.PrimaryTotal), "Primärfälle gesamt");
 		LungeScreen.AddColumn(GridView, nameof(BDUpperRow.NonPrimary), "Nicht-Primärfälle");
 		LungeScreen.AddColumn(GridView, nameof(BDUpperRow.Gesamt), "Gesamt");
+		// The row names take several lines.
+		GridView.OptionsView.RowAutoHeight = true;
 		ResumeLayout(false);
 	}
 }
