@@ -199,12 +199,13 @@ namespace DevExpress.XtraEditors
         {
             Looks.Apply(this, Appearance);
             if (ImageOptions.Image != null && Image == null) Image = ImageOptions.Image;
-            if (!_allowHtml)
+            if (!_allowHtml && (AutoSize || Image != null))
             {
                 base.OnPaint(e);
                 return;
             }
-            // Mono's Label draws Text, which keeps the markup; the label shows it stripped.
+            // Mono's Label draws Text, which keeps the markup; the label shows it stripped. It also leaves out a line that
+            // doesn't fit whole, so a label of a fixed size shows its text cut instead.
             var align = (int)TextAlign;
             var flags = TextFormatFlags.WordBreak
                 | ((align & 0x444) != 0 ? TextFormatFlags.Right : (align & 0x222) != 0 ? TextFormatFlags.HorizontalCenter : TextFormatFlags.Left)
