@@ -448,17 +448,32 @@ namespace DevExpress.XtraLayout
                 growers.UnionWith(group.Items.Where(o => !Hidden(o) && top(o) + EffectiveHeight(o) == top(item)
                     && o.Location.X < item.Location.X + item.Size.Width && item.Location.X < o.Location.X + o.Size.Width
                     && !Fixed(o.MaxSize.Height, o.MinSize.Height, EffectiveHeight(o))));
-            // Where the layout is lower than its design and the items at the bottom edge can't give up the height, the
-            // tallest item that can shrink and stands alone in its rows gives it up, and the items below it move up.
-            var bottomEdge = group.Items.Where(i => !Hidden(i) && top(i) + EffectiveHeight(i) >= designH - 1).ToList();
-            var stretch = dh >= 0 || growers.Count > 0 || bottomEdge.All(i => EffectiveHeight(i) + dh >= i.MinSize.Height
-                    && !(top(i) > 0 && Fixed(i.MaxSize.Height, i.MinSize.Height, EffectiveHeight(i)))) ? null
-                : group.Items.Where(o => !Hidden(o) && o is not EmptySpaceItem && EffectiveHeight(o) == o.Size.Height
-                        && !Fixed(o.MaxSize.Height, o.MinSize.Height, o.Size.Height)
-                        && group.Items.All(n => n == o || Hidden(n) || n is EmptySpaceItem
-                            || top(n) + EffectiveHeight(n) <= top(o) || top(n) >= top(o) + o.Size.Height))
-                    .OrderByDescending(o => o.Size.Height).FirstOrDefault();
-            var given = stretch == null ? 0 : Math.Max(stretch.MinSize.Height, stretch.Size.Height + dh) - stretch.Size.Height;
+            // Where the layout is lower than its design, empty space standing alone in its rows gives up its height first;
+            // where the items at the bottom edge can't give up the rest, the tallest row of items that can shrink and stand
+            // alone in their rows gives it. The items below a giving row move up.
+            var gives = new List<(int top, int bottom, int give, List<BaseLayoutItem> items)>();
+            var rest = dh;
+            if (dh < 0 && growers.Count == 0)
+            {
+                var bottomEdge = group.Items.Where(i => !Hidden(i) && top(i) + EffectiveHeight(i) >= designH - 1).ToList();
+                var rows = group.Items.Where(o => !Hidden(o) && !bottomEdge.Contains(o))
+                    .GroupBy(o => (top: top(o), height: o.Size.Height, empty: o is EmptySpaceItem))
+                    .Where(r => r.All(o => EffectiveHeight(o) == o.Size.Height && !Fixed(o.MaxSize.Height, o.MinSize.Height, o.Size.Height))
+                        && group.Items.All(n => r.Contains(n) || Hidden(n) || n is EmptySpaceItem && !r.Key.empty
+                            || top(n) + EffectiveHeight(n) <= r.Key.top || top(n) >= r.Key.top + r.Key.height))
+                    .OrderByDescending(r => r.Key.height).ToList();
+                void Give(IGrouping<(int top, int height, bool empty), BaseLayoutItem>? row)
+                {
+                    if (row == null) return;
+                    var give = Math.Max(row.Max(o => o.MinSize.Height), row.Key.height + rest) - row.Key.height;
+                    if (give >= 0) return;
+                    gives.Add((row.Key.top, row.Key.top + row.Key.height, give, row.ToList()));
+                    rest -= give;
+                }
+                Give(rows.FirstOrDefault(r => r.Key.empty));
+                if (!bottomEdge.All(i => EffectiveHeight(i) + rest >= i.MinSize.Height && !(top(i) > 0 && Fixed(i.MaxSize.Height, i.MinSize.Height, EffectiveHeight(i)))))
+                    Give(rows.FirstOrDefault(r => !r.Key.empty));
+            }
             foreach (var item in group.Items)
             {
                 if (Hidden(item))
@@ -477,16 +492,13 @@ namespace DevExpress.XtraLayout
                     else w = Math.Max(item.MinSize.Width, w + dw);
                 }
                 if (growers.Contains(item)) h = Math.Max(item.MinSize.Height, h + dh);
-                else if (stretch != null)
-                {
-                    if (item == stretch) h += given;
-                    else if (y >= top(stretch) + stretch.Size.Height) y += given;
-                }
+                else if (gives.Any(g => g.items.Contains(item))) h += gives.First(g => g.items.Contains(item)).give;
                 else if (y + h >= designH - 1)
                 {
-                    if (Fixed(item.MaxSize.Height, item.MinSize.Height, h) && y > 0) y += dh;
-                    else h = Math.Max(item.MinSize.Height, h + dh);
+                    if (Fixed(item.MaxSize.Height, item.MinSize.Height, h) && y > 0) y += rest;
+                    else h = Math.Max(item.MinSize.Height, h + rest);
                 }
+                y += gives.Where(g => g.bottom <= top(item)).Sum(g => g.give);
                 var rect = new Rectangle(inner.X + x, inner.Y + y, Math.Max(0, w), Math.Max(0, h));
                 if (item is LayoutControlGroup child) Arrange(child, rect, new Size(item.Size.Width, EffectiveHeight(item)), used);
                 else Place(item, rect, used);
