@@ -481,9 +481,8 @@ namespace DevExpress.XtraLayout
                     Place(item, Rectangle.Empty, used);
                     continue;
                 }
-                var shift = shrinks.Where(s => s.top < item.Location.Y).Sum(s => s.amount);
                 var x = item.Location.X;
-                var y = item.Location.Y - shift;
+                var y = top(item);
                 var w = item.Size.Width;
                 var h = EffectiveHeight(item);
                 if (x + w >= designW - 1)
@@ -491,8 +490,9 @@ namespace DevExpress.XtraLayout
                     if (Fixed(item.MaxSize.Width, item.MinSize.Width, w) && x > 0) x += dw;
                     else w = Math.Max(item.MinSize.Width, w + dw);
                 }
+                var giving = gives.FirstOrDefault(g => g.items.Contains(item));
                 if (growers.Contains(item)) h = Math.Max(item.MinSize.Height, h + dh);
-                else if (gives.Any(g => g.items.Contains(item))) h += gives.First(g => g.items.Contains(item)).give;
+                else if (giving.items != null) h += giving.give;
                 else if (y + h >= designH - 1)
                 {
                     if (Fixed(item.MaxSize.Height, item.MinSize.Height, h) && y > 0) y += rest;

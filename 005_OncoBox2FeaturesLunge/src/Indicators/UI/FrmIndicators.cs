@@ -22,12 +22,7 @@ public class FrmIndicators : LungeScreenForm
 		_indicatorService = MainApp.Instance.IndicatorService;
 		_view = new ViewModel(IndicatorYear) { Indicators = new BindingList<IndicatorModel>(_indicatorService.GetIndicators()) };
 		InitializeComponent();
-		GridView.DoubleClick += (_, e) =>
-		{
-			// Only a double-click on a row opens it; one on a header sorts.
-			if (e is DevExpress.Utils.DXMouseEventArgs me && GridView.CalcHitInfo(me.Location).InRowCell && GridView.IsValidRowHandle(GridView.FocusedRowHandle))
-				OpenIndicator(GridView.FocusedRowHandle);
-		};
+		OpenOnDoubleClick(this, GridView);
 		GridView.RowCellStyle += (_, e) =>
 		{
 			if (e.Column.FieldName == nameof(IndicatorModel.DataQuality) && GridView.GetRow(e.RowHandle) is IndicatorModel model)
@@ -42,6 +37,16 @@ public class FrmIndicators : LungeScreenForm
 	/// "Abbrechen" restores the indicator.
 	/// </summary>
 	public void OpenIndicator(int rowHandle) => OpenIndicator(this, GridView, rowHandle);
+
+	/// <summary>
+	/// A double-click on a row of a grid of IndicatorModel rows opens its indicator; one on a header only sorts.
+	/// </summary>
+	public static void OpenOnDoubleClick(Form owner, GridView grid) =>
+		grid.DoubleClick += (_, e) =>
+		{
+			if (e is DevExpress.Utils.DXMouseEventArgs me && grid.CalcHitInfo(me.Location).InRowCell && grid.IsValidRowHandle(grid.FocusedRowHandle))
+				OpenIndicator(owner, grid, grid.FocusedRowHandle);
+		};
 
 	/// <summary>
 	/// The same for any grid of IndicatorModel rows; the EQ-Kennzahlen screen opens its indicators here too.

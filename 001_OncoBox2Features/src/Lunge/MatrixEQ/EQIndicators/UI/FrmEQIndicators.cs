@@ -23,12 +23,7 @@ public class FrmEQIndicators : LungeScreenForm
 		InitScreen("EQ-Kennzahlen", _view.Filter, LungeScreen.EQFilterFields);
 		LungeScreen.AddIndicatorColumns(GridView);
 		ResumeLayout(false);
-		GridView.DoubleClick += (_, e) =>
-		{
-			// Only a double-click on a row opens it; one on a header sorts.
-			if (e is DevExpress.Utils.DXMouseEventArgs me && GridView.CalcHitInfo(me.Location).InRowCell && GridView.IsValidRowHandle(GridView.FocusedRowHandle))
-				FrmIndicators.OpenIndicator(this, GridView, GridView.FocusedRowHandle);
-		};
+		FrmIndicators.OpenOnDoubleClick(this, GridView);
 		ResetFilters();
 	}
 
