@@ -126,7 +126,7 @@ namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators
             { "NX", "N0", "N1", "N1mi", "N1a", "N1b", "N1c", "N2", "N2a", "N2b", "N3", "N3a", "N3b", "N3c" };
 
             // As in preop, && binds tighter than ||, so "DCIS" gives Tis whatever N and M are.
-            if (diag.Postop_T == "DCIS" || diag.Postop_T == "Paget" && diag.Postop_N == "N0" && diag.Postop_M == "M0")
+            if (diag.Postop_T == "DCIS" || (diag.Postop_T == "Tis" || diag.Postop_T == "Paget") && diag.Postop_N == "N0" && diag.Postop_M == "M0")
                 return CaseBasicData.TumorCategory.Tis;
             else if (diag.Postop_T == "T1" && diag.Postop_N == "N0" && diag.Postop_M == "M0")
                 return CaseBasicData.TumorCategory.T1;
