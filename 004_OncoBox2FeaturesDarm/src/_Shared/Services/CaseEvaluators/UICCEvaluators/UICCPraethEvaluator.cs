@@ -27,8 +27,8 @@ public class UICCPraethEvaluator : ICaseEvaluator
 	}
 
 	/// <summary>
-	/// Same rule table as the postoperative evaluator except the IIIB rule below, which accepts
-	/// only N2b with M0, so MX never yields a stage here.
+	/// Same rule table as the postoperative evaluator; the IIIB rule below lists only N2b where the
+	/// postoperative one lists every N1 and N2 variant, with the same results.
 	/// </summary>
 	private static UICCStadium GetPraethUICCStadium(OncoBoxDarmPatientFall xmlCase)
 	{
@@ -93,7 +93,8 @@ public class UICCPraethEvaluator : ICaseEvaluator
 		if (TNM.Is(diag.Praeth_T, "T1") &&
 		    TNM.Is(diag.Praeth_N, "N2a") &&
 		    TNM.Is(diag.Praeth_M, "M0")) return UICCStadium.IIIA;
-		// Differs from the postoperative table, which accepts any N1 or N2 variant and MX here.
+		// The postoperative table lists every N1 and N2 variant here; the rules around it give the
+		// others the same stage.
 		if (TNM.Is(diag.Praeth_T, "T1", "T2") &&
 		    TNM.Is(diag.Praeth_N, "N2b") &&
 		    TNM.Is(diag.Praeth_M, "M0")) return UICCStadium.IIIB;

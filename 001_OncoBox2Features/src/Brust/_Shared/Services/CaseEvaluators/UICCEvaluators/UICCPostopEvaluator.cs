@@ -118,7 +118,7 @@ public class UICCPostopEvaluator : ICaseEvaluator
     };
     static List<string> UiccIIA_1_N = new List<string>()
     { 
-        "N1"
+        "N1", "N1a", "N1b", "N1c"
     };
     static List<string> UiccIIA_1_M = new List<string>()
     {
@@ -144,7 +144,7 @@ public class UICCPostopEvaluator : ICaseEvaluator
     };
     static List<string> UiccIIB_1_N = new List<string>()
     {
-        "N1"
+        "N1", "N1mi", "N1a", "N1b", "N1c"
     };
     static List<string> UiccIIB_1_M = new List<string>()
     {
