@@ -41,6 +41,8 @@ public abstract class KeyExpertiseIndicator : KeyIndicatorBase
         {
             subIndicator.CancelEdit();
         }
+
+        UpdateValues();
     }
 
     public override void EndEdit()
@@ -197,6 +199,8 @@ public abstract class KeyExpertiseIndicator : KeyIndicatorBase
                 SubIndicators[i].LoadFromStorage(subIndicatorsStore);
             }
         }
+
+        UpdateValues();
     }
 }
 
