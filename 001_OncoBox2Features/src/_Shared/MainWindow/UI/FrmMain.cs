@@ -597,13 +597,28 @@ public class FrmMain : RibbonForm
 			return;
 		}
 
-		// The cursor is reset only on success; the export and process start have no try block
-		// here.
+		// The cursor is reset whether the export and process start succeed or fail; a failure is
+		// reported to the user.
 		this.Cursor = Cursors.WaitCursor;
-		var excelService = new ExcelService();
-		excelService.ExportEBExcelDE(fileNamePath, dsExportData);
-		fileDialog.StartProcess(fileNamePath);
-		this.Cursor = Cursors.Default;
+		try
+		{
+			var excelService = new ExcelService();
+			excelService.ExportEBExcelDE(fileNamePath, dsExportData);
+			fileDialog.StartProcess(fileNamePath);
+		}
+		catch (Exception ex)
+		{
+			this.Cursor = Cursors.Default;
+			MessageBox.Show(this,
+				$"An unforeseen error has occured:\n{ex}",
+				"Error occured",
+				MessageBoxButtons.OK,
+				MessageBoxIcon.Error);
+		}
+		finally
+		{
+			this.Cursor = Cursors.Default;
+		}
 	}
 
 	private void ExportEBDarm(Darm.Export.Models.DataSheetExportDarm dsExportData)
@@ -618,10 +633,25 @@ public class FrmMain : RibbonForm
 		}
 
 		this.Cursor = Cursors.WaitCursor;
-		var excelService = new Darm.Export.Services.ExcelService();
-		excelService.ExportEBExcelDE(fileNamePath, dsExportData);
-		fileDialog.StartProcess(fileNamePath);
-		this.Cursor = Cursors.Default;
+		try
+		{
+			var excelService = new Darm.Export.Services.ExcelService();
+			excelService.ExportEBExcelDE(fileNamePath, dsExportData);
+			fileDialog.StartProcess(fileNamePath);
+		}
+		catch (Exception ex)
+		{
+			this.Cursor = Cursors.Default;
+			MessageBox.Show(this,
+				$"An unforeseen error has occured:\n{ex}",
+				"Error occured",
+				MessageBoxButtons.OK,
+				MessageBoxIcon.Error);
+		}
+		finally
+		{
+			this.Cursor = Cursors.Default;
+		}
 	}
 
 	protected override void Dispose(bool disposing)
