@@ -264,7 +264,7 @@ namespace OncoBox2.Features.Brust.BasicData.UI
 			this.gridControlUpper.DataSource = this._view.BasicData.BasicUpperDataBindingList;
 			this.gridControlMiddle.DataSource = this._view.BasicData.BasicMiddleDataBindingList;
 
-			// The counts come from the same lists that open on double-click, so the shown number
+			// The counts come from the same lists that open on a click, so the shown number
 			// matches the list length.
 			this.btn_PatWithNewRezidiv.Text = this._view.BasicData.PatientsWithNewRezidiv.Count().ToString();
 			this.btn_CenterCases.Text = this._view.BasicData.CenterCases.Count().ToString();
