@@ -15,7 +15,7 @@ namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.ToDoEvaluators
         {
             // Version is trimmed before comparing, so " 10 " counts as "10". Any other version
             // triggers neither check.
-            var icdCodeVersion = xmlCase.Diagnose.Version.Trim();
+            var icdCodeVersion = xmlCase.Diagnose.Version?.Trim();
             
             if (icdCodeVersion == "10" && xmlCase.Diagnose.ICD_10.Trim() == "")
             {

@@ -14,7 +14,7 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.ToDoEvaluators
 		{
 			// ICD Code - "Fehler"-Meldung
 
-			string icdVersion = xmlCase.Diagnose.Version.Trim();
+			string icdVersion = xmlCase.Diagnose.Version?.Trim();
 			// Only versions "10" and "11" are checked; any other version value passes here.
 			if(icdVersion == "10" && xmlCase.Diagnose.ICD_10.Trim() == "")
 			{
