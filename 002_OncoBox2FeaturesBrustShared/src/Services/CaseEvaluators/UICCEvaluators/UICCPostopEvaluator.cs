@@ -82,7 +82,7 @@ namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.UICCEvaluators
                 return UICCStadium.IB;
             }
 
-            if (TNM.Is(d.Postop_T, "T0", "T1", "T1mi", "T1a", "T1b", "T1c") && TNM.Is(d.Postop_N, "N1") && TNM.Is(d.Postop_M, "M0"))
+            if (TNM.Is(d.Postop_T, "T0", "T1", "T1mi", "T1a", "T1b", "T1c") && TNM.Is(d.Postop_N, "N1", "N1a", "N1b", "N1c") && TNM.Is(d.Postop_M, "M0"))
             {
                 return UICCStadium.IIA;
             }
@@ -92,7 +92,7 @@ namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.UICCEvaluators
                 return UICCStadium.IIA;
             }
 
-            if (TNM.Is(d.Postop_T, "T2") && TNM.Is(d.Postop_N, "N1") && TNM.Is(d.Postop_M, "M0"))
+            if (TNM.Is(d.Postop_T, "T2") && TNM.Is(d.Postop_N, "N1", "N1mi", "N1a", "N1b", "N1c") && TNM.Is(d.Postop_M, "M0"))
             {
                 return UICCStadium.IIB;
             }
@@ -107,7 +107,7 @@ namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.UICCEvaluators
                 return UICCStadium.IIIA;
             }
 
-            // N1mi appears for T3 but not in the T0 to T2 rules with N1, so "T2/N1mi/M0" gives
+            // N1mi appears for T2 and T3 but not in the T0 to T1 rule with N1, so "T1mi/N1mi/M0" gives
             // Unknown.
             if (TNM.Is(d.Postop_T, "T3") && TNM.Is(d.Postop_N, "N1", "N1mi", "N1a", "N1b", "N1c", "N2", "N2a", "N2b") && TNM.Is(d.Postop_M, "M0"))
             {
