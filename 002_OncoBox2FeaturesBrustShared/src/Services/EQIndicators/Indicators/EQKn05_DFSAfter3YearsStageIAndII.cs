@@ -72,10 +72,9 @@ public class EQKn05_DFSAfter3YearsStageIAndII(IReadOnlyList<CaseOverview> cases)
     {
         var validDenominator = false;
 
-        // Any three-year status outside these six values excludes the case before its date or
-        // stage is looked at.
-        if (caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.None 
-            && caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.PT_V_ME_3
+        // Any three-year status outside these four values, None too (no follow-up recorded),
+        // excludes the case before its date or stage is looked at.
+        if (caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.PT_V_ME_3
             && caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.PT_V_OE_3
             && caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.PT_L_OE_3
             && caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.PT_L_ME_3)

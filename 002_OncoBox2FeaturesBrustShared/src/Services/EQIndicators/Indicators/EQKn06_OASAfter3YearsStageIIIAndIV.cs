@@ -74,10 +74,9 @@ public class EQKn06_OASAfter3YearsStageIIIAndIV(IReadOnlyList<CaseOverview> case
     {
         var validDenominator = false;
 
-        // Any three-year status outside these six values excludes the case, so a blank follow-up
-        // never enters the denominator.
-        if (caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.None
-            && caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.PT_V_ME_3
+        // Any three-year status outside these four values excludes the case, so a blank follow-up
+        // (None) never enters the denominator.
+        if (caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.PT_V_ME_3
             && caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.PT_V_OE_3
             && caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.PT_L_OE_3
             && caseOverview.CaseEQClinicalCategoryAfter3Years != BrustCaseEQClinicalCategory.PT_L_ME_3)

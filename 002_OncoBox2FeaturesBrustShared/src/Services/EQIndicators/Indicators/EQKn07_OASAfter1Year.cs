@@ -73,9 +73,9 @@ public class EQKn07_OASAfter1Year(IReadOnlyList<CaseOverview> cases) : KeyIndica
     {
         var validDenominator = false;
 
-        // A one-year status outside these six values excludes the case whatever its category.
-        if (caseOverview.CaseEQClinicalCategoryAfter1Year != BrustCaseEQClinicalCategory.None
-            && caseOverview.CaseEQClinicalCategoryAfter1Year != BrustCaseEQClinicalCategory.PT_V_ME_1
+        // A one-year status outside these four values, None too (no follow-up recorded),
+        // excludes the case whatever its category.
+        if (caseOverview.CaseEQClinicalCategoryAfter1Year != BrustCaseEQClinicalCategory.PT_V_ME_1
             && caseOverview.CaseEQClinicalCategoryAfter1Year != BrustCaseEQClinicalCategory.PT_V_OE_1
             && caseOverview.CaseEQClinicalCategoryAfter1Year != BrustCaseEQClinicalCategory.PT_L_OE_1
             && caseOverview.CaseEQClinicalCategoryAfter1Year != BrustCaseEQClinicalCategory.PT_L_ME_1)
