@@ -89,12 +89,8 @@ public class Kn15_BreastConservingProcedureForPT1 : KeyIndicatorBase
         if (caseOverview.CaseCategory is BrustCaseCategory.ONV or BrustCaseCategory.ONN)
         {
             var diagnose = caseOverview.OriginalXmlData.Diagnose;
-            // Operated primary cases count only with the "y" prefix and a pathological ("p")
-            // postoperative T.
-            if (diagnose.y_Symbol != "y")
-            {
-                return false;
-            }
+            // Operated primary cases count only with a pathological ("p") postoperative T, with
+            // or without the "y" prefix.
             if (diagnose.Postop_T_c_p != "p")
             {
                 return false;
