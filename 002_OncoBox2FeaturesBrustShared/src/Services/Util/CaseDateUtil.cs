@@ -61,7 +61,7 @@ public static class CaseDateUtil
 
 					// Example: diagnoses 2024-01-10 and 2024-04-05 are 86 days apart, so both
 					// cases use 2024-01-10.
-					if (Math.Abs((d1.Value - d2.Value).Days) <= 92) // 3 month apart
+					if (Math.Abs((d1.Value - d2.Value).Days) <= 92 && (c == s1 || c == s2)) // 3 month apart
 					{
 						dateDiagnosis = d1;
 					}
