@@ -85,7 +85,7 @@ namespace OncoBox2.Features.Darm.BasicData.UI
             _basicDataService.UpdateViewModel(_view);
 
             gridControlUpper.DataSource = _view.BasicData.BasicKolonUpperDataBindingList;
-            // The button shows the number of operative expertise cases. Double-clicking it lists
+            // The button shows the number of operative expertise cases. Clicking it lists
             // those same cases.
             btn_OperativeExpertiseKolonCases.Text = _view.BasicData.OperativeExpertiseKolonCases.Count().ToString();
         }
@@ -744,7 +744,7 @@ namespace OncoBox2.Features.Darm.BasicData.UI
             btn_OperativeExpertiseKolonCases.StyleController = layoutControlMain;
             btn_OperativeExpertiseKolonCases.TabIndex = 4;
             btn_OperativeExpertiseKolonCases.Text = "0";
-            btn_OperativeExpertiseKolonCases.DoubleClick += btn_OperativeExpertiseKolonCases_DoubleClick;
+            btn_OperativeExpertiseKolonCases.Click += btn_OperativeExpertiseKolonCases_DoubleClick;
             // 
             // btn_Save
             // 

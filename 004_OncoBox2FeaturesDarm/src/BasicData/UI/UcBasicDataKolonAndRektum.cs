@@ -80,7 +80,7 @@ namespace OncoBox2.Features.Darm.BasicData.UI
             gridControlUpper.DataSource = null;
             _basicDataService.UpdateViewModel(_view);
             gridControlUpper.DataSource = _view.BasicData.BasicKolonAndRektumUpperDataBindingList;
-            // The button shows the count, and double-clicking it opens the same collection, so the
+            // The button shows the count, and clicking it opens the same collection, so the
             // number and the list always come from the same data.
             btn_OperativeExpertiseKolonAndRektumCases.Text = _view.BasicData.OperativeExpertiseKolonAndRektumCases.Count().ToString();
         }
@@ -674,7 +674,7 @@ namespace OncoBox2.Features.Darm.BasicData.UI
             btn_OperativeExpertiseKolonAndRektumCases.StyleController = layoutControlMain;
             btn_OperativeExpertiseKolonAndRektumCases.TabIndex = 4;
             btn_OperativeExpertiseKolonAndRektumCases.Text = "0";
-            btn_OperativeExpertiseKolonAndRektumCases.DoubleClick += btn_OperativeExpertiseKolonAndRektumCases_DoubleClick;
+            btn_OperativeExpertiseKolonAndRektumCases.Click += btn_OperativeExpertiseKolonAndRektumCases_DoubleClick;
             // 
             // textEdit_OPEingriffe
             // 

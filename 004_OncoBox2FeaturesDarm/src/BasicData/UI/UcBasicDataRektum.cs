@@ -742,7 +742,7 @@ namespace OncoBox2.Features.Darm.BasicData.UI
             btn_OperativeExpertiseRektumCases.StyleController = layoutControlMain;
             btn_OperativeExpertiseRektumCases.TabIndex = 4;
             btn_OperativeExpertiseRektumCases.Text = "0";
-            btn_OperativeExpertiseRektumCases.DoubleClick += btn_OperativeExpertiseRektumCases_DoubleClick;
+            btn_OperativeExpertiseRektumCases.Click += btn_OperativeExpertiseRektumCases_DoubleClick;
             // 
             // btn_Save
             // 
