@@ -418,7 +418,7 @@ namespace OncoBox2.Features.Darm.CaseProfile.UI
             column.Name = $"gridColumn{gridViewFollowUp.Columns.Count + 1}"; // Dynamic column name
             column.FieldName = fieldName;
             column.Visible = true;
-            column.VisibleIndex = 0;
+            column.VisibleIndex = gridViewFollowUp.Columns.Count;
             column.Width = 200;
 
             gridViewFollowUp.Columns.Add(column);
