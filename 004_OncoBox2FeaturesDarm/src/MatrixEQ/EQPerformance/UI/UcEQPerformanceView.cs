@@ -115,11 +115,11 @@ public partial class UcEQPerformanceView : XtraUserControl
     }
 
     /// <summary>
-    /// Static and driven only by the sender view, so it needs no state from this control.
+    /// Driven by the sender view; the years come from this control's indicator year, as in the tooltip.
     /// </summary>
-    public static void DrawRedBorderForCellsForFollowUpQuote(object sender, RowCellCustomDrawEventArgs e)
+    public void DrawRedBorderForCellsForFollowUpQuote(object sender, RowCellCustomDrawEventArgs e)
     {
-        int fallDatumIn = 2023;
+        int fallDatumIn = _indicatorYear - 2;
 
         if (sender is not GridView view)
         {
@@ -149,9 +149,9 @@ public partial class UcEQPerformanceView : XtraUserControl
             {
                 fallDatum = number;
 
-                // Rows whose year column parses to 2021, 2022 or 2023 (2023 minus 2, minus 1 and
-                // itself) get the same red outline as the last row, so up to four rate cells can
-                // be framed at once.
+                // Rows whose year column parses to fallDatumIn minus 2, minus 1 or itself (2021 to
+                // 2023 for the indicator year 2025) get the same red outline as the last row, so
+                // up to four rate cells can be framed at once.
                 if (fallDatum == fallDatumIn - 2 || fallDatum == fallDatumIn - 1 || fallDatum == fallDatumIn)
                 {
                     CellDrawHelper.DrawCellBorderRed(e, 2);
