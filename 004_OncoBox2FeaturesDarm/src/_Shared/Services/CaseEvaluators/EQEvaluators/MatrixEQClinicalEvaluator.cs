@@ -615,14 +615,15 @@ using static MatrixEQEvaluator;
             DateTime compareDatePlusDays = dateDiagnosis.AddYears(corridor.Years).AddDays(corridor.Days);
 
             // Follow-ups are pooled across every case of the patient, not only this case.
-            // LastOrDefault takes the last match in enumeration order (case order, then XML order)
-            // rather than the latest date, and there is no lower date bound, so follow-ups from
+            // The match with the latest date is taken; equal dates keep enumeration order (case
+            // order, then XML order). There is no lower date bound, so follow-ups from
             // before diagnosis can be picked.
             return caseOverview.Patient.Cases
                 .SelectMany(c => c.OriginalXmlData.Follow_Up)
                 .Where(isLastFupConditionTrue)
                 .Where(f => !string.IsNullOrWhiteSpace(f.Untersuchungsdatum_Verlauf) && f.Untersuchungsdatum_Verlauf.FromXmlDate().HasValue)
                 .Where(f => f.Untersuchungsdatum_Verlauf.FromXmlDate().Value.Date <= compareDatePlusDays)
+                .OrderBy(f => f.Untersuchungsdatum_Verlauf.FromXmlDate().Value)
                 .LastOrDefault();
         }
 
