@@ -53,9 +53,9 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators
 
             // The follow-up population is exactly the set of cases counted in the overall total.
             result.IsGrundgesamtheitFollowUp = result.IsGesamt;
-            result.IsFollowUpKlinischesRegisterPassiv = GetFollowUpKlinischesRegisterPassiv(caseOverview);
-            result.IsFollowUpKlinischesRegisterAktiv = GetFollowUpKlinischesRegisterAktiv(caseOverview);
-            result.IsFollowUpZentrumOderUnbekannt = GetFollowUpZentrumOderUnbekannt(caseOverview);
+            result.IsFollowUpKlinischesRegisterPassiv = result.IsGrundgesamtheitFollowUp && GetFollowUpKlinischesRegisterPassiv(caseOverview);
+            result.IsFollowUpKlinischesRegisterAktiv = result.IsGrundgesamtheitFollowUp && GetFollowUpKlinischesRegisterAktiv(caseOverview);
+            result.IsFollowUpZentrumOderUnbekannt = result.IsGrundgesamtheitFollowUp && GetFollowUpZentrumOderUnbekannt(caseOverview);
             // A case with no follow-up flag is "no response" only if it is in the follow-up
             // population. Cases outside the population are never counted here, even though all
             // three flags are false for them too.
@@ -511,10 +511,10 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.EQEvaluators
             else if (caseOverview.CaseEQCategory == DarmCaseEQCategory.PNT_V)
             {
                 var listFollowUps = GetAllFollowUpsBetweenDateDiagnosisAndDateOfDeath(caseOverview);
-                // Any single follow-up with "N", "U" or an empty value is enough. A PT_NORMAL case
-                // whose follow-ups mix "J" and "N" is therefore flagged both with and without
-                // event.
-                if (listFollowUps.Any((fup) => (fup.Zweittumor == "N" ||
+                // Any single follow-up with "N", "U" or an empty value is enough, as long as no
+                // follow-up reports a second tumour. A PT_NORMAL case whose follow-ups mix "J" and
+                // "N" therefore counts only as died with event.
+                if (!listFollowUps.Any(IsZweittumor()) && listFollowUps.Any((fup) => (fup.Zweittumor == "N" ||
                     fup.Zweittumor == "U" ||
                     string.IsNullOrEmpty(fup.Zweittumor))))
                 {

@@ -687,9 +687,8 @@ public class MatrixEQEvaluator : ICaseEvaluator
 
     /// <summary>
     /// For PrimaerPntLoe_EinwilligungAbbruch the death flags come from follow-ups between diagnosis
-    /// and death. A second tumour makes the case "with event". Any follow-up with "N", "U" or an
-    /// empty value makes it "without event" too, so one case can set both flags when its follow-ups
-    /// differ.
+    /// and death. A second tumour makes the case "with event". Otherwise any follow-up with "N",
+    /// "U" or an empty value makes it "without event", so one case never sets both flags.
     /// </summary>
     private bool GetVerstorbenMitEreignis(CaseOverview caseOverview)
     {
@@ -722,7 +721,7 @@ public class MatrixEQEvaluator : ICaseEvaluator
         {
             var fups = GetAllFollowUpsBetweenDateDiagnosisAndDateOfDeath(caseOverview);
 
-            if (fups.Any(fup => fup.Zweittumor == "N" ||
+            if (!fups.Any(IsZweittumor()) && fups.Any(fup => fup.Zweittumor == "N" ||
                                 fup.Zweittumor == "U" ||
                                 string.IsNullOrEmpty(fup.Zweittumor)))
             {
