@@ -12,8 +12,8 @@ public class IcdCodeCaseUnusable : ICaseEvaluator
     public int Priority => 0;
     public void Evaluate(CaseOverview caseOverview, OncoBoxDarmPatientFall xmlCase)
     {
-        // Trim is called without a null check, so a missing version field throws here.
-        var versionXmlValue = xmlCase.Diagnose.Version.Trim();
+        // A missing version field yields null here.
+        var versionXmlValue = xmlCase.Diagnose.Version?.Trim();
         var hasPrimaryOrRecurrence = xmlCase.Diagnose.Tumormanifestation.Any(x =>
             x == tumormanifestation_mehrfachtypWert.Item0);
         
