@@ -14,6 +14,8 @@ public static class Translator
 
 	public static string TranslateValue(string value, IFieldValueNames names)
 	{
+		// A missing XML element arrives as null and is shown like an empty one.
+		value ??= string.Empty;
 		if (!names.GetTitles(_currentLanguage.Name).TryGetValue(value, out var result))
 		{
 			// Unknown non-blank values are wrapped as "??? value ???" so missing translations

@@ -247,7 +247,7 @@ public record CaseOverview : ICaseOverview
 		{
 			//Fernmetastasen
 			if (!xmlCase.Fernmetastase.Any(x =>
-				!String.IsNullOrEmpty(x.Fernmetastase_Lokalisation.Trim()) &&
+				!String.IsNullOrEmpty(x.Fernmetastase_Lokalisation?.Trim()) &&
 				x.Fernmetastase_Diagnosedatum.FromXmlDate() != null
 			)) return true;
 		}

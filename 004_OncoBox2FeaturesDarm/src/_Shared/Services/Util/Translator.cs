@@ -18,6 +18,8 @@ public static class Translator
     /// </summary>
     public static string TranslateValue(string value, IFieldValueNames names)
     {
+        // A missing XML element arrives as null and is shown like an empty one.
+        value ??= string.Empty;
         if (names.GetTitles(_currentLanguage.Name).TryGetValue(value, out var translatedValue))
         {
             return translatedValue;

@@ -10,6 +10,8 @@ public static class Translator
     /// </summary>
     public static string TranslateValue(string value, IFieldValueNames names)
     {
+        // A missing XML element arrives as null and is shown like an empty one.
+        value ??= string.Empty;
         // The language is read once when the class loads, so a later language change does not
         // affect translations.
         var valueDict = names.GetTitles(_currentLanguage.Name);

@@ -11,6 +11,8 @@ public static class Translator
 	/// </summary>
 	public static string TranslateValue(string value, IFieldValueNames names)
 	{
+		// A missing XML element arrives as null and is shown like an empty one.
+		value ??= string.Empty;
 		var dict = names.GetTitles(_currentLanguage.Name);
 		if (!dict.TryGetValue(value, out var v))
 		{

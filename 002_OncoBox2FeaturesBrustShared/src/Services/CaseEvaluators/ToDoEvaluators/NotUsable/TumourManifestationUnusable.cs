@@ -104,7 +104,7 @@ public class TumourManifestationUnusable : ICaseEvaluator
             // metastasis entries at all is flagged here too.
             if (xmlCase.Fernmetastase
                 .All(fm =>
-                    !fm.Fernmetastase_Lokalisation.Trim().Any()
+                    fm.Fernmetastase_Lokalisation?.Trim().Any() != true
                     && !fm.Fernmetastase_Diagnosedatum.FromXmlDate().HasValue))
             {
                 caseOverview.IsNotUsable = true;
@@ -131,7 +131,7 @@ public class TumourManifestationUnusable : ICaseEvaluator
             // other metastasis checks can all fire for the same case and add separate problems.
             if (xmlCase.Fernmetastase
                 .All(fm =>
-                    fm.Fernmetastase_Lokalisation.Trim().Any()
+                    fm.Fernmetastase_Lokalisation?.Trim().Any() == true
                     && !fm.Fernmetastase_Diagnosedatum.FromXmlDate().HasValue))
             {
                 caseOverview.IsNotUsable = true;
@@ -155,7 +155,7 @@ public class TumourManifestationUnusable : ICaseEvaluator
             // Fires only when every entry has a date but no localisation; entries missing both are
             // left to the earlier check, though mixed lists trigger neither.
             if (xmlCase.Fernmetastase
-                .All(fm => !fm.Fernmetastase_Lokalisation.Trim().Any()
+                .All(fm => fm.Fernmetastase_Lokalisation?.Trim().Any() != true
                            && fm.Fernmetastase_Diagnosedatum.FromXmlDate().HasValue))
             {
                 caseOverview.IsNotUsable = true;

@@ -77,9 +77,8 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.ToDoEvaluators.
             if (diagnose.Tumormanifestation.Any(x => x == tumormanifestation_mehrfachtypWert.Item2))
             {
                 // All() is true for an empty metastasis list, so a case with an FM manifestation
-                // and no metastasis entries is flagged. Trim() is called before the null check, so
-                // a null localisation would throw.
-                if (xmlCase.Fernmetastase.All(fm => string.IsNullOrEmpty(fm.Fernmetastase_Lokalisation.Trim()) &&
+                // and no metastasis entries is flagged. A null localisation counts as empty.
+                if (xmlCase.Fernmetastase.All(fm => string.IsNullOrEmpty(fm.Fernmetastase_Lokalisation?.Trim()) &&
                                                     fm.Fernmetastase_Diagnosedatum.FromXmlDate() == null))
                 {
                     caseOverview.IsNotUsable = true;
@@ -100,7 +99,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.ToDoEvaluators.
             {
                 // Unlike the neighbouring checks, this requires the localisation to be one of the
                 // listed values, not merely non-empty. An empty list is flagged here too.
-                if (xmlCase.Fernmetastase.All(fm => Fields.Patient.Fall.Fernmetastase.Fernmetastase_Lokalisation.Fernmetastase_Lokalisation_values.All.Contains(fm.Fernmetastase_Lokalisation.Trim()) &&
+                if (xmlCase.Fernmetastase.All(fm => Fields.Patient.Fall.Fernmetastase.Fernmetastase_Lokalisation.Fernmetastase_Lokalisation_values.All.Contains(fm.Fernmetastase_Lokalisation?.Trim()) &&
                                                     fm.Fernmetastase_Diagnosedatum.FromXmlDate() == null))
                 {
                     caseOverview.IsNotUsable = true;
@@ -121,7 +120,7 @@ namespace OncoBox2.Features.Darm._Shared.Services.CaseEvaluators.ToDoEvaluators.
             {
                 // Flags only when every entry has an empty localisation but a valid date. Entries
                 // with both fields empty are covered by the combined check above.
-                if (xmlCase.Fernmetastase.All(fm => string.IsNullOrEmpty(fm.Fernmetastase_Lokalisation.Trim()) &&
+                if (xmlCase.Fernmetastase.All(fm => string.IsNullOrEmpty(fm.Fernmetastase_Lokalisation?.Trim()) &&
                                                     fm.Fernmetastase_Diagnosedatum.FromXmlDate() != null))
                 {
                     caseOverview.IsNotUsable = true;

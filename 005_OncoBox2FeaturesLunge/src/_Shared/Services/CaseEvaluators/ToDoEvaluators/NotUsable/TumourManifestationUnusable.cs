@@ -84,7 +84,7 @@ public class TumourManifestationUnusable : ICaseEvaluator
             // All() is true on an empty list, so an FM case with no Fernmetastase entries at all
             // is flagged here. A case with entries is flagged only when every entry lacks both the
             // location and the date.
-            if (xmlCase.Fernmetastase.All(fm => string.IsNullOrEmpty(fm.Fernmetastase_Lokalisation.Trim())
+            if (xmlCase.Fernmetastase.All(fm => string.IsNullOrEmpty(fm.Fernmetastase_Lokalisation?.Trim())
                 &&
                 fm.Fernmetastase_Diagnosedatum.FromXmlDate() == null))
             {
@@ -110,7 +110,7 @@ public class TumourManifestationUnusable : ICaseEvaluator
             // This fires only when every metastasis has a location but no date. If one entry has a
             // date, or one lacks a location, the case passes. An empty list also passes All().
             if (xmlCase.Fernmetastase.All(fm =>
-                    !string.IsNullOrEmpty(fm.Fernmetastase_Lokalisation.Trim()) &&
+                    !string.IsNullOrEmpty(fm.Fernmetastase_Lokalisation?.Trim()) &&
                     fm.Fernmetastase_Diagnosedatum.FromXmlDate() == null))
             {
                 caseOverview.IsNotUsable = true;
@@ -133,7 +133,7 @@ public class TumourManifestationUnusable : ICaseEvaluator
             // This mirrors the check above with the roles swapped. Every entry must have a date
             // and a blank location to flag the case. An empty list again satisfies All().
             if (xmlCase.Fernmetastase.All(fm =>
-                    string.IsNullOrEmpty(fm.Fernmetastase_Lokalisation.Trim()) &&
+                    string.IsNullOrEmpty(fm.Fernmetastase_Lokalisation?.Trim()) &&
                     fm.Fernmetastase_Diagnosedatum.FromXmlDate() != null))
             {
                 caseOverview.IsNotUsable = true;
