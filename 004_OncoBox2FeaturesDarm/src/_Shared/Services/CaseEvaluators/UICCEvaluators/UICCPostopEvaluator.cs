@@ -96,13 +96,13 @@ public class UICCPostopEvaluator : ICaseEvaluator
 		if (TNM.Is(diag.Postop_T, "T1") &&
 		    TNM.Is(diag.Postop_N, "N2a") &&
 		    TNM.Is(diag.Postop_M, "M0")) return UICCStadium.IIIA;
-		// This rule also accepts MX. With M0, its T1 and T2 N1 or N2a cases have already matched
-		// earlier, so in effect it adds N2b with M0 and every N with MX.
+		// Its T1 and T2 N1 or N2a cases have already matched earlier, so in effect it adds N2b
+		// with M0.
 		if (TNM.Is(diag.Postop_T, "T1", "T2") &&
 		    TNM.Is(diag.Postop_N,
 		           "N1", "N1a", "N1b", "N1c",
 		           "N2", "N2a", "N2b") &&
-		    TNM.Is(diag.Postop_M, "MX", "M0")) return UICCStadium.IIIB;
+		    TNM.Is(diag.Postop_M, "M0")) return UICCStadium.IIIB;
 		if (TNM.Is(diag.Postop_T, "T2", "T3") &&
 		    TNM.Is(diag.Postop_N, "N2a") &&
 		    TNM.Is(diag.Postop_M, "M0")) return UICCStadium.IIIB;
