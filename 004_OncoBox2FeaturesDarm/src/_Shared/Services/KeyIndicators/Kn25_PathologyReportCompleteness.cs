@@ -169,11 +169,9 @@ namespace OncoBox2.Features.Darm._Shared.Services.KeyIndicators
             caseOverview.OriginalXmlData.Histologie.Any(HasRegressionGrade);
 
         /// <summary>
-        /// The N, L, V and Pn items are only enforced for y-prefixed classifications, and a ypT0
-        /// result waives them as well.
+        /// The N, L, V and Pn items are enforced for every case; only a (y)pT0 result waives them.
         /// </summary>
         private static bool HasTnmSupplementsWhenRequired(OncoBoxDarmPatientFallDiagnose diagnosis) =>
-            diagnosis.y_Symbol != "y" ||
             diagnosis.Postop_T == "T0" ||
             (HasPostoperativeNClassification(diagnosis) &&
              HasLymphaticAndVenousInvasionStatus(diagnosis) &&
