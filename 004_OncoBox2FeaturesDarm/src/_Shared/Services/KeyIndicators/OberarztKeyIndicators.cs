@@ -142,7 +142,7 @@ public class Kn10_RasBrafDetermination(IReadOnlyList<CaseOverview> cases) : KeyI
 
     private static bool HasBrafMutation(OncoBoxDarmPatientFallHistologie histologie)
     {
-        return histologie.BRAF == "M";
+        return histologie.BRAF is "W" or "M";
     }
 
     private static bool HasKrasAndNrasDetermination(OncoBoxDarmPatientFallHistologie histologie)
