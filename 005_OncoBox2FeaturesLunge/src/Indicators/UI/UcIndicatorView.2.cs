@@ -74,8 +74,7 @@ public partial class UcIndicatorView : XtraUserControl
 
             if (_indicator is IKnUsesOperativeExpertise knUsesOp)
             {
-                // If SurgicalExpertisesMatched is null, no item is created here and _numeratorItem
-                // stays null for the rest of the method.
+                // If SurgicalExpertisesMatched is null, the placeholder label takes the list's slot.
                 if (knUsesOp is { SurgicalExpertisesMatched: not null })
                 {
                     var xUcSurgicalList = new UcSurgicalExpertiseList(
@@ -85,6 +84,10 @@ public partial class UcIndicatorView : XtraUserControl
                     );
                     xUcSurgicalList.MaximumSize = PatientListMaxSize;
                     _numeratorItem = layoutGroupTop.AddItem(string.Empty, xUcSurgicalList);
+                }
+                else
+                {
+                    _numeratorItem = layoutGroupTop.AddItem(string.Empty, MakeNoPatientlistLabel());
                 }
             }
             else
