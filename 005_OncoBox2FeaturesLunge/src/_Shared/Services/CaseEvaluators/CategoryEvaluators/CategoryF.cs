@@ -29,7 +29,7 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.CategoryEvalua
             //      für jede Gruppe:
             //      Fernmetastase_Lokalisation Nicht NULL und nicht leer ist, UND
             //      Fernmetastase_Diagnosedatum Nicht NULL oder leer ist.
-            if (xmlCase.Fernmetastase.Any(group => ValidFernmetastaseGroup(group)) != true) { return false; }
+            if (xmlCase.Fernmetastase.Any() != true || xmlCase.Fernmetastase.All(group => ValidFernmetastaseGroup(group)) != true) { return false; }
 
             
             return true;
