@@ -45,9 +45,9 @@ public class MatrixEQEvaluator : ICaseEvaluator
         // The follow-up population is the same set as the total case count, so a case outside
         // every stage and non-primary row is never counted in any follow-up column.
         caseMatrixEq.IsGrundgesamtheitFollowUp = caseMatrixEq.IsGesamt;
-        caseMatrixEq.IsFollowUpKlinischesRegisterPassiv = GetFollowUpKlinischesRegisterPassiv(caseOverview);
-        caseMatrixEq.IsFollowUpKlinischesRegisterAktiv = GetFollowUpKlinischesRegisterAktiv(caseOverview);
-        caseMatrixEq.IsFollowUpZentrumOderUnbekannt = GetFollowUpZentrumOderUnbekannt(caseOverview);
+        caseMatrixEq.IsFollowUpKlinischesRegisterPassiv = caseMatrixEq.IsGrundgesamtheitFollowUp && GetFollowUpKlinischesRegisterPassiv(caseOverview);
+        caseMatrixEq.IsFollowUpKlinischesRegisterAktiv = caseMatrixEq.IsGrundgesamtheitFollowUp && GetFollowUpKlinischesRegisterAktiv(caseOverview);
+        caseMatrixEq.IsFollowUpZentrumOderUnbekannt = caseMatrixEq.IsGrundgesamtheitFollowUp && GetFollowUpZentrumOderUnbekannt(caseOverview);
         // "No response" is the remainder of the follow-up population that falls into none of the
         // three reporter columns. The reporter checks are not mutually exclusive by construction,
         // so a maintainer adding a reporter code to one set must keep it out of the others or a
