@@ -222,8 +222,8 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.ToDoEvaluators
     [
                         new DeficitCondition
                         {
-                            // Unlike IV, M0 is not forbidden here, so IVA with M0 is not flagged.
-                            M = ["MX","M1","M1c"],
+                            // As with IV, M0 is forbidden here, so IVA with M0 is flagged.
+                            M = ["MX","M0","M1","M1c"],
                         }
                     ]
                 }
