@@ -161,9 +161,9 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.ToDoEvaluators
     [
                         new DeficitCondition
                         {
-                            // M1 and M0 both pass for IV here, so only MX and the M1 subtypes are
+                            // Only M1 passes for IV here, so MX, M0 and the M1 subtypes are
                             // flagged.
-                            M = ["MX","M1a","M1b","M1c"],
+                            M = ["MX","M0","M1a","M1b","M1c"],
                         }
                     ]
                 },
@@ -172,7 +172,7 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.ToDoEvaluators
     [
                         new DeficitCondition
                         {
-                            M = ["MX","M1","M1c"],
+                            M = ["MX","M0","M1","M1c"],
                         }
                     ]
                 }
