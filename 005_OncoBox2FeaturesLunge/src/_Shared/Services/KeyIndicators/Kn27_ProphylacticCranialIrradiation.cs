@@ -98,10 +98,9 @@ namespace OncoBox2.Features.Lunge._Shared.Services.KeyIndicators
                 bool hasValidHistologyTumorTyp = data.Histologie.All(hist =>
                 tumorCodes.Contains(hist.Tumortyp) || string.IsNullOrWhiteSpace(hist.Tumortyp));
 
-                // && binds tighter than ||, so "SQ" entries count whether or not they have an end
-                // date, while "S" entries need a readable end date.
+                // Both "S" and "SQ" entries need a readable end date.
                 var hasseasableRemission = caseOverview.OriginalXmlData.Strahlentherapie
-                .Any(t => t.Strahlentherapie_Ende.FromXmlDate() != null && t.Radiochemotherapie == "S" || t.Radiochemotherapie == "SQ");
+                .Any(t => t.Strahlentherapie_Ende.FromXmlDate() != null && (t.Radiochemotherapie == "S" || t.Radiochemotherapie == "SQ"));
 
 
                 // Both the remission flag and the tumour status must hold alongside the stage, M0
