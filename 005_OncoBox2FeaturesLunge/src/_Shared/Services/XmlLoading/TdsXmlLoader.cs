@@ -66,7 +66,7 @@ public class TdsXmlLoader : BaseXmlLoader
                     {
                         if (reader.Name == "Patienten")
                         {
-                            parsingState = 2;
+                            parsingState = reader.IsEmptyElement ? 1 : 2;
                             continue;
                         }
 
