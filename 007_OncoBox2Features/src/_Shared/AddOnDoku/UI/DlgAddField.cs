@@ -415,6 +415,7 @@ namespace OncoBox2.Features._Shared.AddOnDoku.UI
                     // whose Wert is a duplicate of an earlier value is still renamed, because the
                     // check is case-insensitive against the kept values.
                     var currentValues = new HashSet<string>(values, StringComparer.OrdinalIgnoreCase);
+                    var pendingRenames = new List<KeyValuePair<string, string>>();
                     foreach (DataRow row in _valuesTable.Rows)
                     {
                         string originalWert = row["OriginalWert"] as string;
@@ -424,9 +425,16 @@ namespace OncoBox2.Features._Shared.AddOnDoku.UI
                             && !string.Equals(originalWert, wert, StringComparison.Ordinal)
                             && currentValues.Contains(wert))
                         {
-                            _renameSelectionValue(_existingFieldId, originalWert, wert);
+                            pendingRenames.Add(new KeyValuePair<string, string>(originalWert, wert));
                         }
                     }
+                    // Renames go through a unique intermediate text first, so swapped or chained
+                    // values do not end up merged into one value.
+                    var intermediate = pendingRenames.Select(r => Guid.NewGuid().ToString("N")).ToList();
+                    for (int i = 0; i < pendingRenames.Count; i++)
+                        _renameSelectionValue(_existingFieldId, pendingRenames[i].Key, intermediate[i]);
+                    for (int i = 0; i < pendingRenames.Count; i++)
+                        _renameSelectionValue(_existingFieldId, intermediate[i], pendingRenames[i].Value);
                 }
             }
         }
