@@ -90,10 +90,10 @@ public sealed class FrmAddOnKonfigurator : XtraForm
     internal static bool IsAddOnDocumentationViewType(string? typeName)
     {
         // Matches by full type name or form Name rather than by type, so views outside this
-        // assembly's reference graph are found. A view qualifies only if ".AddOnDocu." appears and
+        // assembly's reference graph are found. A view qualifies only if ".AddOnDoku." appears and
         // the name ends in FrmAddOnDocumentation or FrmAddOnCaseList; null never matches.
         return typeName is not null &&
-               typeName.Contains(".AddOnDocu.", StringComparison.Ordinal) &&
+               typeName.Contains(".AddOnDoku.", StringComparison.Ordinal) &&
                (typeName.EndsWith(".FrmAddOnDocumentation", StringComparison.Ordinal) ||
                 typeName.EndsWith(".FrmAddOnCaseList", StringComparison.Ordinal));
     }
