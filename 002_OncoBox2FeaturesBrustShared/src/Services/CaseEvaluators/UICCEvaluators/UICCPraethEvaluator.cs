@@ -69,7 +69,7 @@ namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.UICCEvaluators
                 return UICCStadium.IB;
             }
 
-            if (TNM.Is(d.Praeth_T, "T0", "T1", "T1mi", "T1a", "T1b", "T1c") && TNM.Is(d.Praeth_N, "N1") && TNM.Is(d.Praeth_M, "M0"))
+            if (TNM.Is(d.Praeth_T, "T0", "T1", "T1mi", "T1a", "T1b", "T1c") && TNM.Is(d.Praeth_N, "N1", "N1a", "N1b", "N1c") && TNM.Is(d.Praeth_M, "M0"))
             {
                 return UICCStadium.IIA;
             }
@@ -79,7 +79,7 @@ namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators.UICCEvaluators
                 return UICCStadium.IIA;
             }
 
-            if (TNM.Is(d.Praeth_T, "T2") && TNM.Is(d.Praeth_N, "N1") && TNM.Is(d.Praeth_M, "M0"))
+            if (TNM.Is(d.Praeth_T, "T2") && TNM.Is(d.Praeth_N, "N1", "N1mi", "N1a", "N1b", "N1c") && TNM.Is(d.Praeth_M, "M0"))
             {
                 return UICCStadium.IIB;
             }

@@ -89,6 +89,9 @@ public class UICCPraethEvaluator : ICaseEvaluator
     private static List<string> UiccIIA_1_N =
     [
         "N1",
+        "N1a",
+        "N1b",
+        "N1c",
     ];
     private static List<string> UiccIIA_1_M =
     [
@@ -115,6 +118,10 @@ public class UICCPraethEvaluator : ICaseEvaluator
     private static List<string> UiccIIB_1_N =
     [
         "N1",
+        "N1mi",
+        "N1a",
+        "N1b",
+        "N1c",
     ];
     private static List<string> UiccIIB_1_M =
     [
