@@ -37,6 +37,8 @@ public abstract class KeyExpertiseIndicator : KeyIndicatorBase
         {
             child.CancelEdit();
         }
+
+        UpdateValues();
     }
 
     public override void EndEdit()
@@ -181,5 +183,7 @@ public abstract class KeyExpertiseIndicator : KeyIndicatorBase
                 SubIndicators[idx].LoadFromStorage(child);
             }
         }
+
+        UpdateValues();
     }
 }
