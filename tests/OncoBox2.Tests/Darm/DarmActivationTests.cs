@@ -165,6 +165,26 @@ public class DarmActivationTests : IDisposable
 	}
 
 	[Fact]
+	public async Task AMetastasisWithoutItsLocationIsListedAsUnusable()
+	{
+		var file = Path.Combine(Path.GetTempPath(), _center.Key + ".xml");
+		File.WriteAllText(file, File.ReadAllText(Path.Combine(DataFolder, "tds_darm.xml"))
+			.Replace("<Fernmetastase_Lokalisation>HEP</Fernmetastase_Lokalisation>", ""));
+		try
+		{
+			var result = await Activate(file);
+
+			Assert.Null(result.LoadErrors);
+			Assert.True(Case("F3-NO").IsNotUsable);
+			Assert.Contains(Case("F3-NO").Problems, p => p.FieldNames == "Tumormanifestation; Lokalisation Fernmetastase");
+		}
+		finally
+		{
+			File.Delete(file);
+		}
+	}
+
+	[Fact]
 	public async Task IndicatorsCountTheCasesOfTheIndicatorYear()
 	{
 		await Activate();

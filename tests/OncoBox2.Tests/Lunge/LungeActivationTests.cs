@@ -36,7 +36,7 @@ public class LungeActivationTests : IDisposable
 			Directory.Delete(StorageFolder, true);
 	}
 
-	internal static async Task<MainApp> Activate(string centerKey)
+	internal static async Task<MainApp> Activate(string centerKey, string tdsFile = "tds_valid.xml")
 	{
 		Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", StorageFolder);
 		var app = MainApp.Instance;
@@ -46,7 +46,7 @@ public class LungeActivationTests : IDisposable
 		app.DataService.NewFile();
 
 		var tdsLoader = new TdsXmlLoader();
-		Assert.True(tdsLoader.ValidateAndLoadFile(Path.Combine(DataFolder, "tds_valid.xml")), string.Join("\n", tdsLoader.ValidationProblems));
+		Assert.True(tdsLoader.ValidateAndLoadFile(Path.Combine(DataFolder, tdsFile)), string.Join("\n", tdsLoader.ValidationProblems));
 		var digiNetLoader = new DigiNetXmlLoader();
 		Assert.True(digiNetLoader.ValidateAndLoadFile(Path.Combine(DataFolder, "diginet.xml")), string.Join("\n", digiNetLoader.ValidationProblems));
 
@@ -187,6 +187,21 @@ public class LungeActivationTests : IDisposable
 	}
 
 	[Fact]
+	public async Task AMetastasisWithoutItsLocationIsListedAsUnusable()
+	{
+		Directory.CreateDirectory(StorageFolder);
+		var file = Path.Combine(StorageFolder, "tds_no_location.xml");
+		File.WriteAllText(file, File.ReadAllText(Path.Combine(DataFolder, "tds_valid.xml"))
+			.Replace("<Fernmetastase_Lokalisation>OSS</Fernmetastase_Lokalisation>", ""));
+
+		var app = await Activate("no-location", file);
+
+		var metastasisCase = app.DataService.Cases.Single(c => c.Id == "F003");
+		Assert.True(metastasisCase.IsNotUsable);
+		Assert.Contains(metastasisCase.Problems, p => p.FieldNames == "Tumormanifestation; Lokalisation Fernmetastase");
+	}
+
+	[Fact]
 	public void SchemaErrorIsReportedWithItsLine()
 	{
 		MainApp.Instance.DataService.NewFile();
@@ -220,6 +235,11 @@ public class LungeActivationTests : IDisposable
 		site.SetNumerator(420);
 		site.Clinic = "Lungenklinik Nord";
 		site.EndEdit();
+		// A cancelled edit leaves the sum of the sites as it was.
+		bronchoscopy.BeginEdit();
+		site.SetNumerator(999);
+		bronchoscopy.CancelEdit();
+		Assert.Equal(420, bronchoscopy.Numerator);
 		bronchoscopy.BeginEdit();
 		bronchoscopy.Explanation = "Zählung aus dem Endoskopiebuch";
 		bronchoscopy.EndEdit();
