@@ -238,34 +238,11 @@ namespace DevExpress.XtraEditors
 
     public class SimpleButton : Button
     {
-
-        private DateTime _lastMouseUp;
-        private Point _lastMouseUpAt;
-
         public AppearanceObject Appearance { get; } = new();
         public SimpleButtonImageOptions ImageOptions { get; } = new();
         public IStyleController? StyleController { get; set; }
 
         public string ToolTip { get => EditorToolTips.Get(this); set => EditorToolTips.Set(this, value); }
-
-        /// <summary>
-        /// A second release within the system's double-click time and area raises DoubleClick; a
-        /// plain button raises none, and ControlStyles.StandardClick would make Mono raise Click twice.
-        /// </summary>
-        protected override void OnMouseUp(MouseEventArgs mevent)
-        {
-            base.OnMouseUp(mevent);
-            var area = SystemInformation.DoubleClickSize;
-            if ((DateTime.Now - _lastMouseUp).TotalMilliseconds <= SystemInformation.DoubleClickTime
-                && Math.Abs(mevent.X - _lastMouseUpAt.X) <= area.Width && Math.Abs(mevent.Y - _lastMouseUpAt.Y) <= area.Height)
-            {
-                _lastMouseUp = DateTime.MinValue;
-                OnDoubleClick(EventArgs.Empty);
-                return;
-            }
-            _lastMouseUp = DateTime.Now;
-            _lastMouseUpAt = mevent.Location;
-        }
 
         protected override void OnPaint(PaintEventArgs pevent)
         {
