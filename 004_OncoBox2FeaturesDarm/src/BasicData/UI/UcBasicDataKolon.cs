@@ -294,7 +294,7 @@ namespace OncoBox2.Features.Darm.BasicData.UI
             e.Handled = true;
         }
 
-        private void btn_OperativeExpertiseKolonCases_DoubleClick(object sender, EventArgs e)
+        private void btn_OperativeExpertiseKolonCases_Click(object sender, EventArgs e)
         {
             ShowPatientList(_view.BasicData.OperativeExpertiseKolonCases);
         }
@@ -744,7 +744,7 @@ namespace OncoBox2.Features.Darm.BasicData.UI
             btn_OperativeExpertiseKolonCases.StyleController = layoutControlMain;
             btn_OperativeExpertiseKolonCases.TabIndex = 4;
             btn_OperativeExpertiseKolonCases.Text = "0";
-            btn_OperativeExpertiseKolonCases.Click += btn_OperativeExpertiseKolonCases_DoubleClick;
+            btn_OperativeExpertiseKolonCases.Click += btn_OperativeExpertiseKolonCases_Click;
             // 
             // btn_Save
             // 

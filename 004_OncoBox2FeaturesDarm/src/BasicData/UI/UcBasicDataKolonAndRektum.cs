@@ -260,7 +260,7 @@ namespace OncoBox2.Features.Darm.BasicData.UI
         /// Shows the full operative-expertise list with case ID and category visible, because
         /// onlyPatientId is left false.
         /// </summary>
-        private void btn_OperativeExpertiseKolonAndRektumCases_DoubleClick(object sender, EventArgs e)
+        private void btn_OperativeExpertiseKolonAndRektumCases_Click(object sender, EventArgs e)
         {
             ShowPatientList(_view.BasicData.OperativeExpertiseKolonAndRektumCases);
         }
@@ -674,7 +674,7 @@ namespace OncoBox2.Features.Darm.BasicData.UI
             btn_OperativeExpertiseKolonAndRektumCases.StyleController = layoutControlMain;
             btn_OperativeExpertiseKolonAndRektumCases.TabIndex = 4;
             btn_OperativeExpertiseKolonAndRektumCases.Text = "0";
-            btn_OperativeExpertiseKolonAndRektumCases.Click += btn_OperativeExpertiseKolonAndRektumCases_DoubleClick;
+            btn_OperativeExpertiseKolonAndRektumCases.Click += btn_OperativeExpertiseKolonAndRektumCases_Click;
             // 
             // textEdit_OPEingriffe
             // 

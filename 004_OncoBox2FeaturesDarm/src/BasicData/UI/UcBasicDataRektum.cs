@@ -296,7 +296,7 @@ namespace OncoBox2.Features.Darm.BasicData.UI
             e.Handled = true; // Eigene Darstellung übernehmen
         }
 
-        private void btn_OperativeExpertiseRektumCases_DoubleClick(object sender, EventArgs e)
+        private void btn_OperativeExpertiseRektumCases_Click(object sender, EventArgs e)
         {
             // The button's text is the count of this same list, set in UpdateData.
             ShowPatientList(_view.BasicData.OperativeExpertiseRektumCases);
@@ -742,7 +742,7 @@ namespace OncoBox2.Features.Darm.BasicData.UI
             btn_OperativeExpertiseRektumCases.StyleController = layoutControlMain;
             btn_OperativeExpertiseRektumCases.TabIndex = 4;
             btn_OperativeExpertiseRektumCases.Text = "0";
-            btn_OperativeExpertiseRektumCases.Click += btn_OperativeExpertiseRektumCases_DoubleClick;
+            btn_OperativeExpertiseRektumCases.Click += btn_OperativeExpertiseRektumCases_Click;
             // 
             // btn_Save
             // 

@@ -280,7 +280,7 @@ namespace OncoBox2.Features.Brust.BasicData.UI
             btn_PatWithNewRezidiv.StyleController = layoutControl3;
             btn_PatWithNewRezidiv.TabIndex = 3;
             btn_PatWithNewRezidiv.Text = "simpleButton2";
-            btn_PatWithNewRezidiv.Click += btn_PatWithNewRezidiv_DoubleClick;
+            btn_PatWithNewRezidiv.Click += btn_PatWithNewRezidiv_Click;
             // 
             // labelControl2
             // 
@@ -401,7 +401,7 @@ namespace OncoBox2.Features.Brust.BasicData.UI
             btn_CenterCases.StyleController = layoutControl3;
             btn_CenterCases.TabIndex = 4;
             btn_CenterCases.Text = "simpleButton2";
-            btn_CenterCases.Click += btn_CenterCases_DoubleClick;
+            btn_CenterCases.Click += btn_CenterCases_Click;
             // 
             // gridControlUpper
             // 

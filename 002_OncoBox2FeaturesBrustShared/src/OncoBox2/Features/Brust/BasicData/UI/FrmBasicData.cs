@@ -526,12 +526,12 @@ namespace OncoBox2.Features.Brust.BasicData.UI
 			}
 		}
 
-		private void btn_PatWithNewRezidiv_DoubleClick(object sender, EventArgs e)
+		private void btn_PatWithNewRezidiv_Click(object sender, EventArgs e)
 		{
 			this.ShowPatientList(this._view.BasicData.PatientsWithNewRezidiv);
 		}
 
-		private void btn_CenterCases_DoubleClick(object sender, EventArgs e)
+		private void btn_CenterCases_Click(object sender, EventArgs e)
 		{
 			this.ShowPatientList(this._view.BasicData.CenterCases);
 		}
