@@ -131,7 +131,7 @@ public class Kn10_RasBrafDetermination(IReadOnlyList<CaseOverview> cases) : KeyI
     {
         return
             HasMmrProteinDetermination(histologie) &&
-            HasBrafMutation(histologie) &&
+            HasBrafDetermination(histologie) &&
             HasKrasAndNrasDetermination(histologie);
     }
 
@@ -140,7 +140,7 @@ public class Kn10_RasBrafDetermination(IReadOnlyList<CaseOverview> cases) : KeyI
         return histologie.Bestimmung_MMR_Proteine == "J";
     }
 
-    private static bool HasBrafMutation(OncoBoxDarmPatientFallHistologie histologie)
+    private static bool HasBrafDetermination(OncoBoxDarmPatientFallHistologie histologie)
     {
         return histologie.BRAF is "W" or "M";
     }
