@@ -99,14 +99,14 @@ namespace OncoBox2.Features.Lunge._Shared.Services.KeyIndicators
                 tumorCodes.Contains(hist.Tumortyp) || string.IsNullOrWhiteSpace(hist.Tumortyp));
 
                 // Both "S" and "SQ" entries need a readable end date.
-                var hasseasableRemission = caseOverview.OriginalXmlData.Strahlentherapie
+                var hasCompletedChemoradiation = caseOverview.OriginalXmlData.Strahlentherapie
                 .Any(t => t.Strahlentherapie_Ende.FromXmlDate() != null && (t.Radiochemotherapie == "S" || t.Radiochemotherapie == "SQ"));
 
 
                 // Both the remission flag and the tumour status must hold alongside the stage, M0
                 // and tumour type checks.
                 var hasValidPraethDiagnoses = (hasValidPraethDiagnoses1 || hasValidPraethDiagnoses2) &&
-                hasValidPraethDiagnoses3 && hasValidPraethDiagnoses4 && hasValidHistologyTumorTyp && hasseasableRemission;
+                hasValidPraethDiagnoses3 && hasValidPraethDiagnoses4 && hasValidHistologyTumorTyp && hasCompletedChemoradiation;
 
                 return hasValidPraethDiagnoses;
             }
