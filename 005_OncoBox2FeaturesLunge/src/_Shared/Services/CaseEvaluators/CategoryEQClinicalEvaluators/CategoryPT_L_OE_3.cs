@@ -29,20 +29,20 @@ namespace OncoBox2.Features.Lunge._Shared.Services.CaseEvaluators.CategoryEQClin
 
             var diagnosisOverview = caseOverview.DateDiagnosis.Value;
 
-            // The diagnosis window bounds both shift by plus Nach3Jahren.Days. Only the upper
-            // surgery bound subtracts the days. For example, with 3 years and 30 days from 1
-            // March, it lands on 31 March three years later. The upper surgery bound would then
-            // fall on 30 January.
-            var LowerLimitEPDiagnose = diagnosisOverview.AddYears(EQCorridor.Nach3Jahren.Years).AddDays(EQCorridor.Nach3Jahren.Days);
+            // Named after ComputePT_L_OE's parameters: all dates but the start of the any-follow-up
+            // window add Nach3Jahren.Days, the start subtracts them. For example, with 3 years and
+            // 30 days from 1 March, the others land on 31 March three years later and the start
+            // on 30 January.
+            var deathCompareDate = diagnosisOverview.AddYears(EQCorridor.Nach3Jahren.Years).AddDays(EQCorridor.Nach3Jahren.Days);
 
-            var LowerLimitEPSurgery = diagnosisOverview.AddYears(EQCorridor.Nach3Jahren.Years).AddDays(EQCorridor.Nach3Jahren.Days);
+            var allFUPsCompareDate = diagnosisOverview.AddYears(EQCorridor.Nach3Jahren.Years).AddDays(EQCorridor.Nach3Jahren.Days);
 
-            var UpperLimitEPSurgery = diagnosisOverview.AddYears(EQCorridor.Nach3Jahren.Years).AddDays(-EQCorridor.Nach3Jahren.Days);
+            var anyFUPCompareDateStart = diagnosisOverview.AddYears(EQCorridor.Nach3Jahren.Years).AddDays(-EQCorridor.Nach3Jahren.Days);
 
-            var UpperLimitEPDiagnose = diagnosisOverview.AddYears(EQCorridor.Nach3Jahren.Years).AddDays(EQCorridor.Nach3Jahren.Days);
+            var anyFUPCompareDateEnd = diagnosisOverview.AddYears(EQCorridor.Nach3Jahren.Years).AddDays(EQCorridor.Nach3Jahren.Days);
 
             // Whether the case matches, given these bounds, is decided entirely by ComputePT_L_OE.
-            return CategoryPT_L_OE.ComputePT_L_OE(caseOverview, xmlCase, LowerLimitEPDiagnose, LowerLimitEPSurgery, UpperLimitEPSurgery, UpperLimitEPDiagnose);
+            return CategoryPT_L_OE.ComputePT_L_OE(caseOverview, xmlCase, deathCompareDate, allFUPsCompareDate, anyFUPCompareDateStart, anyFUPCompareDateEnd);
         }
     }
 }
