@@ -38,5 +38,11 @@ public class BrustCaseDateTests
 
 		var farApart = Patient(Primary("L", "L", "2025-01-10"), Primary("R", "R", "2025-04-13"));
 		Assert.Equal(new DateTime(2025, 4, 13), CaseDateUtil.GetCaseDate(farApart[1]));
+
+		// A further case of the patient, not one of the synchronous pair, keeps its own date.
+		var later = Primary("L2", "L", "2025-09-01");
+		later.Diagnose.SynchroneBehandlung = "N";
+		var withLater = Patient(Primary("L", "L", "2025-01-10"), Primary("R", "R", "2025-04-06"), later);
+		Assert.Equal(new DateTime(2025, 9, 1), CaseDateUtil.GetCaseDate(withLater[2]));
 	}
 }
