@@ -597,28 +597,7 @@ public class FrmMain : RibbonForm
 			return;
 		}
 
-		// The cursor is reset whether the export and process start succeed or fail; a failure is
-		// reported to the user.
-		this.Cursor = Cursors.WaitCursor;
-		try
-		{
-			var excelService = new ExcelService();
-			excelService.ExportEBExcelDE(fileNamePath, dsExportData);
-			fileDialog.StartProcess(fileNamePath);
-		}
-		catch (Exception ex)
-		{
-			this.Cursor = Cursors.Default;
-			MessageBox.Show(this,
-				$"An unforeseen error has occured:\n{ex}",
-				"Error occured",
-				MessageBoxButtons.OK,
-				MessageBoxIcon.Error);
-		}
-		finally
-		{
-			this.Cursor = Cursors.Default;
-		}
+		WriteAndOpenDataSheet(fileDialog, fileNamePath, () => new ExcelService().ExportEBExcelDE(fileNamePath, dsExportData));
 	}
 
 	private void ExportEBDarm(Darm.Export.Models.DataSheetExportDarm dsExportData)
@@ -632,11 +611,19 @@ public class FrmMain : RibbonForm
 			return;
 		}
 
+		WriteAndOpenDataSheet(fileDialog, fileNamePath, () => new Darm.Export.Services.ExcelService().ExportEBExcelDE(fileNamePath, dsExportData));
+	}
+
+	/// <summary>
+	/// Writes the data sheet and opens it. The cursor is reset whether the export and process
+	/// start succeed or fail; a failure is reported to the user.
+	/// </summary>
+	private void WriteAndOpenDataSheet(FileDialogService fileDialog, string fileNamePath, Action writeDataSheet)
+	{
 		this.Cursor = Cursors.WaitCursor;
 		try
 		{
-			var excelService = new Darm.Export.Services.ExcelService();
-			excelService.ExportEBExcelDE(fileNamePath, dsExportData);
+			writeDataSheet();
 			fileDialog.StartProcess(fileNamePath);
 		}
 		catch (Exception ex)
