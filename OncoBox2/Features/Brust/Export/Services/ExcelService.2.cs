@@ -10,7 +10,7 @@ namespace OncoBox2.Features.Brust.Export.Services;
 
 internal class ExcelService
 {
-    public static string EBBrustTemplateDE = "OncoBox2.Features.Brust.Export.Templates.eb_lunge_de.xlsx";
+    public static string EBBrustTemplateDE = "OncoBox2.Features.Brust.Export.Templates.eb_brust_de.xlsx";
 
     private readonly ExcelDataService _excelDataService;
 
