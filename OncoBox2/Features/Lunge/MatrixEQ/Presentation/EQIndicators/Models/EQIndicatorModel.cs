@@ -14,10 +14,10 @@ public class EQIndicatorModel
     #region access
     
     /// <summary>
-    /// The constructor never assigns this, but BeginEdit, EndEdit and CancelEdit dereference it. It
-    /// must be set before any edit call.
+    /// The constructor takes fixed figures and assigns no indicator, so this stays null and the
+    /// edit calls do nothing.
     /// </summary>
-    public KeyIndicatorBase Indicator { get; private set; } = null!;
+    public KeyIndicatorBase? Indicator { get; private set; }
     
     public string Key { get; private set; } = "";
     
@@ -91,21 +91,22 @@ public class EQIndicatorModel
     }
     
     /// <summary>
-    /// Edit calls go to the underlying indicator, which owns the commit and rollback of changes.
+    /// Edit calls go to the underlying indicator, if any, which owns the commit and rollback of
+    /// changes.
     /// </summary>
     public void BeginEdit()
     {
-        Indicator.BeginEdit();
+        Indicator?.BeginEdit();
     }
 
     public void EndEdit()
     {
-        Indicator.EndEdit();
+        Indicator?.EndEdit();
     }
 
     public void CancelEdit()
     {
-        Indicator.CancelEdit();
+        Indicator?.CancelEdit();
     }
 
     /// <summary>
