@@ -94,8 +94,13 @@ public class BrustActivationTests : IDisposable
 		// Primary cases: F1 (ONN, postop pT1c), F2 (ONV, cN1) and F3 (NO, cN1).
 		var primary = model.BasicData.BasicUpperDataBindingList[0];
 		Assert.Equal(("1", "2", "3"), (primary.T1, primary.NPlus, primary.Gesamt));
-		// ONV with a neoadjuvant systemic therapy: only F2.
-		Assert.Equal("1", model.BasicData.BasicUpperDataBindingList[1].Gesamt);
+		// Not yet operated, with a neoadjuvant systemic therapy and surgery recommended by the board:
+		// only F3. Operated (BET F1, mastectomy F2), and operated after a neoadjuvant therapy: F2.
+		var rows = model.BasicData.BasicUpperDataBindingList;
+		Assert.Equal("1", rows[1].Gesamt);
+		Assert.Equal("F3", rows[1].BasicDataUpper["Gesamt"].Single().Id);
+		Assert.Equal(("2", "1", "1"), (rows[2].Gesamt, rows[3].T1, rows[4].NPlus));
+		Assert.Equal("F2", rows[5].BasicDataUpper["Gesamt"].Single().Id);
 		var total = model.BasicData.BasicMiddleDataBindingList.Last();
 		Assert.Equal(("2", "1", "3"), (total.PatientsWomen, total.PatientsMen, total.PrimaryCasesTotal));
 		Assert.Single(model.BasicData.PatientsWithNewRezidiv);

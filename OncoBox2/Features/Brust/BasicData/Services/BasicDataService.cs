@@ -106,8 +106,8 @@ public partial class BasicDataService
         }
 
 
-        // Only first-treatment cases with surgery and at least one systemic therapy group count
-        // here, staged preoperatively.
+        // Only first-treatment cases not yet operated, with at least one systemic therapy group and
+        // a tumour board recommending surgery, count here, staged preoperatively.
         List<CaseOverview> GetPrimaerfaelleMitNeoadjuvanter(List<CaseOverview> source, CaseBasicData.TumorCategory tumorCategory)
         {
             var liste = new List<CaseOverview>();
@@ -115,10 +115,10 @@ public partial class BasicDataService
 
             return liste =
                 (from b in source
-                    where b.CaseCategory == BrustCaseCategory.ONV
+                    where b.CaseCategory == BrustCaseCategory.NO
                       && b.BasicData.PreopTumorCategory == tumorCategory
                       && b.BasicData.IsAtLeastOneSystemicTherapieGroup
-                      && b.BasicData.IsAtLeastOneSystemicTherapieGroup
+                      && b.BasicData.IsAtLeastOneTumorboardGroup
                     select b)
                 .ToList();
 
@@ -143,7 +143,7 @@ public partial class BasicDataService
             var cases = new List<CaseOverview>();
 
             var firstTreatmentCases = from c in source
-                where c.CaseCategory is BrustCaseCategory.NO
+                where c.CaseCategory is BrustCaseCategory.ONV
                 select c;
 
             cases.AddRange(from c in firstTreatmentCases
@@ -167,7 +167,7 @@ public partial class BasicDataService
         {
             var cases = new List<CaseOverview>();
             var firstTreatmentCases = from c in source
-                where c.CaseCategory is BrustCaseCategory.NO
+                where c.CaseCategory is BrustCaseCategory.ONV
                 select c;
 
             cases.AddRange(from c in firstTreatmentCases
@@ -187,14 +187,14 @@ public partial class BasicDataService
             return cases;
         }
 
-        // Draws only on first-treatment cases without surgery, unlike the neoadjuvant primary row
-        // above, which uses first-treatment cases with surgery.
+        // Draws on first-treatment cases with surgery, unlike the neoadjuvant primary row above,
+        // which uses first-treatment cases not yet operated.
         List<CaseOverview> GetDavonOperiertePrimaerfaelleMitNeoadjuvanter(List<CaseOverview> source, CaseBasicData.TumorCategory tumorCategory)
         {
             var cases = new List<CaseOverview>();
             
             var firstTreatmentCases = from c in source
-                    where c.CaseCategory is BrustCaseCategory.NO
+                    where c.CaseCategory is BrustCaseCategory.ONV
                     select c;
 
             cases.AddRange(from c in firstTreatmentCases
