@@ -80,6 +80,11 @@ public class BrustActivationTests : IDisposable
 		// Cases of 2022 and the case without category stay out of the indicator year.
 		Assert.Equal(5, model.MatchingCases);
 		Assert.Equal("13a", model.Indicators.Single(m => m.Indicator is Kn13a_PrimaryCasesBreastCancer).Key);
+		// Primary cases (F1-F3) in 13a, the recurrence F4 and the metastasis F5 in 13b.
+		Assert.Equal((3, 2), (byType[typeof(Kn13a_PrimaryCasesBreastCancer)].Numerator, byType[typeof(Kn13b_PatientsWith1stLocalRecurrence)].Numerator));
+		// Histological confirmation and revision surgeries: the operated primary cases F1 (ONN) and F2 (ONV).
+		foreach (var kn in new[] { byType[typeof(Kn12_PretherapeuticHistologicalConfirmation)], byType[typeof(Kn19_RevisionSurgeries)] })
+			Assert.Equal(["F1", "F2"], kn.GetDenominatorCases().Select(c => c.Id).OrderBy(id => id));
 	}
 
 	[Fact]

@@ -74,9 +74,9 @@ public class Kn12_PretherapeuticHistologicalConfirmation : KeyIndicatorBase
 
     private bool IsValidForDenominator(CaseOverview caseOverview)
     {
-        // Only the two local recurrence categories can enter the denominator. Every other
-        // category, including Primärfall, falls through and returns false.
-        if (caseOverview.CaseCategory == BrustCaseCategory.R)
+        // Only the two operated primary categories (ONV, ONN) can enter the denominator. Every
+        // other category falls through and returns false.
+        if (caseOverview.CaseCategory == BrustCaseCategory.ONV)
         {
             var diagnosis = caseOverview.OriginalXmlData.Diagnose;
             var preTNCategories = new List<string>
@@ -98,7 +98,7 @@ public class Kn12_PretherapeuticHistologicalConfirmation : KeyIndicatorBase
             return result;
         }
 
-        if (caseOverview.CaseCategory == BrustCaseCategory.R)
+        if (caseOverview.CaseCategory == BrustCaseCategory.ONN)
         {
             var diagnosis = caseOverview.OriginalXmlData.Diagnose;
             var preTNCategories = new List<string>

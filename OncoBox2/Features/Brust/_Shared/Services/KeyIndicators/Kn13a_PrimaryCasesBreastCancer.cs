@@ -66,8 +66,7 @@ public class Kn13a_PrimaryCasesBreastCancer : KeyIndicatorBase
 
     private bool IsValidForNumerator(CaseOverview caseOverview)
     {
-        // Uses the same categories as the study enrolment denominator.
-        return caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV or BrustCaseCategory.ONN
-               || caseOverview.CaseCategory == BrustCaseCategory.R;
+        // Primary cases only; recurrences and distant metastases count in 13b.
+        return caseOverview.CaseCategory is BrustCaseCategory.NO or BrustCaseCategory.ONV or BrustCaseCategory.ONN;
     }
 }

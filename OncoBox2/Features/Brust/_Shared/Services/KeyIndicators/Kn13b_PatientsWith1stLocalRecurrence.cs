@@ -65,7 +65,7 @@ public class Kn13b_PatientsWith1stLocalRecurrence : KeyIndicatorBase
     {
         // These categories do not overlap with those of the primary case count, so a case is
         // counted in at most one of the two indicators.
-        return caseOverview.CaseCategory == BrustCaseCategory.F
+        return caseOverview.CaseCategory == BrustCaseCategory.R
                || caseOverview.CaseCategory == BrustCaseCategory.F;
     }
 }

@@ -126,7 +126,7 @@ public class Kn19_RevisionSurgeries : KeyIndicatorBase
 
     private bool IsValidForDenominator(CaseOverview caseOverview)
     {
-        return caseOverview.CaseCategory == BrustCaseCategory.R
-               || caseOverview.CaseCategory == BrustCaseCategory.F;
+        return caseOverview.CaseCategory == BrustCaseCategory.ONV
+               || caseOverview.CaseCategory == BrustCaseCategory.ONN;
     }
 }
