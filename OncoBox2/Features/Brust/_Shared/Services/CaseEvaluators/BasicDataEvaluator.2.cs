@@ -160,14 +160,13 @@ namespace OncoBox2.Features.Brust._Shared.Services.CaseEvaluators
         }
 
         /// <summary>
-        /// For a case that is ONN, ONV or NO, this yields true once the patient has two or more
-        /// cases.
+        /// This yields true once the patient has two or more cases that are ONN, ONV or NO.
         /// </summary>
         private bool IsSynchronPatient(CaseOverview caseOverview)
         {
-            return caseOverview.Patient.Cases.Count(c => caseOverview.CaseCategory == BrustCaseCategory.ONN ||
-                                                           caseOverview.CaseCategory == BrustCaseCategory.ONV ||
-                                                           caseOverview.CaseCategory == BrustCaseCategory.NO) >= 2;
+            return caseOverview.Patient.Cases.Count(c => c.CaseCategory == BrustCaseCategory.ONN ||
+                                                           c.CaseCategory == BrustCaseCategory.ONV ||
+                                                           c.CaseCategory == BrustCaseCategory.NO) >= 2;
         }
     }
 }
