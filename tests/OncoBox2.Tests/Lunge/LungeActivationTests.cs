@@ -111,6 +111,11 @@ public class LungeActivationTests : IDisposable
 		Assert.Equal((2, 3), (distress.Numerator, distress.Denominator));
 		var tumourBoard = Indicator<Kn02a_PretherapeuticTumorBoard>(model);
 		Assert.Equal((1, 1), (tumourBoard.Numerator, tumourBoard.Denominator));
+		// The primary case not operated and the recurrence count in neither the resections of
+		// operated primary cases nor the board after surgery.
+		Assert.Equal(0, Indicator<Kn11a_LungResections>(model).Numerator);
+		var postopBoard = Indicator<Kn03_TumourBoardAfterSurgicalTreatment>(model);
+		Assert.Equal((0, 0), (postopBoard.Numerator, postopBoard.Denominator));
 	}
 
 	[Fact]

@@ -82,7 +82,8 @@ public class Kn03_TumourBoardAfterSurgicalTreatment : KeyIndicatorBase
     }
 
     /// <summary>
-    /// No operation code is checked here; membership rests only on category and stage.
+    /// No operation code is checked here; membership rests only on the operated categories and
+    /// the stage.
     /// </summary>
     private bool IsValidForDenominator(CaseOverview caseOverview)
     {
@@ -91,7 +92,7 @@ public class Kn03_TumourBoardAfterSurgicalTreatment : KeyIndicatorBase
 
         // For NSCLC the pretherapeutic stage decides; suspected primaries are never in the
         // denominator.
-        if (lungeCaseCategory.In(LungeCaseCategory.NO, LungeCaseCategory.CategoryONV, LungeCaseCategory.CategoryONN) && caseOverview.BasicData.IsNonSmallCellTumor)
+        if (lungeCaseCategory.In(LungeCaseCategory.CategoryONV, LungeCaseCategory.CategoryONN) && caseOverview.BasicData.IsNonSmallCellTumor)
         {
             // Exact, case-sensitive match; a null or differently written stage leaves the case
             // out.
@@ -102,7 +103,7 @@ public class Kn03_TumourBoardAfterSurgicalTreatment : KeyIndicatorBase
 
         // For SCLC the postoperative stage decides, and the stage list is wider, also taking IIIA1
         // and IIIA2.
-        if (lungeCaseCategory.In(LungeCaseCategory.NO, LungeCaseCategory.CategoryONV, LungeCaseCategory.CategoryONN) && !caseOverview.BasicData.IsNonSmallCellTumor)
+        if (lungeCaseCategory.In(LungeCaseCategory.CategoryONV, LungeCaseCategory.CategoryONN) && !caseOverview.BasicData.IsNonSmallCellTumor)
         {
             return new List<string>
                 { "IB", "IIA", "IIB", "IIIA", "IIIA1", "IIIA2", "IIIA3", "IIIA4", "IIIB" }

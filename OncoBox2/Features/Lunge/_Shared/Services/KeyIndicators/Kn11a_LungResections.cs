@@ -88,11 +88,10 @@ public class Kn11a_LungResections : KeyExpertiseIndicator
     }
 
     /// <summary>
-    /// Despite the name, surgical recurrences count as well as primary surgical cases. No OPS or
-    /// ICD check is made here.
+    /// Only primary surgical cases count. No OPS or ICD check is made here.
     /// </summary>
     private bool IsValidForNumerator(CaseOverview caseOverview) => 
-            caseOverview.CaseCategory.In(LungeCaseCategory.PrimaryOp) || caseOverview.CaseCategory == LungeCaseCategory.R;
+            caseOverview.CaseCategory.In(LungeCaseCategory.PrimaryOp);
 
     public Kn11a_LungResections(IReadOnlyList<CaseOverview> cases) : base(cases)
     {
