@@ -125,13 +125,13 @@ public class FileDialogService
     }
 
     /// <summary>
-    /// Example: registration "123-4 abc" and staticName "Export" with the audit year give
+    /// Example: registration "123-4 abc" and staticName "Export" with the audit year 2026 give
     /// "{ShortName}-123-4-2026_Export (yyMMdd)_HHmmss", using the current date and time.
     /// </summary>
     public string SetDefaultFileName(OrganSystem organSystem, string registrationNumber, string staticName,
-        bool includeAuditYear = true)
+        bool includeAuditYear = true, int? auditYear = null)
     {
-        var aAuditYear = 2026;
+        var aAuditYear = auditYear ?? 2026;
         var numbersFromRegNr = GetNumbersFromRegNr(registrationNumber);
         // Falls back to the full registration number when it contains no three-digit group.
         var regNr = numbersFromRegNr != string.Empty ? numbersFromRegNr : registrationNumber;

@@ -589,7 +589,7 @@ public class FrmMain : RibbonForm
 	private void ExportEBLunge(DataSheetExportLunge dsExportData)
 	{
 		var fileDialog = new FileDialogService();
-		var fileNamePath = fileDialog.SetDefaultFileName(OrganSystem.Lunge, MainApp.Instance.DataService.CenterInfo.RegistrationNumber, "ds", true);
+		var fileNamePath = fileDialog.SetDefaultFileName(OrganSystem.Lunge, MainApp.Instance.DataService.CenterInfo.RegistrationNumber, "ds", true, MainApp.Instance.DataService.AuditYear);
 		fileNamePath = fileDialog.SaveExcelFileDialog(fileNamePath);
 
 		if (String.IsNullOrWhiteSpace(fileNamePath))
@@ -603,7 +603,7 @@ public class FrmMain : RibbonForm
 	private void ExportEBDarm(Darm.Export.Models.DataSheetExportDarm dsExportData)
 	{
 		var fileDialog = new FileDialogService();
-		var fileNamePath = fileDialog.SetDefaultFileName(OrganSystem.Darm, Darm.MainApp.Instance.DataService.CenterInfo.RegistrationNumber, "ds", true);
+		var fileNamePath = fileDialog.SetDefaultFileName(OrganSystem.Darm, Darm.MainApp.Instance.DataService.CenterInfo.RegistrationNumber, "ds", true, Darm.MainApp.Instance.DataService.AuditYear);
 		fileNamePath = fileDialog.SaveExcelFileDialog(fileNamePath);
 
 		if (String.IsNullOrWhiteSpace(fileNamePath))
