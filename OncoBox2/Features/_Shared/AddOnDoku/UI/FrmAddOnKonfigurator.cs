@@ -251,16 +251,18 @@ public sealed class FrmAddOnKonfigurator : XtraForm
         if (def == null) return;
 
         // Whether records already hold values for this field is passed to the edit dialog along
-        // with callbacks that change stored record values. Those callbacks can therefore alter
-        // data before the unique-name check below rejects the edit.
+        // with callbacks that change stored record values. The selection value deletes and renames
+        // are held back in order and run only once the unique-name check below accepts the edit.
         var recordsExist = AddOnDokuApp.Storage.Repository.AnyRecordHasValueForField(def.Id);
+        var pendingValueChanges = new List<Action>();
         var updated = DlgAddField.ShowForEdit(this, def, recordsExist,
             deleteValues: fieldId => AddOnDokuApp.Storage.Repository.DeleteFieldValues(fieldId),
             isValueDocumented: (fieldId, value) => AddOnDokuApp.Storage.Repository.IsSelectionValueDocumented(fieldId, value),
-            deleteSelectionValue: (fieldId, value) => AddOnDokuApp.Storage.Repository.DeleteSelectionValueFromRecords(fieldId, value),
-            renameSelectionValue: (fieldId, oldValue, newValue) => AddOnDokuApp.Storage.Repository.RenameSelectionValueInRecords(fieldId, oldValue, newValue));
+            deleteSelectionValue: (fieldId, value) => pendingValueChanges.Add(() => AddOnDokuApp.Storage.Repository.DeleteSelectionValueFromRecords(fieldId, value)),
+            renameSelectionValue: (fieldId, oldValue, newValue) => pendingValueChanges.Add(() => AddOnDokuApp.Storage.Repository.RenameSelectionValueInRecords(fieldId, oldValue, newValue)));
         if (updated == null) return;
         if (!ValidateUniqueName(updated)) return;
+        pendingValueChanges.ForEach(change => change());
 
         AddOnDokuApp.Storage.Repository.UpsertDefinition(updated);
 
