@@ -381,6 +381,23 @@ namespace OncoBox2.Features._Shared.AddOnDoku.UI
                     DialogResult = DialogResult.None;
                     return;
                 }
+
+                // A documented stored value whose text was cleared would drop out of the definition
+                // while its entries stay; it is removed with the remove button, which deletes them.
+                string clearedDocumented = _valuesTable.Rows
+                    .Cast<DataRow>()
+                    .Where(r => string.IsNullOrWhiteSpace(r["Wert"]?.ToString()))
+                    .Select(r => r["OriginalWert"] as string)
+                    .FirstOrDefault(v => !string.IsNullOrEmpty(v)
+                                         && (_isValueDocumented?.Invoke(_existingFieldId, v) ?? false));
+                if (clearedDocumented != null)
+                {
+                    XtraMessageBox.Show(this, $"Der Wert \"{clearedDocumented}\" wurde bereits für Patienten dokumentiert.\n" +
+                        "Bitte einen Text eingeben oder den Wert über \"Entfernen\" löschen.",
+                        "Pflichtfeld", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    DialogResult = DialogResult.None;
+                    return;
+                }
             }
 
             // On add, Result is null here, so the field gets a fresh Id and Order 0. On edit,
